@@ -11,5 +11,22 @@ namespace Migrations.Workflow.Migrations
     [Migration("20250429134451_addLocationToTransferRequest")]
     public partial class addLocationToTransferRequest : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.AddColumn<byte>(
+                name: "locationcode",
+                schema: "dbo",
+                table: "wf_transferrequest",
+                type: "smallint",
+                nullable: true);
+        }
+
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.DropColumn(
+                name: "locationcode",
+                schema: "dbo",
+                table: "wf_transferrequest");
+        }
     }
 }

@@ -1,0 +1,14 @@
+using System.Net;
+
+namespace Models.Workflow
+{
+    public class MobileAppVersionDto
+    {
+        public int MobileAppVersionNumber { get; set; }
+        public int MobileApiVersionNumber { get; set; }
+        public int DbMaxVersionNumber { get; set; }
+        public bool IsEnforceUpdate { get; set; }
+        public HttpStatusCode HttpStatusCode { get; set; }
+        public string Message { get; set; }
+    }
+}

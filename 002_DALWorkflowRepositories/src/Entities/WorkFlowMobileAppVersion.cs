@@ -1,0 +1,9 @@
+namespace DAL.Workflow.Entities
+{
+    public class WorkFlowMobileAppVersion
+    {
+        public int Id { get; set; }
+        public int VersionNumber { get; set; }
+        public bool IsEnforceUpdate { get; set; }
+    }
+}

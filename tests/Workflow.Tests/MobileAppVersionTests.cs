@@ -1,0 +1,60 @@
+using AutoMapper;
+using BLL.Workflow.AppServices;
+using BLL.Workflow.Mapping;
+using DAL.Workflow;
+using DAL.Workflow.ApplicationContext;
+using Models.Workflow.Resource;
+using System.Net;
+using Xunit;
+
+namespace Workflow.Tests
+{
+    public class MobileAppVersionTests : IClassFixture<DatabaseFixture>
+    {
+        private readonly DatabaseFixture _db;
+
+        public MobileAppVersionTests(DatabaseFixture db)
+        {
+            _db = db;
+            ConnectionManager.BranchConnectionString = db.ConnectionString;
+        }
+
+        private static MobileAppVersionAppService CreateService()
+        {
+            var mapper = new MapperConfiguration(cfg => cfg.AddProfile<WorkflowProfile>()).CreateMapper();
+            return new MobileAppVersionAppService(new UnitOfWork(new WorkflowContext()), mapper);
+        }
+
+        // The newest stored version (5) decides; an older row with the other flag must not.
+        [Theory]
+        [InlineData(true, 9, 4, HttpStatusCode.HttpVersionNotSupported, ValidationMessageRes.MsgCallTechnicalSupport)]
+        [InlineData(true, 1, 6, HttpStatusCode.UpgradeRequired, ValidationMessageRes.MsgMobileAppNeedUpdate)]
+        [InlineData(true, 1, 5, HttpStatusCode.OK, "")]
+        [InlineData(false, 7, 3, HttpStatusCode.HttpVersionNotSupported, ValidationMessageRes.MsgCallTechnicalSupport)]
+        [InlineData(false, 3, 7, HttpStatusCode.UpgradeRequired, ValidationMessageRes.MsgMobileAppNeedUpdate)]
+        [InlineData(false, 4, 4, HttpStatusCode.OK, null)]
+        public void CheckVersion_FollowsTheNewestStoredVersion(bool enforce, int app, int api, HttpStatusCode status, string message)
+        {
+            _db.Execute("delete from workflowmobileappversion;" +
+                $"insert into workflowmobileappversion (versionnumber, isenforceupdate) values (5, {enforce}), (2, {!enforce});");
+
+            var result = CreateService().CheckWorkFlowMobileAppVersionNumber(app, api);
+
+            Assert.Equal(status, result.HttpStatusCode);
+            Assert.Equal(message, result.Message);
+            Assert.Equal(5, result.DbMaxVersionNumber);
+            Assert.Equal(enforce, result.IsEnforceUpdate);
+        }
+
+        [Fact]
+        public void CheckVersion_WithNoStoredVersion_ComparesAppWithApi()
+        {
+            _db.Execute("delete from workflowmobileappversion");
+
+            var result = CreateService().CheckWorkFlowMobileAppVersionNumber(2, 3);
+
+            Assert.Equal(HttpStatusCode.UpgradeRequired, result.HttpStatusCode);
+            Assert.Equal(0, result.DbMaxVersionNumber);
+        }
+    }
+}
