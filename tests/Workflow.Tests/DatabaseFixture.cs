@@ -15,6 +15,7 @@ namespace Workflow.Tests
     /// </summary>
     public class DatabaseFixture : IDisposable
     {
+        public static readonly string BuiltinsSql = File.ReadAllText("sqlserver-builtins.sql");
         public string ConnectionString { get; }
 
         public DatabaseFixture()
@@ -23,7 +24,7 @@ namespace Workflow.Tests
             ConnectionManager.BranchConnectionString = ConnectionString;
             using (var context = new WorkflowContext())
                 context.Database.EnsureCreated();
-            Execute(ConnectionString, File.ReadAllText("sqlserver-builtins.sql"));
+            Execute(ConnectionString, BuiltinsSql);
         }
 
         public static string CreateDatabase()

@@ -12,7 +12,6 @@ namespace Workflow.Tests
         public EmployeeRepoTests(DatabaseFixture db)
         {
             _db = db;
-            ConnectionManager.BranchConnectionString = db.ConnectionString;
         }
 
         private static IUnitOfWork CreateUnitOfWork() => new UnitOfWork(new WorkflowContext());
@@ -65,7 +64,7 @@ namespace Workflow.Tests
         public void PayrollSwitch_ReadsThePayrollDatabase()
         {
             var payroll = DatabaseFixture.CreateDatabase();
-            DatabaseFixture.Execute(payroll, "create schema dbo;" + System.IO.File.ReadAllText("sqlserver-builtins.sql") + AttendTable("202605", 55, "2026-05-10"));
+            DatabaseFixture.Execute(payroll, "create schema dbo;" + DatabaseFixture.BuiltinsSql + AttendTable("202605", 55, "2026-05-10"));
             ConnectionManager.PayrollConnectionString = payroll;
             _db.Execute(AttendTable("202605", 15, "2026-05-10") + "insert into configparameter values ('ReadTimeAttandancePayRoll', 'false');");
             var repo = CreateUnitOfWork().EmployeeRepo;

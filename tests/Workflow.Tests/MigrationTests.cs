@@ -14,7 +14,6 @@ namespace Workflow.Tests
         public MigrationTests(DatabaseFixture db)
         {
             _db = db;
-            ConnectionManager.BranchConnectionString = db.ConnectionString;
         }
 
         private bool HasLocationCode()

@@ -16,7 +16,6 @@ namespace Workflow.Tests
         public MobileAppVersionTests(DatabaseFixture db)
         {
             _db = db;
-            ConnectionManager.BranchConnectionString = db.ConnectionString;
         }
 
         private static MobileAppVersionAppService CreateService()
