@@ -4,7 +4,6 @@ using BLL.Workflow.AppServices;
 using DAL.Workflow;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AccessPrivileges;
-using DAL.Workflow.Entities.AccessPrivileges.EmployeesPrivileges;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Entities.OrgStructure;
@@ -13,11 +12,11 @@ using Models.Workflow;
 using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AttendanceRequests.Dto;
 using Models.Workflow.BasicData.Dto;
-using Models.Workflow.EmployeeOrgStructureDto;
 using Models.Workflow.FinancialRequests.Dto;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ApplicationContext = DAL.Workflow.ApplicationContext;
 
 namespace BLL.Workflow.AppServices
 {

@@ -6,19 +6,18 @@ using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.BasicData;
-using DAL.Workflow.Extensions;
 using Models.Workflow;
 using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AttendanceRequests.Dto;
 using Models.Workflow.BasicData.Dto;
 using Models.Workflow.FinancialRequests.Dto;
-using DALTATO.Dapper;
+using SST.Dapper;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using DAL.Workflow.Entities.FinancialRequests;
 using DAL.Workflow.Models;
-using DALTATO.ExtensionMethods;
+using SST.ExtensionMethods;
 
 namespace BLL.Workflow.AppServices
 {

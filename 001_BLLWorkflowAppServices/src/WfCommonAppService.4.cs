@@ -12,6 +12,7 @@ using Models.Workflow.RecruitRequests.Dto;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ApplicationContext = DAL.Workflow.ApplicationContext;
 
 namespace BLL.Workflow.AppServices
 {

@@ -2,12 +2,12 @@ using DAL.Workflow;
 using DAL.Workflow.Entities;
 using Models.Workflow;
 using Models.Workflow.BasicData.Dto;
-using Models.Workflow.BasicData.Mapper;
 using Models.Workflow.Resource;
-using DALTATO.ExtensionMethods;
+using SST.ExtensionMethods;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ApplicationContext = DAL.Workflow.ApplicationContext;
 
 namespace BLL.Workflow.AppServices
 {

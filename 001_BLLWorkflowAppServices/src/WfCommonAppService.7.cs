@@ -15,6 +15,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using ApplicationContext = DAL.Workflow.ApplicationContext;
 using System.Threading.Tasks;
 
 namespace BLL.Workflow.AppServices

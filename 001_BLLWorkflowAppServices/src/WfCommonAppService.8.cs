@@ -5,8 +5,6 @@ using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
 using System.Collections.Generic;
 using BLL.Workflow._IAppServices;
-using Microsoft.Extensions.Configuration;
-using Microsoft.Extensions.DependencyInjection;
 using SharedKernel.Global;
 using System;
 using System.Linq;

@@ -7,10 +7,11 @@ using DAL.Workflow.Models;
 using Models.Workflow;
 using Models.Workflow.BasicData.Dto;
 using Models.Workflow.Resource;
-using DALTATO.Exceptions;
+using SST.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ApplicationContext = DAL.Workflow.ApplicationContext;
 
 namespace BLL.Workflow.AppServices
 {
@@ -19,7 +20,7 @@ namespace BLL.Workflow.AppServices
     /// organisation units, year and month lists tied to the payroll closing period, and guarantor
     /// and replacement candidates.
     /// </summary>
-    public class WfCommonAppService : IWfCommonAppService
+    public partial class WfCommonAppService : IWfCommonAppService
     {
         #region Custom Code
         private readonly IMapper _mapper;

@@ -10,6 +10,48 @@ namespace DAL.Workflow
         IEmployeeRepo<Employee> EmployeeRepo { get; }
         ConfigParametersRepo ConfigParametersRepo { get; }
         MobileAppVersionRepo MobileAppVersionRepo { get; }
+        WfCommenRepo WfCommenRepo { get; }
+        AirTicketRequestRepo AirTicketRequestRepo { get; }
+        BasisConfigurationRepo BasisConfigurationRepo { get; }
+        BonusTypeRepo BonusTypeRepo { get; }
+        BonusesRequestRepo BonusesRequestRepo { get; }
+        BudgetRepo BudgetRepo { get; }
+        ChangeEmployeeDataRequestRepo ChangeEmployeeDataRequestRepo { get; }
+        CompensationAllowanceTypeRepo CompensationAllowanceTypeRepo { get; }
+        CostCenterRepo CostCenterRepo { get; }
+        FinancialPaymentRequestRepo FinancialPaymentRequestRepo { get; }
+        FinancialPaymentTypeRepo FinancialPaymentTypeRepo { get; }
+        FingerPrintTypeRepo FingerPrintTypeRepo { get; }
+        GeneralRequestTypeRepo GeneralRequestTypeRepo { get; }
+        IntroductionletterRequestRepo IntroductionletterRequestRepo { get; }
+        LoanTypeRepo LoanTypeRepo { get; }
+        MasterRequestRepo MasterRequestRepo { get; }
+        MedicalInsuranceRequestRepo MedicalInsuranceRequestRepo { get; }
+        MissionPlaceRepo MissionPlaceRepo { get; }
+        OverTimeTypeRepo OverTimeTypeRepo { get; }
+        PenaltyTypeRepo PenaltyTypeRepo { get; }
+        PromotionRequestRepo PromotionRequestRepo { get; }
+        ResidenceTypeRepo ResidenceTypeRepo { get; }
+        ResignationReasonRepo ResignationReasonRepo { get; }
+        SecurityUserRepo SecurityUserRepo { get; }
+        SocialCareTypeRepo SocialCareTypeRepo { get; }
+        TimePermissionsTypeRepo TimePermissionsTypeRepo { get; }
+        TypeResidencyFeeRepo TypeResidencyFeeRepo { get; }
+        // signature repositories
+        SignatureRepo<Entities.AttendanceRequests.PermissionRequestSignature> PermissionRequestSignatureRepo { get; }
+        SignatureRepo<Entities.AttendanceRequests.VacationRequestSignature> CombinedVacationsRequestSignatureRepo { get; }
+        SignatureRepo<Entities.FinancialRequests.LoanRequestSignature> LoanRequestSignatureRepo { get; }
+        SignatureRepo<Entities.AdministrativeRequests.OverTimeRequestSignature> OverTimeRequestSignatureRepo { get; }
+        SignatureRepo<Entities.AdministrativeRequests.OverTimeRequestFinalSignature> OverTimeRequestFinalSignatureRepo { get; }
+        SignatureRepo<Entities.AdministrativeRequests.PenaltyRequestSignature> PenaltyRequestSignaturesRepo { get; }
+        SignatureRepo<Entities.AdministrativeRequests.PromotionRequestSignature> PromotionRequestSignaturRepo { get; }
+        SignatureRepo<Entities.AdministrativeRequests.ResignationRequestSignature> ResignationRequestSignatureRepo { get; }
+        SignatureRepo<Entities.AdministrativeRequests.AirTicketRequestSignature> AirTicketRequestSignatureRepo { get; }
+        SignatureRepo<Entities.AttendanceRequests.FingerPrintRequestSignature> FingerPrintRequestSignatureRepo { get; }
+        SignatureRepo<Entities.AdministrativeRequests.DisclaimerRequestSignature> DisclaimerRequestSignatureRepo { get; }
+        SignatureRepo<Entities.RecruitRequests.NewEmployeesRequestSignature> NewEmployeesRequestSignatureRepo { get; }
+        SignatureRepo<Entities.AttendanceRequests.CompensationDayOfRequestSignature> CompensationDayOfRequestSignatureRepo { get; }
+        SignatureRepo<Entities.AttendanceRequests.CompensationDayOfRequestFinalSignature> CompensationDayOfRequestFinalSignatureRepo { get; }
         int Commit();
     }
 }

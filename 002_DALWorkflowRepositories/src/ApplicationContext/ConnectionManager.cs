@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace DAL.Workflow.ApplicationContext
 {
     /// <summary>
@@ -8,5 +10,25 @@ namespace DAL.Workflow.ApplicationContext
     {
         public static string BranchConnectionString { get; set; }
         public static string PayrollConnectionString { get; set; }
+        // Database of the ERP client, which holds the Branches table.
+        public static string ErpClientConnectionString { get; set; }
+        public static int ClientCode { get; set; }
+        // Branch whose database BranchConnectionString names.
+        public static int BranchId { get; set; }
+        // Connection strings of the client's other branches, by BranchId.
+        public static Dictionary<int, string> BranchConnectionStrings { get; set; } = new Dictionary<int, string>();
+
+        public static string GetConnectionStringByBranch(int branchId)
+        {
+            if (branchId == BranchId)
+            {
+                return BranchConnectionString;
+            }
+            if (BranchConnectionStrings != null && BranchConnectionStrings.TryGetValue(branchId, out string connectionString))
+            {
+                return connectionString;
+            }
+            throw new KeyNotFoundException("No connection string for branch " + branchId);
+        }
     }
 }

@@ -3,10 +3,11 @@ using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Diagnostics;
+using System;
 
 namespace DAL.Workflow.ApplicationContext
 {
-    public class WorkflowContext : DbContext
+    public partial class WorkflowContext : DbContext
     {
         public DbSet<Employee> Employees { get; set; }
         public DbSet<EmployeesExtend> EmployeesExtend { get; set; }
@@ -27,6 +28,12 @@ namespace DAL.Workflow.ApplicationContext
                 .ConfigureWarnings(w => w.Ignore(RelationalEventId.PendingModelChangesWarning));
         }
 
+        protected override void ConfigureConventions(ModelConfigurationBuilder configurationBuilder)
+        {
+            // SQL Server's datetime has no time zone.
+            configurationBuilder.Properties<DateTime>().HaveColumnType("timestamp without time zone");
+        }
+
         protected override void OnModelCreating(ModelBuilder modelBuilder)
         {
             modelBuilder.HasDefaultSchema("dbo");
@@ -40,6 +47,9 @@ namespace DAL.Workflow.ApplicationContext
             modelBuilder.Entity<WF_PermissionRequest>().HasKey(p => p.PermissionRequestId);
             modelBuilder.Entity<WF_TransferRequest>().HasKey(p => p.TransferRequestId);
             modelBuilder.Entity<ConfigParameter>().HasKey(p => p.ConfigKey);
+            OnModelCreatingLookups(modelBuilder);
+            OnModelCreatingRequests(modelBuilder);
+            OnModelCreatingEmployees(modelBuilder);
         }
 
         /// <summary>

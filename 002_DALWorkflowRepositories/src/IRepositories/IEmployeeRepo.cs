@@ -1,5 +1,6 @@
 using DAL.Workflow.Models;
 using System;
+using System.Collections.Generic;
 
 namespace DAL.Workflow.IRepositories
 {
@@ -17,5 +18,17 @@ namespace DAL.Workflow.IRepositories
         bool CheckDayOffAttendance(int employeeCode, DateTime attendanceDate, int startPeriod);
         bool CheckHoliday(DateTime overtimedate);
         double GetEmployeeWorkMinutes(int employeeCode, DateTime attendanceDate, int startPeriod, out string acTimeIn, out string acTimeOut);
+        T GetById(int employeeCode);
+        bool? GetEmployeeGender(int employeeId);
+        int? GetEmployeeLevelCodeByUserId(int userId);
+        List<T> GetEmployeesByReplacementEmployeeCode(IEnumerable<int> replacementEmployeeCodes);
+        string GetEmpInfoByVacReplacement(int? employeeCode, byte kind);
+        string GetEmpInfoByWFGuarantor(int? employeeCode, byte kind);
+        List<byte> GetEmpLocations(int employeeCode, byte locationCode, bool locationMandatory);
+        List<T> GetEmployeesReplacement(EmployeeSearch employeeSearch, string countryCode, bool locationMandatory, bool locationIsReplacement);
+        List<T> GetEmployeesGuarantor(EmployeeSearch employeeSearch, string countryCode, bool isCheck, bool locationMandatory);
+        List<EmployeeSalaryDetails> GetEmployeeSalaryDetails(int employeeId, int language);
+        EmployeeInfo GetEmployeeInfo(int employeeCode, int language, int branchId);
+        EmployeeInfo GetDetailsEmployee(int employeeCode, int language);
     }
 }

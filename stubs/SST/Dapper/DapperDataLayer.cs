@@ -14,5 +14,11 @@ namespace SST.Dapper
                 return connection.Query<T>(sql, param);
             }
         }
+
+        // Named parameters given as a dictionary; keys may keep their "@" prefix ("@ClientCode").
+        public static IEnumerable<T> Query<T>(string connectionString, string sql, Dictionary<string, object> param)
+        {
+            return Query<T>(connectionString, sql, param == null ? null : new DynamicParameters(param));
+        }
     }
 }

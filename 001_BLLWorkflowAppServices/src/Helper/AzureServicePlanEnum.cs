@@ -1,0 +1,7 @@
+namespace BLL.Workflow.Helper
+{
+    public enum AzureServicePlanEnum
+    {
+        Plan1 = 1
+    }
+}

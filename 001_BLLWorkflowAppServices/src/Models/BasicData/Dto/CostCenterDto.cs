@@ -1,0 +1,9 @@
+namespace Models.Workflow.BasicData.Dto
+{
+    public class CostCenterDto
+    {
+        public string CostCenter1 { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+}

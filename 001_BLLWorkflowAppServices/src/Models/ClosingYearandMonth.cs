@@ -1,0 +1,8 @@
+namespace Models.Workflow
+{
+    public class ClosingYearandMonth
+    {
+        public int ClosingYear { get; set; }
+        public int ClosingMonth { get; set; }
+    }
+}

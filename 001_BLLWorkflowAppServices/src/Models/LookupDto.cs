@@ -1,0 +1,8 @@
+namespace Models.Workflow
+{
+    public class LookupDto
+    {
+        public int LookupCode { get; set; }
+        public string LookupName { get; set; }
+    }
+}
