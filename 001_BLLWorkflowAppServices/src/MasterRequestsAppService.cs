@@ -5,15 +5,14 @@ using DAL.Workflow.IRepositories;
 using Models.Workflow;
 using Models.Workflow.FinancialRequests.Dto; 
 using Models.Workflow.RecruitRequests.Dto;
-using DALTATO.ArchitectureBase.Dapper;
-using DALTATO.Exceptions;
-using DALTATO.Global.Shared;
-using DALTATO.Global.Shared.DynamicExpressionHelper;
+using SST.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using static Models.Workflow.Resource.WorkflowCommonRes;
+using ApplicationContext = DAL.Workflow.ApplicationContext;
+using Resource = Models.Workflow.Resource;
 
 namespace BLL.Workflow.AppServices
 {

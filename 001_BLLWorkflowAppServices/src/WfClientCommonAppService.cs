@@ -10,7 +10,7 @@ using SST.Firebase.Models;
 using System.Linq;
 using EmailTemplateDto = Models.Workflow.EmailTemplateDto;
 using DAL.Workflow.Entities;
-using EASendMail;
+using ApplicationContext = DAL.Workflow.ApplicationContext;
 
 namespace BLL.Workflow.AppServices
 {

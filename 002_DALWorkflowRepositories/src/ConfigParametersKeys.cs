@@ -40,5 +40,30 @@ namespace DAL.Workflow
         public const string WFViewInsteadOFTimeSignAndForPartNo = "WFViewInsteadOFTimeSignAndForPartNo";
         public const string WFWorkedAzure = "WFWorkedAzure";
         public const string WorkBySeason = "WorkBySeason";
+        public const string AlternateReceiveEmail = "AlternateReceiveEmail";
+        public const string WhatsAppAlternateMobileNumber = "WhatsAppAlternateMobileNumber";
+        public const string RedirectLinkText = "RedirectLinkText";
+        public const string WFReplacementApprove = "WFReplacementApprove";
+        public const string WFWorkByVacationTracks = "WFWorkByVacationTracks";
+        public const string WFAllowMultipleVacationRequest = "WFAllowMultipleVacationRequest";
+        public const string VacCheckCalculationWays = "VacCheckCalculationWays";
+        public const string VacOverlappingVacation = "VacOverlappingVacation";
+        public const string VacBalanceCalcPeriod = "VacBalanceCalcPeriod";
+        public const string WFVacationBalanceSource = "WFVacationBalanceSource";
+        public const string WfDisplayVacationsBalanceDependsOnStartEndPeriod = "WfDisplayVacationsBalanceDependsOnStartEndPeriod";
+        public const string WFMonthOfEndYear = "WFMonthOfEndYear";
+        public const string VacIgnorePlacementVacationBalance = "VacIgnorePlacementVacationBalance";
+        public const string VacDayoffBalanceCalcPeriod = "VacDayoffBalanceCalcPeriod";
+        public const string VacHolidayBalanceCalcPeriod = "VacHolidayBalanceCalcPeriod";
+        public const string VacOtherBalanceCalcPeriod = "VacOtherBalanceCalcPeriod";
+        public const string WFOvertimeFinalFromTimeAttandanceOnly = "WFOvertimeFinalFromTimeAttandanceOnly";
+        public const string WFOvertimeFinalDontExceedMaxOverTime = "WFOvertimeFinalDontExceedMaxOverTime";
+        public const string WfCalculateOvertimeBeforeShift = "WfCalculateOvertimeBeforeShift";
+        public const string WFPlacementOvertimeFinalHoursToShifthours = "WFPlacementOvertimeFinalHoursToShifthours";
+        public const string WFMonthelyWorkingDays = "WFMonthelyWorkingDays";
+        public const string WFDailyWorkingHours = "WFDailyWorkingHours";
+        public const string SendWhatsAppMessageSetting = "SendWhatsAppMessageSetting";
+        public const string WFDeleteSignatureAndAddInRequestModified = "WFDeleteSignatureAndAddInRequestModified";
+        public const string AcademicAwardReqIsApplyDuplicate = "AcademicAwardReqIsApplyDuplicate";
     }
 }

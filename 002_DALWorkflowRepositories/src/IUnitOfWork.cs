@@ -1,6 +1,8 @@
 using DAL.Workflow.Entities;
 using DAL.Workflow.IRepositories;
 using DAL.Workflow.Repositories;
+using Logging;
+using System.Collections.Generic;
 
 namespace DAL.Workflow
 {
@@ -37,12 +39,20 @@ namespace DAL.Workflow
         SocialCareTypeRepo SocialCareTypeRepo { get; }
         TimePermissionsTypeRepo TimePermissionsTypeRepo { get; }
         TypeResidencyFeeRepo TypeResidencyFeeRepo { get; }
+        TrackRepo TrackRepo { get; }
+        EmployeeDelegationRepo EmployeeDelegationRepo { get; }
+        StoreTransactionRequestRepo StoreTransactionRequestRepo { get; }
+        RequestTypeRepo RequestTypeRepo { get; }
+        OverTimeRequestRepo OverTimeRequestRepo { get; }
+        PermissionRequestRepo PermissionRequestRepo { get; }
+        CombinedVacationRequestRepo CombinedVacationRequestRepo { get; }
+        WfEmployeeTrackRepo WfEmployeeTrackRepo { get; }
         // signature repositories
         SignatureRepo<Entities.AttendanceRequests.PermissionRequestSignature> PermissionRequestSignatureRepo { get; }
-        SignatureRepo<Entities.AttendanceRequests.VacationRequestSignature> CombinedVacationsRequestSignatureRepo { get; }
+        CombinedVacationsRequestSignatureRepo CombinedVacationsRequestSignatureRepo { get; }
         SignatureRepo<Entities.FinancialRequests.LoanRequestSignature> LoanRequestSignatureRepo { get; }
         SignatureRepo<Entities.AdministrativeRequests.OverTimeRequestSignature> OverTimeRequestSignatureRepo { get; }
-        SignatureRepo<Entities.AdministrativeRequests.OverTimeRequestFinalSignature> OverTimeRequestFinalSignatureRepo { get; }
+        OverTimeRequestFinalSignatureRepo OverTimeRequestFinalSignatureRepo { get; }
         SignatureRepo<Entities.AdministrativeRequests.PenaltyRequestSignature> PenaltyRequestSignaturesRepo { get; }
         SignatureRepo<Entities.AdministrativeRequests.PromotionRequestSignature> PromotionRequestSignaturRepo { get; }
         SignatureRepo<Entities.AdministrativeRequests.ResignationRequestSignature> ResignationRequestSignatureRepo { get; }
@@ -53,5 +63,9 @@ namespace DAL.Workflow
         SignatureRepo<Entities.AttendanceRequests.CompensationDayOfRequestSignature> CompensationDayOfRequestSignatureRepo { get; }
         SignatureRepo<Entities.AttendanceRequests.CompensationDayOfRequestFinalSignature> CompensationDayOfRequestFinalSignatureRepo { get; }
         int Commit();
+        // Saves the changes and returns an audit row for each entity added, changed or deleted.
+        List<AuditDataModel> CommitTransaction();
+        // Writes audit rows to the AuditLog table.
+        void LogSaveChangesData(List<AuditDataModel> auditData);
     }
 }

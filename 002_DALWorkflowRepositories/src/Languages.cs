@@ -8,6 +8,7 @@ namespace DAL.Workflow
     {
         public const int Arabic = 1;
         public const int ar = 1;
+        public const int العربية = 1;
         public const int FirstLang = 1;
         public const int English = 2;
         public const int en = 2;

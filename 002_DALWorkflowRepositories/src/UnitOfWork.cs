@@ -2,6 +2,13 @@ using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
 using DAL.Workflow.IRepositories;
 using DAL.Workflow.Repositories;
+using Logging;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.ChangeTracking;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json;
 
 namespace DAL.Workflow
 {
@@ -42,12 +49,20 @@ namespace DAL.Workflow
             SocialCareTypeRepo = new SocialCareTypeRepo(context);
             TimePermissionsTypeRepo = new TimePermissionsTypeRepo(context);
             TypeResidencyFeeRepo = new TypeResidencyFeeRepo(context);
+            TrackRepo = new TrackRepo(context);
+            EmployeeDelegationRepo = new EmployeeDelegationRepo(context);
+            StoreTransactionRequestRepo = new StoreTransactionRequestRepo(context);
+            RequestTypeRepo = new RequestTypeRepo(context);
+            OverTimeRequestRepo = new OverTimeRequestRepo(context);
+            PermissionRequestRepo = new PermissionRequestRepo(context);
+            CombinedVacationRequestRepo = new CombinedVacationRequestRepo(context);
+            WfEmployeeTrackRepo = new WfEmployeeTrackRepo(context);
             // signature repositories
             PermissionRequestSignatureRepo = new SignatureRepo<Entities.AttendanceRequests.PermissionRequestSignature>(context);
-            CombinedVacationsRequestSignatureRepo = new SignatureRepo<Entities.AttendanceRequests.VacationRequestSignature>(context);
+            CombinedVacationsRequestSignatureRepo = new CombinedVacationsRequestSignatureRepo(context);
             LoanRequestSignatureRepo = new SignatureRepo<Entities.FinancialRequests.LoanRequestSignature>(context);
             OverTimeRequestSignatureRepo = new SignatureRepo<Entities.AdministrativeRequests.OverTimeRequestSignature>(context);
-            OverTimeRequestFinalSignatureRepo = new SignatureRepo<Entities.AdministrativeRequests.OverTimeRequestFinalSignature>(context);
+            OverTimeRequestFinalSignatureRepo = new OverTimeRequestFinalSignatureRepo(context);
             PenaltyRequestSignaturesRepo = new SignatureRepo<Entities.AdministrativeRequests.PenaltyRequestSignature>(context);
             PromotionRequestSignaturRepo = new SignatureRepo<Entities.AdministrativeRequests.PromotionRequestSignature>(context);
             ResignationRequestSignatureRepo = new SignatureRepo<Entities.AdministrativeRequests.ResignationRequestSignature>(context);
@@ -90,12 +105,20 @@ namespace DAL.Workflow
         public SocialCareTypeRepo SocialCareTypeRepo { get; }
         public TimePermissionsTypeRepo TimePermissionsTypeRepo { get; }
         public TypeResidencyFeeRepo TypeResidencyFeeRepo { get; }
+        public TrackRepo TrackRepo { get; }
+        public EmployeeDelegationRepo EmployeeDelegationRepo { get; }
+        public StoreTransactionRequestRepo StoreTransactionRequestRepo { get; }
+        public RequestTypeRepo RequestTypeRepo { get; }
+        public OverTimeRequestRepo OverTimeRequestRepo { get; }
+        public PermissionRequestRepo PermissionRequestRepo { get; }
+        public CombinedVacationRequestRepo CombinedVacationRequestRepo { get; }
+        public WfEmployeeTrackRepo WfEmployeeTrackRepo { get; }
         // signature repositories
         public SignatureRepo<Entities.AttendanceRequests.PermissionRequestSignature> PermissionRequestSignatureRepo { get; }
-        public SignatureRepo<Entities.AttendanceRequests.VacationRequestSignature> CombinedVacationsRequestSignatureRepo { get; }
+        public CombinedVacationsRequestSignatureRepo CombinedVacationsRequestSignatureRepo { get; }
         public SignatureRepo<Entities.FinancialRequests.LoanRequestSignature> LoanRequestSignatureRepo { get; }
         public SignatureRepo<Entities.AdministrativeRequests.OverTimeRequestSignature> OverTimeRequestSignatureRepo { get; }
-        public SignatureRepo<Entities.AdministrativeRequests.OverTimeRequestFinalSignature> OverTimeRequestFinalSignatureRepo { get; }
+        public OverTimeRequestFinalSignatureRepo OverTimeRequestFinalSignatureRepo { get; }
         public SignatureRepo<Entities.AdministrativeRequests.PenaltyRequestSignature> PenaltyRequestSignaturesRepo { get; }
         public SignatureRepo<Entities.AdministrativeRequests.PromotionRequestSignature> PromotionRequestSignaturRepo { get; }
         public SignatureRepo<Entities.AdministrativeRequests.ResignationRequestSignature> ResignationRequestSignatureRepo { get; }
@@ -109,6 +132,53 @@ namespace DAL.Workflow
         public int Commit()
         {
             return _context.SaveChanges();
+        }
+
+        public List<AuditDataModel> CommitTransaction()
+        {
+            _context.ChangeTracker.DetectChanges();
+            // Original values and the changed columns are read before saving, which resets them.
+            var changes = _context.ChangeTracker.Entries()
+                .Where(p => p.State == EntityState.Added || p.State == EntityState.Modified || p.State == EntityState.Deleted)
+                .Select(p => new
+                {
+                    Entry = p,
+                    Action = p.State.ToString(),
+                    Changed = p.Properties.Where(x => p.State != EntityState.Modified || x.IsModified).ToList(),
+                    OldValues = p.State == EntityState.Added ? null
+                        : ToJson(p.Properties.Where(x => p.State == EntityState.Deleted || x.IsModified), x => x.OriginalValue)
+                })
+                .ToList();
+            _context.SaveChanges();
+            // Keys are read after saving, so added rows show their generated ids.
+            return changes.Select(p => new AuditDataModel
+            {
+                TableName = p.Entry.Metadata.GetTableName(),
+                Action = p.Action,
+                KeyValues = ToJson(p.Entry.Properties.Where(x => x.Metadata.IsPrimaryKey()), x => x.CurrentValue),
+                OldValues = p.OldValues,
+                NewValues = p.Action == nameof(EntityState.Deleted) ? null : ToJson(p.Changed, x => x.CurrentValue)
+            }).ToList();
+        }
+
+        public void LogSaveChangesData(List<AuditDataModel> auditData)
+        {
+            var auditDate = DateTime.Now;
+            _context.AuditLog.AddRange(auditData.Select(p => new AuditLog
+            {
+                TableName = p.TableName,
+                Action = p.Action,
+                KeyValues = p.KeyValues,
+                OldValues = p.OldValues,
+                NewValues = p.NewValues,
+                AuditDate = auditDate
+            }));
+            _context.SaveChanges();
+        }
+
+        private static string ToJson(IEnumerable<PropertyEntry> properties, Func<PropertyEntry, object> value)
+        {
+            return JsonSerializer.Serialize(properties.ToDictionary(p => p.Metadata.GetColumnName(), value));
         }
     }
 }

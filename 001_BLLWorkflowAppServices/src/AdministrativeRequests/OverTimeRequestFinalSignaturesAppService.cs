@@ -1,13 +1,10 @@
 using AutoMapper;
 using BLL.Workflow._IAppServices.AdministrativeRequests;
 using BLL.Workflow.Helper;
-using DAL.BasicData.IUnitOfWork;
 using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Models;
-using DAL.Workflow.PetaPoco;
-using DAL.Workflow.Services;
 using Models.Workflow;
 using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AdministrativeRequests.Resource;
@@ -15,17 +12,16 @@ using Models.Workflow.BasicData.Dto;
 using Models.Workflow.Reports.Dto;
 using Models.Workflow.Resource;
 using SharedKernel.Global.Dto;
-using SharedKernel.Global.Dto.ResultDtos;
-using DALTATO.Dapper;
-using DALTATO.ExtensionMethods.Paging;
+using SST.Dapper;
+using SST.ExtensionMethods.Paging;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Resources;
 using System.Threading.Tasks;
-using DALTATO.Exceptions;
-using DAL.Workflow.PetaPocoServices;
+using SST.Exceptions;
+using ApplicationContext = DAL.Workflow.ApplicationContext;
 
 namespace BLL.Workflow.AppServices.AdministrativeRequests
 {
@@ -474,7 +470,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             // on and a full attendance window. Otherwise the caller must supply them.
             if (expandFromTimeAttandance)
             {
-                var timeFrom = dto.OverTimeFromAttandance.Split(':'),
+                string[] timeFrom = dto.OverTimeFromAttandance.Split(':'),
                        timeTo = dto.OverTimeToAttandance.Split(':');
 
                 _overTimeRequestDto.TimeFrom = new TimeSpan(Convert.ToInt32(timeFrom[0]), Convert.ToInt32(timeFrom[1]), 0);

@@ -32,5 +32,16 @@ namespace BLL.Workflow.Helper
             var content = await blob.DownloadContentAsync();
             return content.Value.Content.ToArray();
         }
+
+        /// <summary>
+        /// Uploads blob "folders/fileName", replacing one of the same name.
+        /// </summary>
+        public async Task UploadFile(string fileName, byte[] content)
+        {
+            string blobName = string.IsNullOrEmpty(_folderPath) ? fileName : _folderPath + "/" + fileName;
+            var container = new BlobContainerClient(ConnectionString, ContainerName);
+            await container.CreateIfNotExistsAsync();
+            await container.GetBlobClient(blobName).UploadAsync(new System.BinaryData(content), overwrite: true);
+        }
     }
 }

@@ -43,5 +43,19 @@ namespace BLL.Workflow.Helper
                 month = date.Month;
             }
         }
+
+        /// <summary>
+        /// The payroll month that holds the date when months start on day startPeriod: its first
+        /// day, and in toDate its last. With startPeriod 21, 5 Mar gives 21 Feb to 20 Mar; with 1,
+        /// the calendar month.
+        /// </summary>
+        public static DateTime GetFromToDateByPeriod(DateTime date, int startPeriod, out DateTime toDate)
+        {
+            var start = new DateTime(date.Year, date.Month, 1).AddDays(Math.Max(startPeriod, 1) - 1);
+            if (date.Date < start)
+                start = start.AddMonths(-1);
+            toDate = start.AddMonths(1).AddDays(-1);
+            return start;
+        }
     }
 }

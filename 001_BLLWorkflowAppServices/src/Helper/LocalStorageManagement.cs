@@ -35,5 +35,14 @@ namespace BLL.Workflow.Helper
         {
             return Path.Combine(GetWorkFlowPathAttachment(requestCode, requestType), "Signatures", stepNumber.ToString());
         }
+
+        /// <summary>
+        /// Writes the file, creating its folder when missing; an existing file is replaced.
+        /// </summary>
+        public void WriteFile(string path, byte[] content)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
+            File.WriteAllBytes(path, content);
+        }
     }
 }

@@ -145,11 +145,11 @@ namespace BLL.Workflow.Helper
         }
 
         /// <summary>
-        /// What an overtime request is based on.
+        /// What an overtime request depends on (the codes of OverTimeDependOnCodes).
         /// </summary>
         public static List<LookupDto> GetOvertimeDependOnType()
         {
-            return ToLookup((1, "Number Of Hours"), (2, "Value"));
+            return ToLookup((0, "Not Dependent"), (1, "Vacation"), (2, "Permission"));
         }
 
         /// <summary>

@@ -16,8 +16,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using AutoMapper;
-using DAL.Workflow.Models.BasicData;
 using SST.ExtensionMethods;
+using ApplicationContext = DAL.Workflow.ApplicationContext;
 
 #endregion
 
@@ -203,6 +203,7 @@ namespace BLL.Workflow.AppServices.InventoryRequests
             _unitOfWork.LogData = LogData;
             List<EmployeeDto> lstMailAddresses = new List<EmployeeDto>();
             List<WfMasterRequestDto> lstMailInformations = new List<WfMasterRequestDto>();
+            SaveChangeMonthlyEffectsRequest(masterRequestDto, out lstMailAddresses);
         }
 
         private int Edit(WfMasterRequestDto model, out List<EmployeeDto> lstMailAddresses)
@@ -212,11 +213,11 @@ namespace BLL.Workflow.AppServices.InventoryRequests
             // already set on the model.
             model.IsApplyDuplicate = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.AcademicAwardReqIsApplyDuplicate)));
             var masterRequestEntity = base.Edit(model, out lstMailAddresses, false);
-            masterRequestEntity.MonthlyEffectsRequestNavigations.MasterRequestCode = model.MasterRequestCode.GetValueOrDefault();
-            // Here the commit runs before the store-transaction row is passed to the repository's
-            // Edit, so that edit is not part of this commit.
-            int result = _unitOfWork.Commit();
+            masterRequestEntity.StoreTransactionRequestNavigations.MasterRequestCode = model.MasterRequestCode.GetValueOrDefault();
             _unitOfWork.StoreTransactionRequestRepo.Edit(masterRequestEntity.StoreTransactionRequestNavigations);
+            // Commit runs after the store-transaction row is passed to the repository's Edit, so
+            // the master request and its store-transaction row are saved in one call.
+            int result = _unitOfWork.Commit();
             #endregion Model Data
 
             return result;

@@ -17,10 +17,15 @@ namespace BLL.Workflow.Mapping
     /// <summary>
     /// The AutoMapper profile that holds every map the app services use.
     /// </summary>
-    public class WorkflowProfile : Profile
+    public partial class WorkflowProfile : Profile
     {
         public WorkflowProfile()
         {
+            CreateMasterRequestMaps();
+            CreateNotificationMaps();
+            CreateOverTimeMaps();
+            CreateVacationMaps();
+
             // Employees and workflow
             CreateMap<Employee, EmployeeDto>().ForMember(d => d.Arabic_Name, o => o.MapFrom(s => s.ArabicName));
             CreateMap<WfTrack, WfTrackDto>();

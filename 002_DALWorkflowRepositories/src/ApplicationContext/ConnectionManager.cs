@@ -17,6 +17,8 @@ namespace DAL.Workflow.ApplicationContext
         public static int BranchId { get; set; }
         // Connection strings of the client's other branches, by BranchId.
         public static Dictionary<int, string> BranchConnectionStrings { get; set; } = new Dictionary<int, string>();
+        // The client's country, as AppConfiguration holds it.
+        public static string CountryCode => AppConfiguration.CountryCode;
 
         public static string GetConnectionStringByBranch(int branchId)
         {

@@ -50,6 +50,10 @@ namespace DAL.Workflow.ApplicationContext
             OnModelCreatingLookups(modelBuilder);
             OnModelCreatingRequests(modelBuilder);
             OnModelCreatingEmployees(modelBuilder);
+            OnModelCreatingMasterRequests(modelBuilder);
+            OnModelCreatingNotifications(modelBuilder);
+            OnModelCreatingOverTime(modelBuilder);
+            OnModelCreatingVacations(modelBuilder);
         }
 
         /// <summary>

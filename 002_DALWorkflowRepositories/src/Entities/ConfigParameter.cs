@@ -4,5 +4,7 @@ namespace DAL.Workflow.Entities
     {
         public string ConfigKey { get; set; }
         public string ConfigValue { get; set; }
+        // The settings screen the parameter belongs to (ConfigCategories).
+        public int? ConfigCategory { get; set; }
     }
 }

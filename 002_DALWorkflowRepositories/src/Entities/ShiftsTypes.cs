@@ -8,7 +8,8 @@ namespace DAL.Workflow.Entities
         public string ShiftTimeFrom { get; set; }
         public string ShiftTimeTo { get; set; }
         public int ShiftTimeTypeCode { get; set; }
-        public double WorkingHours { get; set; }
+        // Hours of a flexible shift; may be unset.
+        public double? WorkingHours { get; set; }
         public bool IgnoreMinutesBeforeTimeIn { get; set; }
     }
 }

@@ -29,6 +29,13 @@ namespace DAL.Workflow.IRepositories
         List<T> GetEmployeesGuarantor(EmployeeSearch employeeSearch, string countryCode, bool isCheck, bool locationMandatory);
         List<EmployeeSalaryDetails> GetEmployeeSalaryDetails(int employeeId, int language);
         EmployeeInfo GetEmployeeInfo(int employeeCode, int language, int branchId);
+        EmployeeInfo GetEmployeeInfo(int employeeCode, int language);
         EmployeeInfo GetDetailsEmployee(int employeeCode, int language);
+        int? GetEmployeeTypeForClient(int employeeId, int userType, int? userId, string connection);
+        T GetEmployeeTargetByEmployee(int? employeeId, string connection);
+        DateTime? GetEmployeeHiringDate(int employeeId);
+        int? GetEmployeeType(int employeeCode, int userTypeId, int? userId, string hirarchyCode, string otherSectionCode);
+        int? GetEmployeeType(int employeeCode, int userTypeId);
+        int? GetEmployeeType(int employeeCode, int userTypeId, int? userId);
     }
 }

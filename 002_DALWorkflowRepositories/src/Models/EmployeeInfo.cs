@@ -11,6 +11,7 @@ namespace DAL.Workflow.Models
         public int EmployeeCode { get; set; }
         public string Name { get; set; }
         public string Arabic_Name { get; set; }
+        public string English_Name { get; set; }
         public string EmployeeName { get; set; }
         public string PositionCode { get; set; }
         public string PositionName { get; set; }
@@ -18,6 +19,9 @@ namespace DAL.Workflow.Models
         public string SectionName { get; set; }
         public string DepartmentCode { get; set; }
         public string DepartmentName { get; set; }
+        // Arabic names of the department and section, whatever the language.
+        public string DepartmentNameAr { get; set; }
+        public string SectionNameAr { get; set; }
         public string DivisionCode { get; set; }
         public byte? LocationCode { get; set; }
         public int? LevelCode { get; set; }

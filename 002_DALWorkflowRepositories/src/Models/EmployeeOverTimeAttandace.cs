@@ -3,6 +3,7 @@ namespace DAL.Workflow.Models
     public class EmployeeOverTimeAttandace
     {
         public string AcTimeIn { get; set; }
+        public string AcTimeOut { get; set; }
         public string ShiftTimeFrom { get; set; }
         public string overTimeFrom { get; set; }
         public string overTimeTo { get; set; }

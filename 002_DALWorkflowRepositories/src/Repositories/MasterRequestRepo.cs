@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace DAL.Workflow.Repositories
 {
-    public class MasterRequestRepo
+    public partial class MasterRequestRepo
     {
         // The turn of a signature that waits for its signer now.
         private const int PendingTurn = 0;

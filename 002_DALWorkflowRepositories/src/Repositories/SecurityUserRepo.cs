@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace DAL.Workflow.Repositories
 {
-    public class SecurityUserRepo : Repository<SecurityUser>
+    public partial class SecurityUserRepo : Repository<SecurityUser>
     {
         public SecurityUserRepo(WorkflowContext context) : base(context)
         {

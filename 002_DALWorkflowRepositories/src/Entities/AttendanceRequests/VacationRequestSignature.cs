@@ -7,5 +7,7 @@ namespace DAL.Workflow.Entities.AttendanceRequests
         public long VacationRequestId { get; set; }
         public int UserId { get; set; }
         public int Turn { get; set; }
+        public int StepNumber { get; set; }
+        public int UserTypeId { get; set; }
     }
 }

@@ -6,5 +6,7 @@ namespace DAL.Workflow.Entities.BasicData
         public string CostCenter1 { get; set; }
         public string Name { get; set; }
         public string Arabic_Name { get; set; }
+        // The section code that requests charged to the cost center find their approvers in.
+        public string HirarchyCode { get; set; }
     }
 }

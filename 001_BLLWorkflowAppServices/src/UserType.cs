@@ -1,7 +1,9 @@
-namespace BLL.Workflow.Helper
+namespace BLL.Workflow
 {
     /// <summary>
-    /// Codes of the security user types (UserTypeCode of the UserType table).
+    /// Codes of the security user types (UserTypeCode of the UserType table). In BLL.Workflow so
+    /// that every app service reaches it, as MasterRequestsAppService does without a using of
+    /// BLL.Workflow.Helper.
     /// </summary>
     public enum UserType
     {

@@ -1,0 +1,8 @@
+namespace BLL.Workflow.Helper
+{
+    // Request types (RequestTypeId of WF_RequestType) of the attendance requests.
+    public enum WfRequestTypes
+    {
+        VacationRequest = 11
+    }
+}

@@ -1,0 +1,8 @@
+namespace BLL.Workflow.Helper
+{
+    // Workflow processes, by the RequestTypeId of WF_RequestType they run under.
+    public enum WorkFlowEnums
+    {
+        RequestFinalSigOvertimeWorkflowProcess = 20
+    }
+}

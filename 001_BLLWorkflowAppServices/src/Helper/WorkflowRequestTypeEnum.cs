@@ -1,0 +1,8 @@
+namespace BLL.Workflow.Helper
+{
+    // Request types (RequestTypeId of WF_RequestType) of the signature notifications.
+    public enum WorkflowRequestTypeEnum
+    {
+        OverTimeRequestFinalSig = 20
+    }
+}
