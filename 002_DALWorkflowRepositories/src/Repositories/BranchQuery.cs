@@ -5,7 +5,7 @@ using System;
 namespace DAL.Workflow.Repositories
 {
     // Runs a query on a branch's database: on the given context when it is the current branch's,
-    // otherwise on a context of its own for that branch (the same as WfCommenRepo.QueryBranch).
+    // otherwise on a context of its own for that branch.
     internal static class BranchQuery
     {
         public static T Run<T>(WorkflowContext context, int branchId, Func<WorkflowContext, T> query)

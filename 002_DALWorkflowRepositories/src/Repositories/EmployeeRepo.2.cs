@@ -215,14 +215,7 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public EmployeeInfo GetEmployeeInfo(int employeeCode, int language, int branchId)
         {
-            if (branchId == 0 || branchId == ConnectionManager.BranchId)
-                return QueryEmployeeInfo(_context, employeeCode, language);
-
-            using (var branchContext = new WorkflowContext())
-            {
-                branchContext.Database.SetConnectionString(ConnectionManager.GetConnectionStringByBranch(branchId));
-                return QueryEmployeeInfo(branchContext, employeeCode, language);
-            }
+            return BranchQuery.Run(_context, branchId, context => QueryEmployeeInfo(context, employeeCode, language));
         }
 
         public EmployeeInfo GetDetailsEmployee(int employeeCode, int language)

@@ -29,11 +29,8 @@ namespace DAL.Workflow.Repositories
             if (!readFromPayroll)
                 return GetPermissionsTypes();
 
-            using (var payrollContext = new WorkflowContext())
-            {
-                payrollContext.Database.SetConnectionString(ConnectionManager.PayrollConnectionString);
-                return payrollContext.TimePermissionsType.AsNoTracking().OrderBy(p => p.TimePermissionCode).ToList();
-            }
+            return BranchQuery.Run(_context, ConnectionManager.PayrollConnectionString,
+                context => context.TimePermissionsType.AsNoTracking().OrderBy(p => p.TimePermissionCode).ToList());
         }
     }
 }

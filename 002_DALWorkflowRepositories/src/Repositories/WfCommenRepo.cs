@@ -51,7 +51,7 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public List<WfTrack> GetBranchTrack(int branchId, int requestTypeId)
         {
-            return QueryBranch(branchId, context => context.WF_Track
+            return BranchQuery.Run(_context, branchId, context => context.WF_Track
                 .Where(p => p.RequestTypeId == requestTypeId)
                 .OrderBy(p => p.TrackId)
                 .ToList());
@@ -75,7 +75,7 @@ namespace DAL.Workflow.Repositories
 
         public List<Department> GetDepartmentsByBranch(int branchId)
         {
-            return QueryBranch(branchId, context => context.Department
+            return BranchQuery.Run(_context, branchId, context => context.Department
                 .Where(p => p.Closed == false)
                 .OrderBy(p => p.DepartmentCode)
                 .ToList());
@@ -86,7 +86,7 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public List<Section> GetSectionsByBranch(int branchId, string departmentCode)
         {
-            return QueryBranch(branchId, context => context.Section
+            return BranchQuery.Run(_context, branchId, context => context.Section
                 .Where(p => p.Closed == false)
                 .WhereIf(!string.IsNullOrEmpty(departmentCode), p => p.DepartmentCode == departmentCode)
                 .OrderBy(p => p.SectionCode)
@@ -95,21 +95,7 @@ namespace DAL.Workflow.Repositories
 
         public List<Position> GetPositionsByBranch(int branchId)
         {
-            return QueryBranch(branchId, context => context.Position.OrderBy(p => p.PositionCode).ToList());
-        }
-
-        // Runs the query on the current database for branch 0 or the current branch, otherwise on
-        // the database of that branch.
-        private T QueryBranch<T>(int branchId, Func<WorkflowContext, T> query)
-        {
-            if (branchId == 0 || branchId == ConnectionManager.BranchId)
-                return query(_context);
-
-            using (var branchContext = new WorkflowContext())
-            {
-                branchContext.Database.SetConnectionString(ConnectionManager.GetConnectionStringByBranch(branchId));
-                return query(branchContext);
-            }
+            return BranchQuery.Run(_context, branchId, context => context.Position.OrderBy(p => p.PositionCode).ToList());
         }
 
         #endregion
