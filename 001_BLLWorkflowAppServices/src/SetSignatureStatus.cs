@@ -1,12 +1,12 @@
 namespace BLL.Workflow
 {
     /// <summary>
-    /// The Approved value of a request's signature.
+    /// The Approved value of a request's signature (the codes of WfApprovalStatus).
     /// </summary>
     public enum SetSignatureStatus
     {
-        Wait = 0,
-        Approve = 1,
-        Refused = 2
+        Wait = (int)Helper.WfApprovalStatus.Pending,
+        Approve = (int)Helper.WfApprovalStatus.Approved,
+        Refused = (int)Helper.WfApprovalStatus.Refused
     }
 }

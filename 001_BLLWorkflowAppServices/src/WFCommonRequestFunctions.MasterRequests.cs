@@ -41,7 +41,7 @@ namespace BLL.Workflow.AppServices
         /// (one of the user type first). UserId is 0 for an employee without a user; null when there
         /// is neither user nor employee.
         /// </summary>
-        public EmployeeDto GetEmployeeByUserType(int? employeeCode, int userTypeId, int? userId)
+        public EmployeeDto GetEmployeeByUserType(int? employeeCode, int userTypeId, int? userId = null)
         {
             var user = userId.HasValue ? _unitOfWork.SecurityUserRepo.GetById(userId.Value)
                 : employeeCode.HasValue ? _unitOfWork.SecurityUserRepo.GetUserByEmployeeCode(employeeCode.Value, userTypeId) : null;

@@ -1,12 +1,11 @@
 using DAL.Workflow;
-using Models.Workflow;
 using Models.Workflow.Resource;
 using SST.Exceptions;
 using System;
 
 namespace BLL.Workflow.AppServices
 {
-    // Shared by request services: the payroll closing check and the two-argument signer lookup.
+    // Shared by request services: the payroll closing check.
     public partial class WFCommonRequestFunctions
     {
         /// <summary>
@@ -20,12 +19,6 @@ namespace BLL.Workflow.AppServices
             var payrollMonth = startPeriod > 1 && date.Day >= startPeriod ? date.AddMonths(1) : date;
             if (_unitOfWork.WfCommenRepo.CheckPayrollMonthClosed(payrollMonth.Year, payrollMonth.Month))
                 throw new CustomException(WorkflowCommonRes.MsgRequestInClosedPeriod);
-        }
-
-        // The signer of a user type for the employee, as an employee (see the three-argument overload).
-        public EmployeeDto GetEmployeeByUserType(int? employeeCode, int userTypeId)
-        {
-            return GetEmployeeByUserType(employeeCode, userTypeId, null);
         }
     }
 }

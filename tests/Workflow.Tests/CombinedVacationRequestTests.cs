@@ -1,7 +1,5 @@
-using AutoMapper;
 using BLL.Workflow.AppServices;
 using BLL.Workflow.AppServices.AttendanceRequests;
-using BLL.Workflow.Mapping;
 using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
@@ -66,7 +64,7 @@ namespace Workflow.Tests
 
         private static CombinedVacationRequestAppService CreateVacationService()
         {
-            var mapper = new MapperConfiguration(cfg => cfg.AddProfile<WorkflowProfile>()).CreateMapper();
+            var mapper = CreateMapper();
             var unitOfWork = new UnitOfWork(new WorkflowContext());
             return new CombinedVacationRequestAppService(unitOfWork, mapper, new WfCommonAppService(unitOfWork, mapper));
         }

@@ -1,7 +1,5 @@
-using AutoMapper;
 using BLL.Workflow.AppServices;
 using BLL.Workflow.AppServices.InventoryRequests;
-using BLL.Workflow.Mapping;
 using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
@@ -78,11 +76,6 @@ namespace Workflow.Tests
                 new WfEmployeeTrack { EmployeeTrackId = 4, EmployeeCode = 102, TrackId = 3 });
         }
 
-        private static IMapper Mapper()
-        {
-            return new MapperConfiguration(cfg => cfg.AddProfile<WorkflowProfile>()).CreateMapper();
-        }
-
         private static WfMasterRequestDto Request(int trackCode, DateTime requestDate)
         {
             return new WfMasterRequestDto { RequestTypeCode = 19, TrackCode = trackCode, EmployeeCode = 100, RequestDate = requestDate, CreationDate = DateTime.Now, CreatedBy = 10 };
@@ -92,7 +85,7 @@ namespace Workflow.Tests
         private static int AddRequest(WfMasterRequestDto dto)
         {
             var unitOfWork = new UnitOfWork(new WorkflowContext());
-            var entity = new MasterRequestsAppService(unitOfWork, Mapper()).Add(dto, out _);
+            var entity = new MasterRequestsAppService(unitOfWork, CreateMapper()).Add(dto, out _);
             unitOfWork.Commit();
             return entity.MasterRequestCode;
         }
@@ -108,14 +101,14 @@ namespace Workflow.Tests
 
         private static StoreTransactionRequestAppService StoreService()
         {
-            return new StoreTransactionRequestAppService(new UnitOfWork(new WorkflowContext()), Mapper());
+            return new StoreTransactionRequestAppService(new UnitOfWork(new WorkflowContext()), CreateMapper());
         }
 
         [Fact]
         public void Add_BuildsTheChainWithoutTheOwnerAndTheSkippableMissingStep()
         {
             var unitOfWork = new UnitOfWork(new WorkflowContext());
-            var entity = new MasterRequestsAppService(unitOfWork, Mapper()).Add(Request(1, Day), out var mailAddresses);
+            var entity = new MasterRequestsAppService(unitOfWork, CreateMapper()).Add(Request(1, Day), out var mailAddresses);
             unitOfWork.Commit();
 
             Assert.Equal(200, mailAddresses.Single().EmployeeCode);
@@ -134,7 +127,7 @@ namespace Workflow.Tests
         [Fact]
         public void Add_RefusesARequiredStepWithoutSigner()
         {
-            var service = new MasterRequestsAppService(new UnitOfWork(new WorkflowContext()), Mapper());
+            var service = new MasterRequestsAppService(new UnitOfWork(new WorkflowContext()), CreateMapper());
 
             var error = Assert.Throws<CustomException>(() => service.Add(Request(2, Day.AddDays(1)), out _));
 
@@ -145,7 +138,7 @@ namespace Workflow.Tests
         public void Add_RefusesAnOverlappingRequest()
         {
             AddRequest(Request(1, Day.AddDays(2)));
-            var service = new MasterRequestsAppService(new UnitOfWork(new WorkflowContext()), Mapper());
+            var service = new MasterRequestsAppService(new UnitOfWork(new WorkflowContext()), CreateMapper());
 
             var error = Assert.Throws<CustomException>(() => service.Add(Request(1, Day.AddDays(2).AddHours(9)), out _));
 
@@ -166,7 +159,7 @@ namespace Workflow.Tests
             dto.ModifiedBy = 10;
             dto.ModificationDate = DateTime.Now;
 
-            var error = Assert.Throws<CustomException>(() => new MasterRequestsAppService(new UnitOfWork(new WorkflowContext()), Mapper()).Edit(dto, out _));
+            var error = Assert.Throws<CustomException>(() => new MasterRequestsAppService(new UnitOfWork(new WorkflowContext()), CreateMapper()).Edit(dto, out _));
 
             Assert.Equal(WorkflowCommonRes.MsgCantEditRequestHaveAction, error.Message);
         }
@@ -178,7 +171,7 @@ namespace Workflow.Tests
             var unitOfWork = new UnitOfWork(new WorkflowContext());
             var entity = unitOfWork.MasterRequestRepo.GetById(code);
 
-            var error = await Assert.ThrowsAsync<ConflictException>(() => new MasterRequestsAppService(unitOfWork, Mapper()).Remove(entity, 20));
+            var error = await Assert.ThrowsAsync<ConflictException>(() => new MasterRequestsAppService(unitOfWork, CreateMapper()).Remove(entity, 20));
 
             Assert.Equal(WorkflowCommonRes.MsgCantDeleteRequestHaveAction, error.Message);
         }

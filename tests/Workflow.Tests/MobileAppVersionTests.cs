@@ -1,6 +1,4 @@
-using AutoMapper;
 using BLL.Workflow.AppServices;
-using BLL.Workflow.Mapping;
 using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
 using Models.Workflow.Resource;
@@ -20,8 +18,7 @@ namespace Workflow.Tests
 
         private static MobileAppVersionAppService CreateService()
         {
-            var mapper = new MapperConfiguration(cfg => cfg.AddProfile<WorkflowProfile>()).CreateMapper();
-            return new MobileAppVersionAppService(new UnitOfWork(new WorkflowContext()), mapper);
+            return new MobileAppVersionAppService(new UnitOfWork(new WorkflowContext()), WfCommonLookupTests.CreateMapper());
         }
 
         // The newest stored version (5) decides; an older row with the other flag must not.

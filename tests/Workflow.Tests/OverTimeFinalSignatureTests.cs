@@ -1,6 +1,4 @@
-using AutoMapper;
 using BLL.Workflow.AppServices.AdministrativeRequests;
-using BLL.Workflow.Mapping;
 using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
@@ -54,8 +52,7 @@ namespace Workflow.Tests
 
         private static OverTimeRequestFinalSignaturesAppService CreateService()
         {
-            var mapper = new MapperConfiguration(cfg => cfg.AddProfile<WorkflowProfile>()).CreateMapper();
-            return new OverTimeRequestFinalSignaturesAppService(new UnitOfWork(new WorkflowContext()), mapper);
+            return new OverTimeRequestFinalSignaturesAppService(new UnitOfWork(new WorkflowContext()), CreateMapper());
         }
 
         // The employee's attendance on a January day of the shift: out at timeOut.

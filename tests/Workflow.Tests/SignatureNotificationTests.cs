@@ -1,6 +1,4 @@
-using AutoMapper;
 using BLL.Workflow.AppServices;
-using BLL.Workflow.Mapping;
 using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
@@ -65,8 +63,7 @@ namespace Workflow.Tests
 
         private static WfClientCommonAppService CreateService()
         {
-            var mapper = new MapperConfiguration(cfg => cfg.AddProfile<WorkflowProfile>()).CreateMapper();
-            return new WfClientCommonAppService(new UnitOfWork(new WorkflowContext()), mapper)
+            return new WfClientCommonAppService(new UnitOfWork(new WorkflowContext()), WfCommonLookupTests.CreateMapper())
             {
                 SendMailData = new SendMailData { IsSendMail = true }
             };

@@ -27,10 +27,14 @@ namespace Workflow.Tests
             AppConfiguration.IsHijri = false;
         }
 
+        internal static IMapper CreateMapper()
+        {
+            return new MapperConfiguration(cfg => cfg.AddProfile<WorkflowProfile>()).CreateMapper();
+        }
+
         internal static WfCommonAppService CreateService()
         {
-            var mapper = new MapperConfiguration(cfg => cfg.AddProfile<WorkflowProfile>()).CreateMapper();
-            return new WfCommonAppService(new UnitOfWork(new WorkflowContext()), mapper);
+            return new WfCommonAppService(new UnitOfWork(new WorkflowContext()), CreateMapper());
         }
 
         internal static void Seed(params object[] rows)

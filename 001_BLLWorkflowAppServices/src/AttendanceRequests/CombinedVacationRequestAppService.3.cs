@@ -38,10 +38,10 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
         private void CheckValidation(CombinedVacationRequestDto vacationRequest, bool isAdd)
         {
             if (vacationRequest.CombinedVacationsRequestDetails.Any(p => p.FromDate.Date > p.ToDate.Date))
-                throw new CustomException(CombinedVacationRequestRes.MsgFromDateAfterToDate + EmployeeLabel(vacationRequest));
+                throw new CustomException(CombinedVacationRequestRes.MsgFromDateAfterToDate + EmployeeLabel(vacationRequest.EmployeeId));
 
             if (_unitOfWork.WfEmployeeTrackRepo.GetEmployeeTrackReturnTrack(vacationRequest.EmployeeId, Convert.ToInt32(WfRequestTypes.VacationRequest)) == null)
-                throw new CustomException(WorkflowCommonRes.MsgEmployeeTrackNotExist + EmployeeLabel(vacationRequest));
+                throw new CustomException(WorkflowCommonRes.MsgEmployeeTrackNotExist + EmployeeLabel(vacationRequest.EmployeeId));
 
             if (!isAdd)
             {
@@ -73,7 +73,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
                          .Sum(p => p.DaysCount);
             if (days > maxPerMonth)
                 throw new CustomException(string.Format(CombinedVacationRequestRes.MsgVacationCountMoreMaxDaysPerMonth, VacationTypeName(vacationType), maxPerMonth)
-                                          + EmployeeLabel(vacationRequest));
+                                          + EmployeeLabel(vacationRequest.EmployeeId));
         }
 
         /// <summary>
@@ -100,7 +100,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
             {
                 var vacationType = _unitOfWork.WfCommenRepo.GetVacationTypeById(item.VacationTypeId);
                 throw new CustomException(string.Format(CombinedVacationRequestRes.MsgVacationMoreThanBalance, VacationTypeName(vacationType), balance)
-                                          + EmployeeLabel(vacationRequest));
+                                          + EmployeeLabel(vacationRequest.EmployeeId));
             }
         }
 
@@ -122,7 +122,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
             {
                 var vacationType = _unitOfWork.WfCommenRepo.GetVacationTypeById(vacationRequest.VacationTypeId);
                 throw new CustomException(string.Format(CombinedVacationRequestRes.MsgVacationMoreThanBalance, VacationTypeName(vacationType), balance)
-                                          + EmployeeLabel(vacationRequest));
+                                          + EmployeeLabel(vacationRequest.EmployeeId));
             }
         }
 
@@ -135,9 +135,9 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
             if (vacationCollectCode != (byte)CollectionHours.DayOff || item.CompensationDate == null)
                 return;
             if (item.CompensationDate.Value.Date >= item.FromDate.Date)
-                throw new CustomException(CombinedVacationRequestRes.MsgCompensationDateNotValid + "(" + CombinedVacationRequestRes.EmployeeCodeLabel + ":" + vacationRequest.EmployeeId + ")");
+                throw new CustomException(CombinedVacationRequestRes.MsgCompensationDateNotValid + EmployeeLabel(vacationRequest.EmployeeId));
             if (_unitOfWork.CombinedVacationRequestRepo.CheckDuplicateCompensationDate(vacationRequest))
-                throw new CustomException(CombinedVacationRequestRes.MsgCompensationDateUsed + "(" + CombinedVacationRequestRes.EmployeeCodeLabel + ":" + vacationRequest.EmployeeId + ")");
+                throw new CustomException(CombinedVacationRequestRes.MsgCompensationDateUsed + EmployeeLabel(vacationRequest.EmployeeId));
         }
 
         /// <summary>
@@ -379,9 +379,9 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
             return DAL.Workflow.ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? vacationType.Arabic_Name : vacationType.Name;
         }
 
-        private static string EmployeeLabel(CombinedVacationRequestDto vacationRequest)
+        private static string EmployeeLabel(int employeeId)
         {
-            return "(" + CombinedVacationRequestRes.EmployeeCodeLabel + ":" + vacationRequest.EmployeeId + ")";
+            return "(" + CombinedVacationRequestRes.EmployeeCodeLabel + ":" + employeeId + ")";
         }
     }
 }

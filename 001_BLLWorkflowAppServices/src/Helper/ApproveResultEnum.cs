@@ -1,9 +1,9 @@
 namespace BLL.Workflow.Helper
 {
-    // Result of a signature step.
+    // Result of a signature step (the codes of WfApprovalStatus).
     public enum ApproveResultEnum
     {
-        Approved = 1,
-        Rejected = 2
+        Approved = (int)WfApprovalStatus.Approved,
+        Rejected = (int)WfApprovalStatus.Refused
     }
 }

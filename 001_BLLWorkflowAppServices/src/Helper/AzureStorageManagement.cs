@@ -27,8 +27,7 @@ namespace BLL.Workflow.Helper
         /// </summary>
         public async Task<byte[]> ReadFile(string fileName)
         {
-            string blobName = string.IsNullOrEmpty(_folderPath) ? fileName : _folderPath + "/" + fileName;
-            BlobClient blob = new BlobContainerClient(ConnectionString, ContainerName).GetBlobClient(blobName);
+            BlobClient blob = new BlobContainerClient(ConnectionString, ContainerName).GetBlobClient(BlobName(fileName));
             var content = await blob.DownloadContentAsync();
             return content.Value.Content.ToArray();
         }
@@ -38,10 +37,14 @@ namespace BLL.Workflow.Helper
         /// </summary>
         public async Task UploadFile(string fileName, byte[] content)
         {
-            string blobName = string.IsNullOrEmpty(_folderPath) ? fileName : _folderPath + "/" + fileName;
             var container = new BlobContainerClient(ConnectionString, ContainerName);
             await container.CreateIfNotExistsAsync();
-            await container.GetBlobClient(blobName).UploadAsync(new System.BinaryData(content), overwrite: true);
+            await container.GetBlobClient(BlobName(fileName)).UploadAsync(new System.BinaryData(content), overwrite: true);
+        }
+
+        private string BlobName(string fileName)
+        {
+            return string.IsNullOrEmpty(_folderPath) ? fileName : _folderPath + "/" + fileName;
         }
     }
 }

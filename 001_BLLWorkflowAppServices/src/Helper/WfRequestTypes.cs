@@ -3,6 +3,6 @@ namespace BLL.Workflow.Helper
     // Request types (RequestTypeId of WF_RequestType) of the attendance requests.
     public enum WfRequestTypes
     {
-        VacationRequest = 11
+        VacationRequest = (int)DAL.Workflow.Enums.RequestTypeCode.CombinedVacations
     }
 }

@@ -3,6 +3,6 @@ namespace BLL.Workflow.Helper
     // Workflow processes, by the RequestTypeId of WF_RequestType they run under.
     public enum WorkFlowEnums
     {
-        RequestFinalSigOvertimeWorkflowProcess = 20
+        RequestFinalSigOvertimeWorkflowProcess = (int)DAL.Workflow.Enums.RequestTypeCode.FinalOverTime
     }
 }

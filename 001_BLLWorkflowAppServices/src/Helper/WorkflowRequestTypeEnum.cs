@@ -3,6 +3,6 @@ namespace BLL.Workflow.Helper
     // Request types (RequestTypeId of WF_RequestType) of the signature notifications.
     public enum WorkflowRequestTypeEnum
     {
-        OverTimeRequestFinalSig = 20
+        OverTimeRequestFinalSig = (int)DAL.Workflow.Enums.RequestTypeCode.FinalOverTime
     }
 }

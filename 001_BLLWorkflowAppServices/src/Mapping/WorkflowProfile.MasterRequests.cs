@@ -16,14 +16,12 @@ namespace BLL.Workflow.Mapping
         // Maps of master and store-transaction requests.
         private void CreateMasterRequestMaps()
         {
-            // A request is saved with the rows of its own type; its parent and its signatures are
-            // not taken from the caller.
+            // A request is saved with the rows of its own type; its parent is not taken from the
+            // caller.
             CreateMap<WfMasterRequestDto, WfMasterRequest>()
-                .ForMember(d => d.ParentRequestNavigation, o => o.Ignore())
-                .ForMember(d => d.WfMasterRequestsSignatures, o => o.Ignore());
+                .ForMember(d => d.ParentRequestNavigation, o => o.Ignore());
             CreateMap<WfMasterRequest, WfMasterRequestDto>();
-            CreateMap<WfMasterRequest, WfStoreTransactionRequestOutPutDto>()
-                .ForMember(d => d.EmployeeInfo, o => o.Ignore());
+            CreateMap<WfMasterRequest, WfStoreTransactionRequestOutPutDto>();
             CreateMap<WfMasterRequestsSignature, WfMasterRequestsSignatureDto>();
             CreateMap<WfMasterRequestsFileDto, WfMasterRequestsFile>().ReverseMap();
             CreateMap<WfMasterRequestsConditionDto, WfMasterRequestsCondition>().ReverseMap();

@@ -15,8 +15,8 @@ namespace BLL.Workflow.Mapping
         {
             CreateMap<RequestSearchDto, RequestSearchModel>();
             CreateMap<EmployeeInfo, EmployeeInfoOutPutDto>();
-            CreateMap<SecurityUser, SecurityUserDto>().ForMember(d => d.UserImage, o => o.Ignore());
-            CreateMap<OverTimeRequest, OverTimeRequestDto>().ForMember(d => d.FileContent, o => o.Ignore());
+            CreateMap<SecurityUser, SecurityUserDto>();
+            CreateMap<OverTimeRequest, OverTimeRequestDto>();
             CreateMap<OverTimeRequestDto, OverTimeRequest>();
             CreateMap<OverTimeRequestFinalSignature, OverTimeRequestFinalSignatureDto>();
             CreateMap<OverTimeRequestFinalSignatureDto, OverTimeRequestFinalSignature>()

@@ -10,7 +10,6 @@ using Models.Workflow;
 using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.BasicData.Dto;
 using Models.Workflow.FinancialRequests.Dto;
-using Models.Workflow.RecruitRequests.Dto;
 
 namespace BLL.Workflow.Mapping
 {
@@ -78,20 +77,13 @@ namespace BLL.Workflow.Mapping
             CreateMap<ResignationReason, ResignationReasonDto>();
             CreateMap<SubContractGroup, SubContractGroupDto>();
             CreateMap<TimePermissionsKind, TimePermissionsKindDto>();
-            CreateMap<TimePermissionsType, TimePermissionsTypeDto>().ForMember(d => d.ShowMissionPlace, o => o.Ignore()); // set by GetTimePermissionsType
+            CreateMap<TimePermissionsType, TimePermissionsTypeDto>();
             CreateMap<TypeResidencyFee, TypeResidencyFeesDto>();
             CreateMap<VacationType, VacationTypeDto>();
             CreateMap<VehicleType, VehicleTypeDto>();
             CreateMap<SecurityPrivilege, SecurityPrivilegeDto>();
             CreateMap<BasisConfiguration, BasisDto>();
             CreateMap<SaveAirTicket, SaveAirTicketDto>();
-
-            // Rows that Dapper reads straight into DTOs, copied as they are
-            CreateMap<WfRequestTypeDto, WfRequestTypeDto>();
-            CreateMap<WfRequestTypeModel, WfRequestTypeModel>();
-            CreateMap<EmployeeGradesDto, EmployeeGradesDto>();
-            CreateMap<LookupDataStrDto, LookupDataStrDto>();
-            CreateMap<NewJobRequestConditionDto, NewJobRequestConditionDto>();
         }
     }
 }

@@ -1,4 +1,5 @@
 using DAL.Workflow.Entities;
+using DAL.Workflow.Models;
 using DAL.Workflow.Entities.AccessPrivileges;
 using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Entities.OrgStructure;
@@ -33,7 +34,7 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<AcademicTrackType> AcademicTrackType { get; set; }
         public DbSet<SubContractGroup> SubContractGroup { get; set; }
         public DbSet<HRStatus> HRStatus { get; set; }
-        public DbSet<LabelsName> LabelsName { get; set; }
+        public DbSet<LabelsNameModel> LabelsName { get; set; }
 
         private void OnModelCreatingLookups(ModelBuilder modelBuilder)
         {
@@ -62,7 +63,7 @@ namespace DAL.Workflow.ApplicationContext
             modelBuilder.Entity<AcademicTrackType>().HasKey(p => p.AcademicTrackTypeCode);
             modelBuilder.Entity<SubContractGroup>().HasKey(p => p.SubContractGroupCode);
             modelBuilder.Entity<HRStatus>().HasKey(p => p.HrstatusCode);
-            modelBuilder.Entity<LabelsName>().HasKey(p => p.LabelKey);
+            modelBuilder.Entity<LabelsNameModel>().HasKey(p => p.LabelKey);
         }
     }
 }

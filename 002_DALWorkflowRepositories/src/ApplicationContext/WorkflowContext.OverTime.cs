@@ -1,7 +1,6 @@
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using Microsoft.EntityFrameworkCore;
-using System;
 
 namespace DAL.Workflow.ApplicationContext
 {
@@ -22,10 +21,6 @@ namespace DAL.Workflow.ApplicationContext
             modelBuilder.Entity<OverTimeRequestFinalSignature>().HasOne(p => p.UserCodeNavigation).WithMany().HasForeignKey(p => p.UserId);
             modelBuilder.Entity<WfRequestStatus>().HasKey(p => p.RequestStatusCode);
             modelBuilder.Entity<WfRequestStatus>().Property(p => p.RequestStatusCode).ValueGeneratedNever();
-            modelBuilder.Entity<SecurityUser>().HasOne(p => p.EmployeeCodeNavigation).WithMany().HasForeignKey(p => p.EmployeeCode);
-            // Rows written without a window (older permission rows) read as 00:00.
-            modelBuilder.Entity<WF_PermissionRequest>().Property(p => p.TimeFrom).HasDefaultValue(TimeSpan.Zero);
-            modelBuilder.Entity<WF_PermissionRequest>().Property(p => p.TimeTo).HasDefaultValue(TimeSpan.Zero);
         }
     }
 }

@@ -5,6 +5,7 @@ using DAL.Workflow.Entities.AttendanceRequests;
 using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Entities.FinancialRequests;
 using DAL.Workflow.Entities.RecruitRequests;
+using DAL.Workflow.Models;
 using Microsoft.EntityFrameworkCore;
 
 namespace DAL.Workflow.ApplicationContext
@@ -25,7 +26,7 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<SaveAirTicket> SaveAirTicket { get; set; }
         public DbSet<PromotionRequestCondition> WF_PromotionRequestCondition { get; set; }
         public DbSet<PromotionRequestSalaryDetail> WF_PromotionRequestSalaryDetail { get; set; }
-        public DbSet<WfCardQuantity> WF_CardQuantity { get; set; }
+        public DbSet<CardNoModel> WF_CardQuantity { get; set; }
 
         public DbSet<Bank> Bank { get; set; }
         public DbSet<MaritalStatus> MaritalStatus { get; set; }
@@ -70,6 +71,7 @@ namespace DAL.Workflow.ApplicationContext
         private void OnModelCreatingRequests(ModelBuilder modelBuilder)
         {
             modelBuilder.Entity<SecurityUser>().HasKey(p => p.SecurityUserCode);
+            modelBuilder.Entity<SecurityUser>().HasOne(p => p.EmployeeCodeNavigation).WithMany().HasForeignKey(p => p.EmployeeCode);
             modelBuilder.Entity<SecurityPrivilege>().HasKey(p => p.SecurityPrivilegeCode);
             modelBuilder.Entity<SecurityUserPrivilege>().HasKey(p => new { p.SecurityUserCode, p.SecurityPrivilegeCode });
             modelBuilder.Entity<WfRequestType>().HasKey(p => p.RequestTypeId);
@@ -86,8 +88,8 @@ namespace DAL.Workflow.ApplicationContext
             modelBuilder.Entity<PromotionRequestCondition>().HasOne(p => p.PositionConditionCodeNavgation).WithMany().HasForeignKey(p => p.PositionConditionCode);
             modelBuilder.Entity<PromotionRequestSalaryDetail>().HasKey(p => new { p.PromotionRequestCode, p.BandCode });
             modelBuilder.Entity<PromotionRequestSalaryDetail>().HasOne(p => p.BasisCodeNavigation).WithMany().HasForeignKey(p => p.BandCode);
-            modelBuilder.Entity<WfCardQuantity>().HasKey(p => p.Quantity);
-            modelBuilder.Entity<WfCardQuantity>().Property(p => p.Quantity).ValueGeneratedNever();
+            modelBuilder.Entity<CardNoModel>().HasKey(p => p.Quantity);
+            modelBuilder.Entity<CardNoModel>().Property(p => p.Quantity).ValueGeneratedNever();
 
             modelBuilder.Entity<Bank>().HasKey(p => p.BankCode);
             modelBuilder.Entity<MaritalStatus>().HasKey(p => p.MaritalCode);

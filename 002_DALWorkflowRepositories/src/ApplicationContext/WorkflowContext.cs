@@ -45,6 +45,9 @@ namespace DAL.Workflow.ApplicationContext
             modelBuilder.Entity<HolidaysMap>().Property(p => p.DayDate).HasColumnType("date");
             modelBuilder.Entity<VacationType>().HasKey(p => p.VacationCode);
             modelBuilder.Entity<WF_PermissionRequest>().HasKey(p => p.PermissionRequestId);
+            // Rows written without a window (older permission rows) read as 00:00.
+            modelBuilder.Entity<WF_PermissionRequest>().Property(p => p.TimeFrom).HasDefaultValue(TimeSpan.Zero);
+            modelBuilder.Entity<WF_PermissionRequest>().Property(p => p.TimeTo).HasDefaultValue(TimeSpan.Zero);
             modelBuilder.Entity<WF_TransferRequest>().HasKey(p => p.TransferRequestId);
             modelBuilder.Entity<ConfigParameter>().HasKey(p => p.ConfigKey);
             OnModelCreatingLookups(modelBuilder);

@@ -34,8 +34,6 @@ namespace DAL.Workflow.IRepositories
         int? GetEmployeeTypeForClient(int employeeId, int userType, int? userId, string connection);
         T GetEmployeeTargetByEmployee(int? employeeId, string connection);
         DateTime? GetEmployeeHiringDate(int employeeId);
-        int? GetEmployeeType(int employeeCode, int userTypeId, int? userId, string hirarchyCode, string otherSectionCode);
-        int? GetEmployeeType(int employeeCode, int userTypeId);
-        int? GetEmployeeType(int employeeCode, int userTypeId, int? userId);
+        int? GetEmployeeType(int employeeCode, int userTypeId, int? userId = null, string hirarchyCode = null, string otherSectionCode = null);
     }
 }

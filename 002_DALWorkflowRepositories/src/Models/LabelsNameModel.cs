@@ -1,5 +1,6 @@
 namespace DAL.Workflow.Models
 {
+    // The name a client gives to a screen label, such as an organisation level ("Division", "Org4").
     public class LabelsNameModel
     {
         public string LabelKey { get; set; }

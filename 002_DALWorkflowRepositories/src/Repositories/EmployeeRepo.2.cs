@@ -107,7 +107,7 @@ namespace DAL.Workflow.Repositories
         {
             if (locationMandatory)
             {
-                byte? location = locationCode != 0 ? locationCode : _context.Employees.Where(p => p.EmployeeCode == employeeCode).Select(p => p.LocationCode).FirstOrDefault();
+                byte? location = locationCode != 0 ? locationCode : GetEmployeeLocationCode(employeeCode);
                 return location.HasValue ? new List<byte> { location.Value } : new List<byte>();
             }
             return _context.Set<Location>().Select(p => p.LocationCode).OrderBy(p => p).ToList();

@@ -17,7 +17,7 @@ namespace DAL.Workflow.Repositories
         ///   assignment goes to) when given, else hirarchyCode (the section of the request's cost
         ///   center) when given, else the employee's section; then the lowest user code.
         /// </summary>
-        public int? GetEmployeeType(int employeeCode, int userTypeId, int? userId, string hirarchyCode, string otherSectionCode)
+        public int? GetEmployeeType(int employeeCode, int userTypeId, int? userId = null, string hirarchyCode = null, string otherSectionCode = null)
         {
             if (userId.HasValue)
                 return _context.SecurityUser.Where(p => p.SecurityUserCode == userId).Select(p => p.EmployeeCode).FirstOrDefault();
@@ -26,7 +26,7 @@ namespace DAL.Workflow.Repositories
 
             var sectionCode = !string.IsNullOrEmpty(otherSectionCode) ? otherSectionCode
                 : !string.IsNullOrEmpty(hirarchyCode) ? hirarchyCode
-                : _context.Employees.Where(p => p.EmployeeCode == employeeCode).Select(p => p.SectionCode).FirstOrDefault();
+                : GetEmployeeSectionCode(employeeCode);
             return (from user in _context.SecurityUser
                     join employee in _context.Employees on user.EmployeeCode equals (int?)employee.EmployeeCode
                     where user.UserTypeCode == userTypeId

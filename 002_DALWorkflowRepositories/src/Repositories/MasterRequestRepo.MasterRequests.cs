@@ -51,7 +51,7 @@ namespace DAL.Workflow.Repositories
 
         public WfRequestType GetRequestTypeById(int requestTypeId)
         {
-            return _context.WF_RequestType.FirstOrDefault(p => p.RequestTypeId == requestTypeId);
+            return new RequestTypeRepo(_context).GetById(requestTypeId, 0);
         }
 
         /// <summary>
@@ -79,12 +79,7 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public bool ValidateBeforeAndAfterRequestDate(DateTime? requestDate, int requestTypeCode)
         {
-            var requestType = GetRequestTypeById(requestTypeCode);
-            if (requestType == null || !requestDate.HasValue)
-                return true;
-            var day = requestDate.Value.Date;
-            return (requestType.AllowedDaysBefore == null || day >= DateTime.Today.AddDays(-requestType.AllowedDaysBefore.Value))
-                && (requestType.AllowedDaysAfter == null || day <= DateTime.Today.AddDays(requestType.AllowedDaysAfter.Value));
+            return !requestDate.HasValue || new WfCommenRepo(_context).RequestDateIsValid(requestDate.Value, DateTime.Today, requestTypeCode, 0);
         }
 
         /// <summary>

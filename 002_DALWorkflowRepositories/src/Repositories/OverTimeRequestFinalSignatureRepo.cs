@@ -30,12 +30,7 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public IQueryable<OverTimeRequestFinalSignature> GetOverTimeRequestFinalSignaturesByUser(RequestSearchModel model)
         {
-            var query = _context.WF_OverTimeRequestFinalSignature
-                .Where(p => p.Turn != NotRequiredNowTurn)
-                .WhereIf(model.SrchUserId != null, p => p.UserId == model.SrchUserId)
-                .WhereIf(model.SrchEmployeeId != null, p => p.OverTimeRequestCodeNavigation.EmployeeId == model.SrchEmployeeId)
-                .WhereIf(model.SrchFromDate != null, p => p.OverTimeRequestCodeNavigation.RequestDate >= model.SrchFromDate.Value.Date)
-                .WhereIf(model.SrchToDate != null, p => p.OverTimeRequestCodeNavigation.RequestDate < model.SrchToDate.Value.Date.AddDays(1));
+            var query = Search(_context.WF_OverTimeRequestFinalSignature.Where(p => p.Turn != NotRequiredNowTurn), model);
 
             var column = string.IsNullOrEmpty(model.SortColumn) ? nameof(OverTimeRequestFinalSignature.OverTimeRequestFinalSignatureId) : model.SortColumn;
             return model.SortDirection == SortDirection.Descending
@@ -159,12 +154,7 @@ namespace DAL.Workflow.Repositories
         public List<OverTimeRequestCalculateEmpOvertime> CalculateEmployeesOvertimeFinal(RequestSearchModel model, int language)
         {
             bool arabic = language == Languages.Arabic;
-            return _context.WF_OverTimeRequestFinalSignature.AsNoTracking()
-                .Where(p => p.Turn == PendingTurn)
-                .WhereIf(model.SrchUserId != null, p => p.UserId == model.SrchUserId)
-                .WhereIf(model.SrchEmployeeId != null, p => p.OverTimeRequestCodeNavigation.EmployeeId == model.SrchEmployeeId)
-                .WhereIf(model.SrchFromDate != null, p => p.OverTimeRequestCodeNavigation.RequestDate >= model.SrchFromDate.Value.Date)
-                .WhereIf(model.SrchToDate != null, p => p.OverTimeRequestCodeNavigation.RequestDate < model.SrchToDate.Value.Date.AddDays(1))
+            return Search(_context.WF_OverTimeRequestFinalSignature.AsNoTracking().Where(p => p.Turn == PendingTurn), model)
                 .OrderBy(p => p.OverTimeRequestCodeNavigation.RequestDate).ThenBy(p => p.OverTimeRequestId)
                 .Select(p => new OverTimeRequestCalculateEmpOvertime
                 {
@@ -178,6 +168,16 @@ namespace DAL.Workflow.Repositories
                     MinutesCount = p.OverTimeRequestCodeNavigation.MinutesCount
                 })
                 .ToList();
+        }
+
+        // The steps of the searching user whose requests match the search's employee and dates.
+        private static IQueryable<OverTimeRequestFinalSignature> Search(IQueryable<OverTimeRequestFinalSignature> steps, RequestSearchModel model)
+        {
+            return steps
+                .WhereIf(model.SrchUserId != null, p => p.UserId == model.SrchUserId)
+                .WhereIf(model.SrchEmployeeId != null, p => p.OverTimeRequestCodeNavigation.EmployeeId == model.SrchEmployeeId)
+                .WhereIf(model.SrchFromDate != null, p => p.OverTimeRequestCodeNavigation.RequestDate >= model.SrchFromDate.Value.Date)
+                .WhereIf(model.SrchToDate != null, p => p.OverTimeRequestCodeNavigation.RequestDate < model.SrchToDate.Value.Date.AddDays(1));
         }
     }
 }

@@ -18,7 +18,7 @@ namespace DAL.Workflow.Repositories
 
         public List<WfTrack> GetTraksByRequestType(int requestTypeId)
         {
-            return _context.WF_Track.Where(p => p.RequestTypeId == requestTypeId).OrderBy(p => p.TrackId).ToList();
+            return new WfCommenRepo(_context).GetBranchTrack(0, requestTypeId);
         }
     }
 }

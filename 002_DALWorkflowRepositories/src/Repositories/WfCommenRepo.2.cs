@@ -21,10 +21,7 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public Employee GetEmployeeByUserCode(int userCode)
         {
-            return (from user in _context.SecurityUser
-                    join employee in _context.Employees on user.EmployeeCode equals (int?)employee.EmployeeCode
-                    where user.SecurityUserCode == userCode
-                    select employee).FirstOrDefault();
+            return new SecurityUserRepo(_context).GetEmployeeByUserCode(userCode);
         }
 
         /// <summary>
@@ -58,7 +55,7 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public List<Employee> GetEmployeesNotActice(int userCode, string countryCode, bool locationMandatory)
         {
-            var userSections = _context.Set<UserSectionPrivilege>().Where(p => p.SecurityUserCode == userCode).Select(p => p.SectionCode);
+            var userSections = UserSectionCodes(userCode, false);
             var employees = _context.Employees.Where(p => userSections.Contains(p.SectionCode));
 
             if (locationMandatory)
@@ -97,7 +94,7 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public IQueryable<Section> GetUserSectionsByLocation(int userCode, byte locationCode)
         {
-            var userSections = _context.Set<UserSectionPrivilege>().Where(p => p.SecurityUserCode == userCode).Select(p => p.SectionCode);
+            var userSections = UserSectionCodes(userCode, false);
             return _context.Set<Section>().Where(p => p.LocationCode == locationCode && userSections.Contains(p.SectionCode));
         }
 
@@ -112,7 +109,7 @@ namespace DAL.Workflow.Repositories
 
         public List<Position> GetAllPositions()
         {
-            return _context.Set<Position>().OrderBy(p => p.PositionCode).ToList();
+            return GetPositionsByBranch(0);
         }
 
         public IQueryable<Location> GetLocations()
@@ -255,7 +252,7 @@ namespace DAL.Workflow.Repositories
 
         public WfRequestType GetRequestType(int requestTypeId)
         {
-            return _context.WF_RequestType.FirstOrDefault(p => p.RequestTypeId == requestTypeId);
+            return new RequestTypeRepo(_context).GetById(requestTypeId, 0);
         }
 
         /// <summary>

@@ -28,9 +28,7 @@ namespace DAL.Workflow.Repositories
         public bool CheckEmployeePrivilageRequest(int userCode, List<int> employeeCodes, string countryCode, int privilegeType)
         {
             var ownEmployeeCode = GetEmployeeCodeByUserCode(userCode);
-            var sections = _context.UserSectionPrivilege
-                .Where(p => p.SecurityUserCode == userCode && (privilegeType != FullOptionPrivilege || p.FullOption))
-                .Select(p => p.SectionCode);
+            var sections = UserSectionCodes(userCode, privilegeType == FullOptionPrivilege);
             var allowed = _context.Employees.Where(p => employeeCodes.Contains(p.EmployeeCode)
                 && (p.EmployeeCode == ownEmployeeCode || sections.Contains(p.SectionCode))
                 && (countryCode != ActiveEmployeesCountryCode || p.Active == 1));

@@ -216,9 +216,8 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public byte? GetLocationCodeByUserCode(int userCode, out int employeeCode)
         {
-            employeeCode = _context.Set<SecurityUser>().Where(p => p.SecurityUserCode == userCode).Select(p => p.EmployeeCode).FirstOrDefault() ?? 0;
-            int code = employeeCode;
-            return _context.Employees.Where(p => p.EmployeeCode == code).Select(p => p.LocationCode).FirstOrDefault();
+            employeeCode = GetEmployeeCodeByUserCode(userCode);
+            return new EmployeeRepo(_context).GetEmployeeLocationCode(employeeCode);
         }
 
         /// <summary>
@@ -226,7 +225,14 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public List<string> GetUserSections(int userCode)
         {
-            return _context.UserSectionPrivilege.Where(p => p.SecurityUserCode == userCode).Select(p => p.SectionCode).ToList();
+            return UserSectionCodes(userCode, false).ToList();
+        }
+
+        // The codes of the sections the user has privileges on; with fullOptionOnly only those
+        // with the full-option privilege.
+        private IQueryable<string> UserSectionCodes(int userCode, bool fullOptionOnly)
+        {
+            return _context.UserSectionPrivilege.Where(p => p.SecurityUserCode == userCode && (!fullOptionOnly || p.FullOption)).Select(p => p.SectionCode);
         }
 
         /// <summary>
@@ -234,7 +240,7 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public List<Employee> GetEmployeesByUserCode(int userCode)
         {
-            GetLocationCodeByUserCode(userCode, out int employeeCode);
+            int employeeCode = GetEmployeeCodeByUserCode(userCode);
             var sections = GetUserSections(userCode);
             return _context.Employees
                 .Where(p => sections.Contains(p.SectionCode) || p.EmployeeCode == employeeCode)
@@ -259,7 +265,7 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public List<Employee> GetEmployeesFullOptionByUserCodeSearch(EmployeeSearch employeeSearch, bool isUserAllCompanies, int actionBy)
         {
-            var sections = _context.UserSectionPrivilege.Where(p => p.SecurityUserCode == actionBy && p.FullOption).Select(p => p.SectionCode).ToList();
+            var sections = UserSectionCodes(actionBy, true).ToList();
             return GetEmployeesOfSections(sections, employeeSearch, isUserAllCompanies);
         }
 
@@ -315,7 +321,7 @@ namespace DAL.Workflow.Repositories
 
         public List<UserType> GetUserTypesNotification(int[] userTypes)
         {
-            return _context.UserType.Where(p => userTypes.Contains(p.UserTypeCode)).OrderBy(p => p.UserTypeCode).ToList();
+            return new SecurityUserRepo(_context).GetUserTypesByIdsList(userTypes.ToList());
         }
 
         #endregion
@@ -382,7 +388,7 @@ namespace DAL.Workflow.Repositories
 
         public VacationType GetVacationTypeInfo(int id)
         {
-            return _context.VacationType.FirstOrDefault(p => p.VacationCode == id);
+            return GetVacationTypeById(id);
         }
 
         public List<Nationality> GetNationality()
@@ -407,12 +413,7 @@ namespace DAL.Workflow.Repositories
 
         public List<LabelsNameModel> GetLabelsName()
         {
-            return _context.LabelsName.OrderBy(p => p.LabelKey).Select(p => new LabelsNameModel
-            {
-                LabelKey = p.LabelKey,
-                Name = p.Name,
-                Arabic_Name = p.Arabic_Name
-            }).ToList();
+            return _context.LabelsName.OrderBy(p => p.LabelKey).ToList();
         }
 
         /// <summary>
@@ -420,7 +421,7 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public List<BasisConfiguration> GetAllBands()
         {
-            return _context.Set<BasisConfiguration>().OrderBy(p => p.BandCode).ToList();
+            return new BasisConfigurationRepo(_context).GetAllAsync();
         }
 
         /// <summary>

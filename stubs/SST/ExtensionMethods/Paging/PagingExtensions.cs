@@ -1,5 +1,4 @@
 // Stand-in for the maker's shared library (SST.ExtensionMethods.Paging): cuts a query into pages.
-using System.Collections.Generic;
 using System.Linq;
 
 namespace SST.ExtensionMethods.Paging
@@ -19,11 +18,6 @@ namespace SST.ExtensionMethods.Paging
                 PageNumber = pageNumber,
                 PageSize = pageSize
             };
-        }
-
-        public static PagingResult<T> ToPagingResult<T>(this IEnumerable<T> source, PagingRequest request)
-        {
-            return source.AsQueryable().ToPagingResult(request);
         }
     }
 }
