@@ -107,13 +107,13 @@ namespace BLL.Workflow.AppServices
         }
 
         /// <summary>
-        /// The UTC time on the client's clock (AppConfiguration.ClientTimeZoneId; the server's zone
-        /// when none is set).
+        /// The given UTC time as the client's clock shows it (AppConfiguration.ClientTimeZoneId; the
+        /// server's zone when none is set), of unspecified kind like the datetime columns it is saved to.
         /// </summary>
         public DateTime GetClientDateTime(DateTime utcDateTime)
         {
             var timeZone = string.IsNullOrEmpty(AppConfiguration.ClientTimeZoneId) ? TimeZoneInfo.Local : TimeZoneInfo.FindSystemTimeZoneById(AppConfiguration.ClientTimeZoneId);
-            return TimeZoneInfo.ConvertTimeFromUtc(DateTime.SpecifyKind(utcDateTime, DateTimeKind.Utc), timeZone);
+            return DateTime.SpecifyKind(TimeZoneInfo.ConvertTimeFromUtc(DateTime.SpecifyKind(utcDateTime, DateTimeKind.Utc), timeZone), DateTimeKind.Unspecified);
         }
 
         // WfClientCommonAppService does the sending; it shares this service's session switches.

@@ -6,6 +6,7 @@ using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AccessPrivileges;
 using DAL.Workflow.Entities.AttendanceRequests;
 using DAL.Workflow.Models;
+using Models.Workflow;
 using Models.Workflow.AttendanceRequests.Dto;
 using Models.Workflow.AttendanceRequests.Resource;
 using SST.Exceptions;
@@ -177,7 +178,9 @@ namespace Workflow.Tests
         public async Task Edit_DeletesThePartNoLongerInTheRequest()
         {
             SeedEmployees(1, 121);
-            await CreateVacationService().SaveVacationRequest(Request("121", Part("2035-07-01", "2035-07-02"), Part("2035-07-10", "2035-07-12")));
+            var add = Request("121", Part("2035-07-01", "2035-07-02"), Part("2035-07-10", "2035-07-12"));
+            add.RequestsFiles = new List<RequestsFileDto> { new RequestsFileDto { FileName = "note.pdf", RequestTypeCode = VacationRequestType } };
+            await CreateVacationService().SaveVacationRequest(add);
             var saved = Parts(121);
             var auditBefore = AuditRows().Count;
 
@@ -195,7 +198,13 @@ namespace Workflow.Tests
             var audit = AuditRows().Skip(auditBefore).ToList();
             Assert.Contains(audit, p => p.Action == "Deleted" && p.TableName == "wf_vacationrequest" && p.KeyValues.Contains(saved[1].VacationRequestId.ToString()));
             Assert.Contains(audit, p => p.Action == "Deleted" && p.TableName == "wf_vacationrequestsignature");
-            Assert.Contains(audit, p => p.Action == "Modified" && p.TableName == "wf_vacationrequest" && p.NewValues.Contains("\"dayscount\":4"));
+            var modified = Assert.Single(audit, p => p.Action == "Modified" && p.TableName == "wf_vacationrequest");
+            Assert.Contains("\"dayscount\":2", modified.OldValues);
+            Assert.Contains("\"dayscount\":4", modified.NewValues);
+            Assert.DoesNotContain("fromdate", modified.OldValues);
+            // The edit sent no file list, so the unit keeps its files.
+            using (var context = new WorkflowContext())
+                Assert.Equal("note.pdf", context.WF_RequestsFiles.Single(p => p.RequestId == part.UnitNumber).FileName);
         }
 
         [Theory]

@@ -59,6 +59,7 @@ namespace Workflow.Tests
             AppConfiguration.MailPickupDirectory = null;
             AppConfiguration.WhatsAppGatewayUrl = null;
             AppConfiguration.ErpPublishURL = null;
+            AppConfiguration.ClientTimeZoneId = null;
         }
 
         private static WfClientCommonAppService CreateService()
@@ -102,11 +103,15 @@ namespace Workflow.Tests
         public void SendMail_ApprovedLastStep_MailsRequesterAndAfterTrackTypes_FixedAddressOnlyForDepartmentApproval1()
         {
             SeedTypeAndTrack(false, "3");
+            // A UTC client zone still saves the notification date to the datetime column.
+            AppConfiguration.ClientTimeZoneId = "UTC";
 
             var afterTrackUsers = CreateService().SendMail(LastStep(1), Branch);
 
             Assert.Equal(new[] { 2 }, afterTrackUsers);
             Assert.Equal(new[] { "archive@example.com: Track done", "creator@example.com: Approved", "finance@example.com: Track done", "sam@example.com: Approved" }, Mails());
+            using (var context = new WorkflowContext())
+                Assert.Contains(context.WorkFlowUserNotification, p => p.SecurityUserCode == 1 && p.RequestId == 55);
 
             Directory.Delete(mailFolder, true);
             CreateService().SendMail(LastStep(2), Branch);

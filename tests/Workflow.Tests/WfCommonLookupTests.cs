@@ -150,6 +150,8 @@ namespace Workflow.Tests
             Assert.Equal(new[] { 10, 12, 13 }, employees.Select(p => p.EmployeeCode));
             Assert.Equal("Sales", service.GetEmployeesByUserPrivilegeOrFullOption(1).Single(p => p.EmployeeCode == 13).SectionName);
             Assert.Equal("11 - Sara", service.GetEmployees(11).Single().Name);
+            var info = service.GetEmployeeInfo(11);
+            Assert.Equal(("Sales", "المبيعات", "Sara"), (info.SectionName, info.SectionNameAr, info.English_Name));
         }
 
         [Fact]

@@ -11,8 +11,9 @@ namespace BLL.Workflow.Mapping
         private void CreateVacationMaps()
         {
             // The copy of a request for one employee: its parts and files are copied too, so that
-            // saving one employee's parts does not change another's.
-            CreateMap<CombinedVacationRequestDto, CombinedVacationRequestDto>();
+            // saving one employee's parts does not change another's. A null file list stays null, so
+            // that an edit without one keeps the saved files.
+            CreateMap<CombinedVacationRequestDto, CombinedVacationRequestDto>().ForMember(d => d.RequestsFiles, o => o.AllowNull());
             CreateMap<CombinedVacationsRequestDetailDto, CombinedVacationsRequestDetailDto>();
             CreateMap<RequestsFileDto, RequestsFileDto>();
             // The part being saved; a null id gives 0, a new row.

@@ -29,9 +29,9 @@ namespace DAL.Workflow.Repositories
 
         public void Edit(VacationRequest entity)
         {
-            var tracked = _context.WF_VacationRequest.Local.FirstOrDefault(p => p.VacationRequestId == entity.VacationRequestId);
-            if (tracked != null)
-                _context.Entry(tracked).CurrentValues.SetValues(entity);
+            var saved = _context.WF_VacationRequest.Find(entity.VacationRequestId);
+            if (saved != null)
+                _context.Entry(saved).CurrentValues.SetValues(entity);
             else
                 _context.WF_VacationRequest.Update(entity);
         }

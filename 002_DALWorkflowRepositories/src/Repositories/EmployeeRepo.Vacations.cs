@@ -8,15 +8,11 @@ namespace DAL.Workflow.Repositories
     public partial class EmployeeRepo
     {
         /// <summary>
-        /// The employee's data in the current branch, with the English name in English_Name too.
-        /// Null for an unknown employee.
+        /// The employee's data in the current branch. Null for an unknown employee.
         /// </summary>
         public EmployeeInfo GetEmployeeInfo(int employeeCode, int language)
         {
-            var info = QueryEmployeeInfo(_context, employeeCode, language);
-            if (info != null)
-                info.English_Name = info.Name;
-            return info;
+            return QueryEmployeeInfo(_context, employeeCode, language);
         }
 
         /// <summary>
