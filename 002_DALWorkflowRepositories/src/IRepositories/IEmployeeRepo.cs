@@ -28,8 +28,7 @@ namespace DAL.Workflow.IRepositories
         List<T> GetEmployeesReplacement(EmployeeSearch employeeSearch, string countryCode, bool locationMandatory, bool locationIsReplacement);
         List<T> GetEmployeesGuarantor(EmployeeSearch employeeSearch, string countryCode, bool isCheck, bool locationMandatory);
         List<EmployeeSalaryDetails> GetEmployeeSalaryDetails(int employeeId, int language);
-        EmployeeInfo GetEmployeeInfo(int employeeCode, int language, int branchId);
-        EmployeeInfo GetEmployeeInfo(int employeeCode, int language);
+        EmployeeInfo GetEmployeeInfo(int employeeCode, int language, int branchId = 0);
         EmployeeInfo GetDetailsEmployee(int employeeCode, int language);
         int? GetEmployeeTypeForClient(int employeeId, int userType, int? userId, string connection);
         T GetEmployeeTargetByEmployee(int? employeeId, string connection);

@@ -213,7 +213,7 @@ namespace DAL.Workflow.Repositories
         /// The employee's data with names in the language. A branchId other than 0 and the current
         /// branch reads that branch's database. Null for an unknown employee.
         /// </summary>
-        public EmployeeInfo GetEmployeeInfo(int employeeCode, int language, int branchId)
+        public EmployeeInfo GetEmployeeInfo(int employeeCode, int language, int branchId = 0)
         {
             return BranchQuery.Run(_context, branchId, context => QueryEmployeeInfo(context, employeeCode, language));
         }

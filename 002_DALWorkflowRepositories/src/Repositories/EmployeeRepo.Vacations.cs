@@ -1,4 +1,3 @@
-using DAL.Workflow.Models;
 using System;
 using System.Linq;
 
@@ -7,14 +6,6 @@ namespace DAL.Workflow.Repositories
     // Employee reads of combined vacation requests.
     public partial class EmployeeRepo
     {
-        /// <summary>
-        /// The employee's data in the current branch. Null for an unknown employee.
-        /// </summary>
-        public EmployeeInfo GetEmployeeInfo(int employeeCode, int language)
-        {
-            return QueryEmployeeInfo(_context, employeeCode, language);
-        }
-
         /// <summary>
         /// The employee's hiring date, null when unknown.
         /// </summary>
