@@ -165,8 +165,9 @@ namespace DAL.Workflow.Repositories
                                         $"  FROM dbo.{tableName} as src ");
                 sqlStatement.AppendLine("inner join ShiftsTypes as Shift on src.ShiftCode=Shift.ShiftCode ");
                 sqlStatement.AppendLine($"where EmployeeCode = {employeeCode}");
-                sqlStatement.AppendLine($"and Date = {attendanceDate.Date}");
-                shiftName = DapperDataLayer.Query<string>(GetConnectionString(), sqlStatement.ToString()).FirstOrDefault() ?? string.Empty;
+                sqlStatement.AppendLine("and Date = @date");
+                shiftName = DapperDataLayer.Query<string>(GetConnectionString(), sqlStatement.ToString(),
+                    new { langCode = AppConfiguration.CurrentLanguage, date = attendanceDate.Date }).FirstOrDefault() ?? string.Empty;
             }
             catch (Exception)
             {

@@ -35,6 +35,10 @@ namespace Workflow.Tests
             Assert.Equal((3, 90d, 600d, 8d), (result.ShiftCode, result.overMinutes, result.WorkMinutes, result.ShiftWorkingHours));
             Assert.True(result.ShifFlexible);
             Assert.True(result.IgnoreMinutesBeforeTimeIn);
+            AppConfiguration.CurrentLanguage = Languages.Arabic;
+            Assert.Equal("مرن", repo.GetEmployeeShiftType(7, new DateTime(2026, 1, 10), 1));
+            AppConfiguration.CurrentLanguage = Languages.English;
+            Assert.Equal("Flexible", repo.GetEmployeeShiftType(7, new DateTime(2026, 1, 10), 1));
             Assert.Equal("16:00", repo.GetEmployeeOverTimeMinutes(7, new DateTime(2026, 1, 10), 1, out var overTimeTo, out var shiftCode));
             Assert.Equal(("18:30", 3), (overTimeTo, shiftCode));
             Assert.Equal(600, repo.GetEmployeeWorkMinutes(7, new DateTime(2026, 1, 10), 1, out var acTimeIn, out _));
