@@ -227,7 +227,7 @@ namespace BLL.Workflow.AppServices
 
             // A request can be edited only by its creator, only while it is a main request, and
             // only before any signer has approved or refused it.
-            if (_unitOfWork.MasterRequestRepo.GetById(entity.MasterRequestCode) is var entityResult &&
+            if (_unitOfWork.MasterRequestRepo.GetById(entity.MasterRequestCode) is WfMasterRequest entityResult &&
                 !entityResult.WfMasterRequestsSignatures.Any(s => s.Approved == (int?)SetSignatureStatus.Approve || s.Approved == (int?)SetSignatureStatus.Refused)
                 && (entityResult.MainType == (int)MasterRequestType.MainRequest && entityResult.CreatedBy == entity.ModifiedBy))
             {
@@ -271,6 +271,9 @@ namespace BLL.Workflow.AppServices
                         entity, false, out lstMailAddresses, entity.WF_ManpowerBudgetRequestNavigations.SectionCode, HirarchyCode, OtherSectionCode);
                 else
                     SaveRequestSignatures(entity, false, out lstMailAddresses, dto.AssignmentCode, HirarchyCode, OtherSectionCode);
+                // As in Add, the DTO value undoes the signature builders' fallback to the acting
+                // user's employee.
+                entity.EmployeeCode = dto.EmployeeCode;
             }
             else
                 throw new CustomException(Resource.WorkflowCommonRes.MsgCantEditRequestHaveAction);
@@ -365,7 +368,7 @@ namespace BLL.Workflow.AppServices
                     var userSingnature = new WfMasterRequestsSignature()
                     {
                         UserCode = UserdelegatCode,
-                        StepNumber = trackDetail.StepNumber,
+                        StepNumber = stepNumber,
                         Turn = (int)ApproveSignatureTurnIndex.Employee,// User will sign first
                         Approved = (int)SetSignatureStatus.Wait,
                         MasterRequestCode = entity.MasterRequestCode,

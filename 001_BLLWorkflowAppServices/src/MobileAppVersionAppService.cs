@@ -40,17 +40,17 @@ namespace BLL.Workflow.AppServices
                                                                     orderby p.VersionNumber descending
                                                                     select p).FirstOrDefault() : new WorkFlowMobileAppVersion { };
             var result = new MobileAppVersionDto { MobileAppVersionNumber = mobileAppVersionNumber, MobileApiVersionNumber = mobileApiVersionNumber, DbMaxVersionNumber = dbMaxVersionNumber.VersionNumber, IsEnforceUpdate = dbMaxVersionNumber.IsEnforceUpdate, HttpStatusCode = HttpStatusCode.OK };
-            // When the newest stored version enforces updates, only the API version is compared
-            // with it, and the app version is ignored. An API version below the stored maximum
-            // asks for support; one above it asks for an update.
+            // When the newest stored version enforces updates, the app version is compared with
+            // it. An app version above the stored maximum asks for support; one below it asks for
+            // an update.
             if (dbMaxVersionNumber.IsEnforceUpdate)
             {
-                if (mobileApiVersionNumber < dbMaxVersionNumber.VersionNumber)
+                if (mobileAppVersionNumber > dbMaxVersionNumber.VersionNumber)
                 {
                     result.HttpStatusCode = HttpStatusCode.HttpVersionNotSupported;
                     result.Message = Models.Workflow.Resource.ValidationMessageRes.MsgCallTechnicalSupport;
                 }
-                else if (mobileApiVersionNumber > dbMaxVersionNumber.VersionNumber)
+                else if (mobileAppVersionNumber < dbMaxVersionNumber.VersionNumber)
                 {
                     result.HttpStatusCode = HttpStatusCode.UpgradeRequired;
                     result.Message = Models.Workflow.Resource.ValidationMessageRes.MsgMobileAppNeedUpdate;

@@ -8,6 +8,7 @@ using Newtonsoft.Json;
 using SST.Firebase;
 using SST.Firebase.Models;
 using System.Linq;
+using System.Threading.Tasks;
 using EmailTemplateDto = Models.Workflow.EmailTemplateDto;
 using DAL.Workflow.Entities;
 using ApplicationContext = DAL.Workflow.ApplicationContext;
@@ -45,7 +46,7 @@ namespace BLL.Workflow.AppServices
             {
                 firebaseNotification.FirebaseRequestDataDto.RequestStatus = (byte)RequestStatus.LogedIn;
                 firebaseNotification.UserIdz.Add(firebaseNotification.NextUserId);
-                this.SendFirebase(firebaseNotification, branchId);
+                this.SendFirebase(firebaseNotification, branchId).GetAwaiter().GetResult();
             }
             else
             {
@@ -62,14 +63,14 @@ namespace BLL.Workflow.AppServices
                         firebaseNotification.UserIdz.Add(positionManagerUserId.GetValueOrDefault());
                 }
                 //=======
-                this.SendFirebase(firebaseNotification, branchId);
+                this.SendFirebase(firebaseNotification, branchId).GetAwaiter().GetResult();
             }
         }
         /// <summary>
         /// Sends one push model per user who has at least one mobile token. The method returns
         /// before calling the push service when no such user remains.
         /// </summary>
-        public async void SendFirebase(Models.Workflow.FirebaseNotificationCommenDto firebaseNotification, int branchId)
+        public async Task SendFirebase(Models.Workflow.FirebaseNotificationCommenDto firebaseNotification, int branchId)
         {
             // This is the same list object as firebaseNotification.UserIdz, so the AddRange below
             // also grows the caller's list.
@@ -174,17 +175,15 @@ namespace BLL.Workflow.AppServices
                                 var lstmailEmp = new List<Models.Workflow.EmployeeDto> { mailEmp };
                                 UpdateMailingList(lstmailEmp, alternateReceiveEmail);
                                 ExtentionMethods.SendMailWithEmbeddedImagesAsync((RequestType)model.RequestTypeId, model.TrackCode, lstmailEmp, null, null, emailTemplateAfterTrack.Subject, emailTemplateAfterTrack.Body, model.RequestId, model.UserId, SendMailData.IsSendMail, branchId);
-                                UpdateMailingListMobile(lstmailEmp, alternateMobileNumber);
-                                ExtentionMethods.SendWhatsAppMessage((RequestType)model.RequestTypeId, model.TrackCode, lstmailEmp, emailTemplateAfterTrack.MessageTemplate, model.RequestId, model.UserId, SendMailData.IsSendMail, SendWhatsAppMessageSetting);
                                 if (requestType.AsyncWhatsAppMessage && !string.IsNullOrEmpty(emailTemplateAfterTrack.MessageTemplate))
                                 {
                                     UpdateMailingListMobile(lstmailEmp, alternateMobileNumber);
                                     ExtentionMethods.SendWhatsAppMessage((RequestType)model.RequestTypeId, model.TrackCode, lstmailEmp, emailTemplateAfterTrack.MessageTemplate, model.RequestId, model.UserId, SendMailData.IsSendMail, SendWhatsAppMessageSetting);
                                 }
                             }
-                            if (lstUserSendMail.Count > 0)
-                                this.SendWorkFlowNotificationToUser(DateTime.Now, (int)model.RequestId, emailTemplateAfterTrack, lstUserSendMail, model.UserId, branchId);
                         }
+                        if (lstUserSendMail.Count > 0)
+                            this.SendWorkFlowNotificationToUser(DateTime.Now, (int)model.RequestId, emailTemplateAfterTrack, lstUserSendMail, model.UserId, branchId);
                     }
                     // The track's fixed address is mailed only when DepartmentApproval is exactly
                     // 1, not for other non-zero values.

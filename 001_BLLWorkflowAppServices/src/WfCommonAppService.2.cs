@@ -38,10 +38,10 @@ namespace BLL.Workflow.AppServices
             // filter value in the branch that matches.
             string replacementValue = _unitOfWork.EmployeeRepo.GetEmpInfoByVacReplacement(employeeSearch.EmpCode, Convert.ToByte(vacEmployeeReplacement));
 
-            // One list instance is shared by all three properties, so a value added to any of them
-            // appears in DepartmentCode, SectionCode and DivisionCode alike; the branches below
-            // rely on only one Add happening per call.
-            employeeSearch.DepartmentCode = employeeSearch.SectionCode = employeeSearch.DivisionCode = new List<string>();
+            // Each level has its own list, so the value filters only the configured level.
+            employeeSearch.DepartmentCode = new List<string>();
+            employeeSearch.SectionCode = new List<string>();
+            employeeSearch.DivisionCode = new List<string>();
 
             var locationIsReplacement = false;
 

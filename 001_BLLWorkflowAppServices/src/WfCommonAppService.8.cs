@@ -61,7 +61,7 @@ namespace BLL.Workflow.AppServices
         {
             // A CurrentLanguage of 2 shows the English Name and any other value shows Arabic_Name.
             // There is no space around the hyphen, so band B1 reads "B1-Name".
-            return _unitOfWork.BasisConfigurationRepo.GetAllAsync().Select(p => new LookupDto
+            return (await _unitOfWork.BasisConfigurationRepo.GetAllAsync()).Select(p => new LookupDto
             {
                 LookupCode = p.BandCode,
                 LookupName = AppConfiguration.CurrentLanguage == 2 ? p.BandCode + "-" + p.Name : p.BandCode + "-" + p.Arabic_Name

@@ -159,7 +159,7 @@ namespace BLL.Workflow.AppServices
             var costCenter = _unitOfWork.BonusesRequestRepo.GetEmployeeCostCenter(employeeId);
             trackAndCostCenterCustomDto.CostCenter = costCenter;
 
-            if (trackAndCostCenterCustomDto == null)
+            if (model == null)
                 throw new NotExistException(WorkflowCommonRes.MsgEmployeeTrackNotExist);
 
             return trackAndCostCenterCustomDto;
@@ -418,11 +418,11 @@ namespace BLL.Workflow.AppServices
             var year = _unitOfWork.WfCommenRepo.GetClosingYear();
             var month = _unitOfWork.WfCommenRepo.GetClosingMonth(year);
             var dateTime = System.DateTime.UtcNow;
-            // The Hijri year is taken from the closing year combined with today's month and day.
-            // Only the first four characters of the converted text are read, so the conversion
-            // must start with a four-digit year.
+            // The Hijri year is taken from the closing year combined with today's month and day
+            // (February 29 becomes the 28th in a common year). Only the first four characters of
+            // the converted text are read, so the conversion must start with a four-digit year.
             int hijriYear = Convert.ToInt32(BLL.Workflow.Helper.DateUtilities
-                    .ConvertDateToHijri(new DateTime(year, dateTime.Month, dateTime.Day), 0)
+                    .ConvertDateToHijri(new DateTime(year, dateTime.Month, Math.Min(dateTime.Day, DateTime.DaysInMonth(year, dateTime.Month))), 0)
                     .Substring(0, 4));
 
             // A closing month of 12 means the whole year is closed, so the open period belongs to
@@ -554,7 +554,9 @@ namespace BLL.Workflow.AppServices
             var EmpInfoWFGuarantor = _unitOfWork.EmployeeRepo.GetEmpInfoByWFGuarantor(EmpSearch.EmpCode, Convert.ToByte(configParameter));
 
             var WFLocationManadatory = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.LocationManadatory));
-            EmpSearch.DepartmentCode = EmpSearch.SectionCode = EmpSearch.DivisionCode = new List<string>();
+            EmpSearch.DepartmentCode = new List<string>();
+            EmpSearch.SectionCode = new List<string>();
+            EmpSearch.DivisionCode = new List<string>();
             var isCheck = false;
             // The configured guarantor kind decides which one list gets the requester's own code
             // from the line above, and so how narrow the search is. A kind that matches none of

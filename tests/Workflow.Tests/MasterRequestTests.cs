@@ -125,6 +125,44 @@ namespace Workflow.Tests
         }
 
         [Fact]
+        public void SaveRenewContractRequestSignatures_NumbersTheChainFromOne()
+        {
+            var code = AddRequest(Request(1, Day.AddDays(7)));
+            var unitOfWork = new UnitOfWork(new WorkflowContext());
+
+            new MasterRequestsAppService(unitOfWork, CreateMapper()).SaveRenewContractRequestSignatures(unitOfWork.MasterRequestRepo.GetById(code), true, out _);
+            unitOfWork.Commit();
+
+            using (var context = new WorkflowContext())
+                Assert.Equal(new[] { (20, 1), (30, 2) }, context.WF_MasterRequestsSignature.Where(p => p.MasterRequestCode == code)
+                    .OrderBy(p => p.UserCode).Select(p => new { p.UserCode, p.StepNumber }).AsEnumerable().Select(p => (p.UserCode, p.StepNumber)));
+        }
+
+        [Fact]
+        public void Edit_KeepsARequestWithoutEmployeeUnassigned()
+        {
+            var dto = Request(1, Day.AddDays(8));
+            dto.EmployeeCode = null;
+            dto.MasterRequestCode = AddRequest(dto);
+            dto.ModifiedBy = 10;
+            dto.ModificationDate = DateTime.Now;
+            SetConfig(ConfigParametersKeys.WFDeleteSignatureAndAddInRequestModified, "True");
+            try
+            {
+                var unitOfWork = new UnitOfWork(new WorkflowContext());
+                var entity = new MasterRequestsAppService(unitOfWork, CreateMapper()).Edit(dto, out var mailAddresses);
+                unitOfWork.Commit();
+
+                Assert.Null(entity.EmployeeCode);
+                Assert.Equal(200, mailAddresses.Single().EmployeeCode);
+            }
+            finally
+            {
+                SetConfig(ConfigParametersKeys.WFDeleteSignatureAndAddInRequestModified, "False");
+            }
+        }
+
+        [Fact]
         public void Add_RefusesARequiredStepWithoutSigner()
         {
             var service = new MasterRequestsAppService(new UnitOfWork(new WorkflowContext()), CreateMapper());

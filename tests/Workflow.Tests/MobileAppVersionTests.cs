@@ -21,11 +21,12 @@ namespace Workflow.Tests
             return new MobileAppVersionAppService(new UnitOfWork(new WorkflowContext()), WfCommonLookupTests.CreateMapper());
         }
 
-        // The newest stored version (5) decides; an older row with the other flag must not.
+        // The newest stored version (5) decides; an older row with the other flag must not. When it
+        // enforces updates, the app version is compared with it.
         [Theory]
         [InlineData(true, 9, 4, HttpStatusCode.HttpVersionNotSupported, ValidationMessageRes.MsgCallTechnicalSupport)]
-        [InlineData(true, 1, 6, HttpStatusCode.UpgradeRequired, ValidationMessageRes.MsgMobileAppNeedUpdate)]
-        [InlineData(true, 1, 5, HttpStatusCode.OK, "")]
+        [InlineData(true, 3, 4, HttpStatusCode.UpgradeRequired, ValidationMessageRes.MsgMobileAppNeedUpdate)]
+        [InlineData(true, 5, 9, HttpStatusCode.OK, "")]
         [InlineData(false, 7, 3, HttpStatusCode.HttpVersionNotSupported, ValidationMessageRes.MsgCallTechnicalSupport)]
         [InlineData(false, 3, 7, HttpStatusCode.UpgradeRequired, ValidationMessageRes.MsgMobileAppNeedUpdate)]
         [InlineData(false, 4, 4, HttpStatusCode.OK, null)]

@@ -109,6 +109,31 @@ namespace Workflow.Tests
         }
 
         [Fact]
+        public async Task BeforeShiftOvertime_WithoutTimeIn_CountsTheAttendanceMinutes()
+        {
+            var request = Request(700, 70, 17, 90);
+            (request.OvertimeTypeCode, request.TimeFrom, request.TimeTo) = (8, new TimeSpan(6, 0, 0), new TimeSpan(7, 30, 0));
+            Seed(request, Step(701, 700, 1, 1, 0));
+            _db.Execute("insert into dbo.TimeAttend202601 values (70, '2026-01-17', '', '17:30', 3, 90, 570, 0, 0, 'W')");
+            SetConfig(ConfigParametersKeys.WfCalculateOvertimeBeforeShift, "true");
+            try
+            {
+                Assert.Equal(90d, (await CreateService().PrepareOverTimeFinal(700)).OverMinutes);
+                CreateService().SaveOverTimeFinalSignature(new OverTimeRequestFinalSignatureDto
+                {
+                    OverTimeRequestFinalSignatureId = 701, OverTimeRequestId = 700, UserId = 1, Approved = 1, FromSaveIndex = true, SignatureDate = DateTime.Now
+                });
+            }
+            finally
+            {
+                SetConfig(ConfigParametersKeys.WfCalculateOvertimeBeforeShift, "false");
+            }
+
+            using (var context = new WorkflowContext())
+                Assert.Equal(90d, context.WF_OverTimeRequestFinalSignature.Single(p => p.OverTimeRequestFinalSignatureId == 701).ActualMinutes);
+        }
+
+        [Fact]
         public void SaveOverTimeFinalSignature_ApprovesAndGivesTheTurnToTheNextStep()
         {
             Seed(Request(200, 20, 11, 120), Step(201, 200, 1, 1, 0), Step(202, 200, 2, 2, 2));

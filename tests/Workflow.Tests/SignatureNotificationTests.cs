@@ -140,8 +140,10 @@ namespace Workflow.Tests
             using (var gateway = new WhatsAppGatewayStandIn())
             {
                 AppConfiguration.WhatsAppGatewayUrl = gateway.Url;
-                SeedTypeAndTrack(false, null);
-                CreateService().SendMail(LastStep(0), Branch);
+                SeedTypeAndTrack(false, "3");
+                var step = LastStep(2);
+                step.emailTemplateAfterTrack.MessageTemplate = "Track done message";
+                CreateService().SendMail(step, Branch);
                 Assert.Empty(gateway.Received);
 
                 using (var context = new WorkflowContext())
@@ -149,10 +151,10 @@ namespace Workflow.Tests
                     context.WF_RequestType.Single().AsyncWhatsAppMessage = true;
                     context.SaveChanges();
                 }
-                CreateService().SendMail(LastStep(0), Branch);
+                CreateService().SendMail(step, Branch);
                 var received = gateway.Received.Select(p => JsonDocument.Parse(p).RootElement)
                     .Select(p => p.GetProperty("phone").GetString() + ": " + p.GetProperty("message").GetString());
-                Assert.Equal(new[] { "+100: Approved message", "+300: Approved message" }, received.OrderBy(p => p));
+                Assert.Equal(new[] { "+100: Approved message", "+200: Track done message", "+300: Approved message" }, received.OrderBy(p => p));
             }
         }
 
@@ -179,6 +181,8 @@ namespace Workflow.Tests
             Assert.Equal(new[] { "token-7" }, message.UserFcmTokenLst);
             Assert.Equal("Signed", message.Title);
             Assert.Contains("\"RequestStatus\":4", message.MoreDataJson);
+            // A lookup that fails, here for a branch without a connection string, reaches the caller.
+            Assert.Throws<KeyNotFoundException>(() => CreateService().SendFirebaseNotificationSig(Push(7), 99));
         }
 
         [Fact]

@@ -100,7 +100,7 @@ namespace Workflow.Tests
             Assert.Equal(2027, service.GetClosingYear());
             Assert.Equal(12, service.GetMonthsAfterClosingMonth().Count);
             AppConfiguration.IsHijri = true;
-            var hijriYear = int.Parse(BLL.Workflow.Helper.DateUtilities.ConvertDateToHijri(new DateTime(2026, DateTime.UtcNow.Month, DateTime.UtcNow.Day), 0).Substring(0, 4));
+            var hijriYear = int.Parse(BLL.Workflow.Helper.DateUtilities.ConvertDateToHijri(new DateTime(2026, DateTime.UtcNow.Month, Math.Min(DateTime.UtcNow.Day, DateTime.DaysInMonth(2026, DateTime.UtcNow.Month))), 0).Substring(0, 4));
             Assert.Equal(hijriYear + 1, service.GetClosingYear());
         }
 
@@ -155,18 +155,22 @@ namespace Workflow.Tests
         }
 
         [Fact]
-        public void Guarantors_ShareTheConfiguredUnitAndAreActive()
+        public void GuarantorsAndReplacements_ShareTheConfiguredUnitAndAreActive()
         {
+            // Employee 24's department has the same code as the requester's section.
             Seed(new HRStatus { HrstatusCode = 3, IsActive = true },
                 new Employee { EmployeeCode = 20, Name = "A", SectionCode = "G1", HrstatusCode = 3 },
                 new Employee { EmployeeCode = 21, Name = "B", SectionCode = "G1", HrstatusCode = 3 },
                 new Employee { EmployeeCode = 22, Name = "C", SectionCode = "G1" },
-                new Employee { EmployeeCode = 23, Name = "D", SectionCode = "G2", HrstatusCode = 3 });
+                new Employee { EmployeeCode = 23, Name = "D", SectionCode = "G2", HrstatusCode = 3 },
+                new Employee { EmployeeCode = 24, Name = "E", SectionCode = "G3", DepartmentCode = "G1", HrstatusCode = 3 });
             SetConfig(ConfigParametersKeys.WFGuarantor, "32");
+            SetConfig(ConfigParametersKeys.VacEmployeeReplacement, "32");
 
             var guarantors = CreateService().GetEmployeesGuarantor(20, 0);
 
             Assert.Equal(new[] { 21 }, guarantors.Select(p => p.EmployeeCode));
+            Assert.Equal(new[] { 21 }, CreateService().GetEmployeesReplacement(20, (byte?)null).Select(p => p.EmployeeCode));
         }
 
         [Fact]
@@ -182,6 +186,7 @@ namespace Workflow.Tests
             Assert.Equal(("ميزانية", true), (service.GetEmpTrackOverLoadBudget(30, 5).TrackName, service.GetEmpTrackOverLoadBudget(30, 5).IsOverloadBudget));
             var error = Assert.Throws<NotExistException>(() => service.GetEmployeeTrack(30, 6));
             Assert.Equal(WorkflowCommonRes.MsgEmployeeTrackNotExist, error.Message);
+            Assert.Throws<NotExistException>(() => service.GetEmployeeTrackWithCost(30, 6));
         }
 
         [Fact]

@@ -220,6 +220,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             // ones, so later signers see the figures fixed by the first signature.
             if (_unitOfWork.OverTimeRequestFinalSignatureRepo.CheckHaveAnySignatureDone(overTimeRequestId))
             {
+                Signature = _unitOfWork.OverTimeRequestFinalSignatureRepo.GetFinalSignatureById(_unitOfWork.OverTimeRequestFinalSignatureRepo.GetSignatureCodeDone(overTimeRequestId));
                 actualMinutes = Signature.ActualMinutes;
                 actualMinutesEvening = Signature.ActualMinutesEvening;
                 actualMinutesMorning = Signature.ActualMinutesMorning;
@@ -602,7 +603,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                             shiftTimeFromarr = employeeOverTimeAttandace.ShiftTimeFrom.Split(':');
                             ShiftTimeFrom = new TimeSpan(Convert.ToInt32(shiftTimeFromarr[0]), Convert.ToInt32(shiftTimeFromarr[1]), 0);
                             //لا تحسب اضافي لما بعد البداية فقط
-                            if (overTimeRequest.TimeTo <= ShiftTimeFrom)
+                            if (overTimeRequest.TimeTo <= ShiftTimeFrom && !string.IsNullOrEmpty(employeeOverTimeAttandace.AcTimeIn))
                             {
                                 overTimeFrom = employeeOverTimeAttandace.AcTimeIn;
                                 var AcTimeInarr = overTimeFrom.Split(':');
@@ -1017,7 +1018,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             overTimeFinalPrepare.EmployeeInfo = employeeDto;
             var requestType = this._unitOfWork.WfCommenRepo.GetRequestType((int)WorkFlowEnums.RequestFinalSigOvertimeWorkflowProcess);
 
-            overTimeFinalPrepare.SignatureApprovedCommentMandatory = requestType.SignatureRefusedComentMandatory;
+            overTimeFinalPrepare.SignatureApprovedCommentMandatory = requestType.SignatureApprovedComentMandatory;
 
             object OverTimeStartPeriodTransaction = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WFStartPeriodTransaction));
             var expandFromTimeAttandance = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WFOvertimeFinalFromTimeAttandanceOnly)));
@@ -1039,9 +1040,9 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                 TimeSpan shiftTimeFrom = new TimeSpan(Convert.ToInt32(shiftTimeFromarr[0]), Convert.ToInt32(shiftTimeFromarr[1]), 0);
 
                 var acTimeInarr = employeeOverTimeAttandace.AcTimeIn.Split(':');
-                TimeSpan actualTimeIn = default(TimeSpan);
-                // An empty or single-part AcTimeIn leaves the time in at 00:00 instead of failing
-                // to parse.
+                TimeSpan? actualTimeIn = null;
+                // An empty or single-part AcTimeIn leaves the time in unknown, so the request is
+                // not counted as before-shift only.
                 if (acTimeInarr[0] != "" && acTimeInarr.Length > 1)
                     actualTimeIn = new TimeSpan(Convert.ToInt32(acTimeInarr[0]), Convert.ToInt32(acTimeInarr[1]), 0);
 
@@ -1314,6 +1315,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                     overTimeFrom = shiftToTime;
                     var overTimeRequest = _unitOfWork.OverTimeRequestRepo.GetById(item.OverTimeRequestId.GetValueOrDefault());
                     var OverTimeRequestDto = this._mapper.Map<OverTimeRequestDto>(overTimeRequest);
+                    OverTimeRequestDto.OvertimeTypeCode = item.OvertimeTypeCode;
 
                     if (item.OvertimeTypeCode == 11)
                     {

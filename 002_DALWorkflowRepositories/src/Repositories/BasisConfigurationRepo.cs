@@ -1,7 +1,9 @@
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities.Salary;
+using Microsoft.EntityFrameworkCore;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 
 namespace DAL.Workflow.Repositories
 {
@@ -11,10 +13,10 @@ namespace DAL.Workflow.Repositories
         {
         }
 
-        // The salary bands, ordered by code (runs synchronously despite its name).
-        public List<BasisConfiguration> GetAllAsync()
+        // The salary bands, ordered by code.
+        public Task<List<BasisConfiguration>> GetAllAsync()
         {
-            return _context.BasisConfiguration.OrderBy(p => p.BandCode).ToList();
+            return _context.BasisConfiguration.OrderBy(p => p.BandCode).ToListAsync();
         }
     }
 }

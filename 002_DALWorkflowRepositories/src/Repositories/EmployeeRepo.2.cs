@@ -166,8 +166,7 @@ namespace DAL.Workflow.Repositories
                 employees = employees.Where(p => p.EmployeeCode != empCode);
             }
 
-            // The callers may set the three lists to one shared list holding one unit's code, so an
-            // employee matches when its division, department or section is listed.
+            // An employee matches when its division, department or section is in that level's list.
             var divisionCodes = employeeSearch.DivisionCode ?? new List<string>();
             var departmentCodes = employeeSearch.DepartmentCode ?? new List<string>();
             var sectionCodes = employeeSearch.SectionCode ?? new List<string>();

@@ -421,7 +421,7 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public List<BasisConfiguration> GetAllBands()
         {
-            return new BasisConfigurationRepo(_context).GetAllAsync();
+            return _context.BasisConfiguration.OrderBy(p => p.BandCode).ToList();
         }
 
         /// <summary>
