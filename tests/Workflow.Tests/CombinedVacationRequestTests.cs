@@ -19,7 +19,7 @@ using static Workflow.Tests.WfCommonLookupTests;
 
 namespace Workflow.Tests
 {
-    // J18 combined vacation requests and J19 vacation balance rules. The tests of the class share
+    // Combined vacation requests and the vacation balance rules. The tests of the class share
     // one database, so each uses its own employees.
     public class CombinedVacationRequestTests : IClassFixture<DatabaseFixture>
     {

@@ -19,7 +19,7 @@ using static Workflow.Tests.WfCommonLookupTests;
 namespace Workflow.Tests
 {
     /// <summary>
-    /// Master requests (J14) and store-transaction requests (J15). Employee 100 asks on track 1:
+    /// Master requests and store-transaction requests. Employee 100 asks on track 1:
     /// its own step, the HR head (user 20), a fixed user who is the employee himself (user 10), a
     /// skippable personnel step nobody holds, finance (user 30). Track 2 has a required personnel
     /// step. Track 3 (store transactions): HR head, finance.

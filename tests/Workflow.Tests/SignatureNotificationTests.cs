@@ -18,7 +18,7 @@ using Xunit;
 
 namespace Workflow.Tests
 {
-    // J16: the mails (.eml files in a pickup folder), WhatsApp messages (a recording gateway) and
+    // The mails (.eml files in a pickup folder), WhatsApp messages (a recording gateway) and
     // push messages (the recording Firebase stand-in) of a signature step.
     public class SignatureNotificationTests : IClassFixture<DatabaseFixture>, IDisposable
     {
@@ -136,7 +136,7 @@ namespace Workflow.Tests
         [Fact]
         public void SendMail_SendsWhatsAppOnlyWhenTheRequestTypeEnablesIt()
         {
-            WfCommonLookupTests.SetConfig("SendWhatsAppMessageSetting", "1");
+            WfCommonLookupTests.SetConfig(ConfigParametersKeys.SendWhatsAppMessageSetting, "1");
             using (var gateway = new WhatsAppGatewayStandIn())
             {
                 AppConfiguration.WhatsAppGatewayUrl = gateway.Url;
