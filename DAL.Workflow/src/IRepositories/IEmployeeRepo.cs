@@ -26,7 +26,7 @@ namespace DAL.Workflow.IRepositories
         string GetEmpInfoByWFGuarantor(int? employeeCode, byte kind);
         List<byte> GetEmpLocations(int employeeCode, byte locationCode, bool locationMandatory);
         List<T> GetEmployeesReplacement(EmployeeSearch employeeSearch, string countryCode, bool locationMandatory, bool locationIsReplacement);
-        List<T> GetEmployeesGuarantor(EmployeeSearch employeeSearch, string countryCode, bool isCheck, bool locationMandatory);
+        List<T> GetEmployeesGuarantor(EmployeeSearch employeeSearch, string countryCode, bool useLocationList, bool locationMandatory);
         List<EmployeeSalaryDetails> GetEmployeeSalaryDetails(int employeeId, int language);
         EmployeeInfo GetEmployeeInfo(int employeeCode, int language, int branchId = 0);
         EmployeeInfo GetDetailsEmployee(int employeeCode, int language);

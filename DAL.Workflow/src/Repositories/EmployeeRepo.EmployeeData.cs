@@ -129,13 +129,14 @@ namespace DAL.Workflow.Repositories
         }
 
         /// <summary>
-        /// Active employees other than the requester who share the searched unit. isCheck limits
-        /// them to LocationCodeList; otherwise a mandatory location limits them to LocationCode.
+        /// Active employees other than the requester who share the searched unit. useLocationList
+        /// limits them to LocationCodeList; otherwise a mandatory location limits them to
+        /// LocationCode.
         /// </summary>
-        public List<Employee> GetEmployeesGuarantor(EmployeeSearch employeeSearch, string countryCode, bool isCheck, bool locationMandatory)
+        public List<Employee> GetEmployeesGuarantor(EmployeeSearch employeeSearch, string countryCode, bool useLocationList, bool locationMandatory)
         {
             var employees = SearchActiveEmployees(employeeSearch, countryCode);
-            if (isCheck)
+            if (useLocationList)
             {
                 var locationCodes = employeeSearch.LocationCodeList ?? new List<byte>();
                 employees = employees.Where(p => p.LocationCode.HasValue && locationCodes.Contains(p.LocationCode.Value));

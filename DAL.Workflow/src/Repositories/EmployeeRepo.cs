@@ -29,23 +29,22 @@ namespace DAL.Workflow.Repositories
         }
         public double GetEmployeeOverMinutes(int employeeCode, DateTime attendanceDate, int startPeriod)
         {
-            int tempStartPeriod = startPeriod;
-            var tempDate = attendanceDate;
+            var tableDate = attendanceDate;
             // When the period start is not the 1st, days on or after it belong to the next month's
             // table. With startPeriod 21, day 25 reads next month's table and day 10 reads its
             // own. A December date that rolls over reads January of the following year.
-            if (tempDate.Day >= tempStartPeriod && tempStartPeriod != 1)
-                tempDate = tempDate.AddMonths(1);
+            if (tableDate.Day >= startPeriod && startPeriod != 1)
+                tableDate = tableDate.AddMonths(1);
             // The month is padded to two digits, so month 3 gives the table suffix year followed
             // by "03". Only the table name shifts; the row is still matched on the original
             // attendanceDate.
-            var tableName = "TimeAttend" + tempDate.Year + tempDate.Month.ToString("00");
+            var tableName = "TimeAttend" + tableDate.Year + tableDate.Month.ToString("00");
             try
             {
                 StringBuilder sqlStatement = new StringBuilder();
                 sqlStatement.AppendLine(" SELECT isnull(OverMinutes,0) FROM dbo." + tableName + string.Format(" as timeAtt " +
                                         " where timeAtt.EmployeeCode={0} and Date = '{1}'", employeeCode, attendanceDate.ToString(_dateTimeDapper)));
-                return Convert.ToDouble(DapperDataLayer.Query<double>(GetConnectionString(), sqlStatement.ToString()).FirstOrDefault());
+                return DapperDataLayer.Query<double>(GetConnectionString(), sqlStatement.ToString()).FirstOrDefault();
             }
             catch (Exception)
             {
@@ -61,13 +60,10 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         private DateTime GetTableDate(DateTime attendanceDate, int startPeriod)
         {
-            int tempStartPeriod = startPeriod;
-            var tempDate = attendanceDate;
-            if (tempDate.Day >= tempStartPeriod && tempStartPeriod != 1)
-                tempDate = tempDate.AddMonths(1);
-            else
-                tempDate = tempDate.AddMonths(0);
-            return tempDate;
+            var tableDate = attendanceDate;
+            if (tableDate.Day >= startPeriod && startPeriod != 1)
+                tableDate = tableDate.AddMonths(1);
+            return tableDate;
         }
 
         /// <summary>
@@ -77,9 +73,8 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public string GetEmployeeOverTimeMinutes(int employeeCode, DateTime attendanceDate, int startPeriod, out string overTimeTo, out int ShiftCode)
         {
-            var tempDate = GetTableDate(attendanceDate, startPeriod);
-            var tableName = "TimeAttend" + tempDate.Year + tempDate.Month.ToString("00");
-            EmployeeOverTimeAttandace obj = new EmployeeOverTimeAttandace();
+            var tableDate = GetTableDate(attendanceDate, startPeriod);
+            var tableName = "TimeAttend" + tableDate.Year + tableDate.Month.ToString("00");
             string overTimeFrom = "";
             overTimeTo = "";
             ShiftCode = 0;
@@ -92,18 +87,12 @@ namespace DAL.Workflow.Repositories
                                string.Format(" where timeAtt.EmployeeCode={0} and timeAtt.Date ='{1}'", employeeCode,
                                attendanceDate.ToString(_dateTimeDapper)));
 
-                var temp = DapperDataLayer.Query<TimeAttendance>(GetConnectionString(), sqlStatement.ToString()).FirstOrDefault();
-                if (temp != null)
+                var attendance = DapperDataLayer.Query<TimeAttendance>(GetConnectionString(), sqlStatement.ToString()).FirstOrDefault();
+                if (attendance != null)
                 {
-                    overTimeFrom = temp.AcTimeIn;
-                    overTimeTo = temp.AcTimeOut;
-                    ShiftCode = temp.ShiftCode;
-                    obj.overMinutes = Convert.ToDouble(temp.OverMinutes);
-                    obj.WorkMinutes = Convert.ToDouble(temp.WorkMinutes);
-                    obj.ShiftTimeTypeCode = temp.ShiftTimeTypeCode;
-                    obj.ShiftWorkingHours = temp.ShiftWorkingHours;
-                    // Only ShiftTimeTypeCode 2 sets the flexible flag.
-                    obj.ShifFlexible = temp.ShiftTimeTypeCode == 2 ? true : false;
+                    overTimeFrom = attendance.AcTimeIn;
+                    overTimeTo = attendance.AcTimeOut;
+                    ShiftCode = attendance.ShiftCode;
                 }
             }
             catch (Exception)
@@ -117,16 +106,16 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public TimeAttendance GetEmployeeAttendance(int employeeCode, DateTime requestDate, int startPeriod, long permissionReqId)
         {
-            var tempDate = requestDate;
+            var tableDate = requestDate;
             // The shift rule differs from GetTableDate here: it applies only when startPeriod is
             // above 15. With startPeriod 10, day 12 stays in its own month's table.
             // Convert.ToInt16 runs outside the try, so a startPeriod above 32767 throws to the
             // caller.
             if (Convert.ToInt16(startPeriod) > 15 && requestDate.Day >= Convert.ToInt16(startPeriod))
-                tempDate = requestDate.AddMonths(1);
-            var tableName = "TimeAttend" + tempDate.Year + tempDate.Month.ToString("00");
+                tableDate = requestDate.AddMonths(1);
+            var tableName = "TimeAttend" + tableDate.Year + tableDate.Month.ToString("00");
             var TagerDate = requestDate.ToString(_dateTimeDapper);
-            TimeAttendance attendanceModel = new TimeAttendance();
+            TimeAttendance attendanceModel;
             try
             {
                 StringBuilder sqlStatement = new StringBuilder();
@@ -153,8 +142,8 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public string GetEmployeeShiftType(int employeeCode, DateTime attendanceDate, int startPeriod)
         {
-            var tempDate = GetTableDate(attendanceDate, startPeriod);
-            var tableName = "TimeAttend" + tempDate.Year + tempDate.Month.ToString("00");
+            var tableDate = GetTableDate(attendanceDate, startPeriod);
+            var tableName = "TimeAttend" + tableDate.Year + tableDate.Month.ToString("00");
             string shiftName = "";
 
             try
@@ -181,8 +170,8 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public EmployeeOverTimeAttandace GetEmployeeOverTimeMinutes(int employeeCode, DateTime attendanceDate, int startPeriod)
         {
-            var tempDate = GetTableDate(attendanceDate, startPeriod);
-            var tableName = "TimeAttend" + tempDate.Year + tempDate.Month.ToString("00");
+            var tableDate = GetTableDate(attendanceDate, startPeriod);
+            var tableName = "TimeAttend" + tableDate.Year + tableDate.Month.ToString("00");
             var TagerDate = attendanceDate.ToString(_dateTimeDapper);
             EmployeeOverTimeAttandace attendanceModel = new EmployeeOverTimeAttandace();
             try
@@ -197,23 +186,23 @@ namespace DAL.Workflow.Repositories
                                           " inner join ShiftsTypes on ShiftsTypes.ShiftCode=timeAtt.ShiftCode" +
                                                 string.Format(" where timeAtt.EmployeeCode={0} and timeAtt.Date ='{1}'", employeeCode, TagerDate));
 
-                var temp = DapperDataLayer.Query<TimeAttendance>(GetConnectionString(), sqlStatement.ToString()).FirstOrDefault();
-                if (temp != null)
+                var attendance = DapperDataLayer.Query<TimeAttendance>(GetConnectionString(), sqlStatement.ToString()).FirstOrDefault();
+                if (attendance != null)
                 {
-                    attendanceModel.AcTimeIn = temp.AcTimeIn;
-                    attendanceModel.ShiftTimeFrom = temp.ShiftTimeFrom;
+                    attendanceModel.AcTimeIn = attendance.AcTimeIn;
+                    attendanceModel.ShiftTimeFrom = attendance.ShiftTimeFrom;
                     // Overtime is taken to run from the scheduled shift end to the actual time
                     // out.
-                    attendanceModel.overTimeFrom = temp.ShiftTimeTo;
-                    attendanceModel.overTimeTo = temp.AcTimeOut;
-                    attendanceModel.ShiftCode = temp.ShiftCode;
-                    attendanceModel.overMinutes = Convert.ToDouble(temp.OverMinutes);
-                    attendanceModel.WorkMinutes = Convert.ToDouble(temp.WorkMinutes);
-                    attendanceModel.ShiftTimeTypeCode = temp.ShiftTimeTypeCode;
-                    attendanceModel.ShiftWorkingHours = temp.ShiftWorkingHours;
+                    attendanceModel.overTimeFrom = attendance.ShiftTimeTo;
+                    attendanceModel.overTimeTo = attendance.AcTimeOut;
+                    attendanceModel.ShiftCode = attendance.ShiftCode;
+                    attendanceModel.overMinutes = Convert.ToDouble(attendance.OverMinutes);
+                    attendanceModel.WorkMinutes = Convert.ToDouble(attendance.WorkMinutes);
+                    attendanceModel.ShiftTimeTypeCode = attendance.ShiftTimeTypeCode;
+                    attendanceModel.ShiftWorkingHours = attendance.ShiftWorkingHours;
                     // Only ShiftTimeTypeCode 2 sets the flexible flag.
-                    attendanceModel.ShifFlexible = temp.ShiftTimeTypeCode == 2 ? true : false;
-                    attendanceModel.IgnoreMinutesBeforeTimeIn = temp.IgnoreMinutesBeforeTimeIn;
+                    attendanceModel.ShifFlexible = attendance.ShiftTimeTypeCode == 2;
+                    attendanceModel.IgnoreMinutesBeforeTimeIn = attendance.IgnoreMinutesBeforeTimeIn;
                 }
 
             }
@@ -274,13 +263,12 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public bool CheckDayOffAttendance(int employeeCode, DateTime attendanceDate, int startPeriod)
         {
-            var tempDate = attendanceDate;
-            int tempStartPeriod = startPeriod;
-            if (tempDate.Day >= tempStartPeriod && tempStartPeriod != 1)
-                tempDate = tempDate.AddMonths(1);
-            var tableName = "TimeAttend" + tempDate.Year + tempDate.Month.ToString("00");
+            var tableDate = attendanceDate;
+            if (tableDate.Day >= startPeriod && startPeriod != 1)
+                tableDate = tableDate.AddMonths(1);
+            var tableName = "TimeAttend" + tableDate.Year + tableDate.Month.ToString("00");
             string department = "";
-            string ofDepartment = "";
+            string dayOffAbbreviation = "";
             try
             {
                 StringBuilder sqlStatement = new StringBuilder();
@@ -289,12 +277,12 @@ namespace DAL.Workflow.Repositories
                                         + $" and Date = '{attendanceDate.Date.ToString(_dateTimeDapper)}'");
                 var connectionString = GetConnectionString();
                 department = DapperDataLayer.Query<string>(connectionString, sqlStatement.ToString()).FirstOrDefault();
-                StringBuilder sqlStatement1 = new StringBuilder();
-                sqlStatement1.AppendLine(" select Abbreviation from VacationType where VacationCode=2");
-                ofDepartment = DapperDataLayer.Query<string>(connectionString, sqlStatement1.ToString()).FirstOrDefault();
+                StringBuilder abbreviationQuery = new StringBuilder();
+                abbreviationQuery.AppendLine(" select Abbreviation from VacationType where VacationCode=2");
+                dayOffAbbreviation = DapperDataLayer.Query<string>(connectionString, abbreviationQuery.ToString()).FirstOrDefault();
                 // String equality: if both lookups return null (no attendance row and no vacation
                 // type), this still returns true.
-                if (department == ofDepartment)
+                if (department == dayOffAbbreviation)
                 {
                     return true;
                 }
@@ -376,13 +364,12 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public double GetEmployeeWorkMinutes(int employeeCode, DateTime attendanceDate, int startPeriod, out string acTimeIn, out string acTimeOut)
         {
-            int tempStartPeriod = startPeriod;
-            var tempDate = attendanceDate;
+            var tableDate = attendanceDate;
             // Same month-table rule as GetTableDate: with startPeriod 1, the date's own month is
             // always used.
-            if (tempDate.Day >= tempStartPeriod && tempStartPeriod != 1)
-                tempDate = tempDate.AddMonths(1);
-            var tableName = "TimeAttend" + tempDate.Year + tempDate.Month.ToString("00");
+            if (tableDate.Day >= startPeriod && startPeriod != 1)
+                tableDate = tableDate.AddMonths(1);
+            var tableName = "TimeAttend" + tableDate.Year + tableDate.Month.ToString("00");
             var result = 0.0;
             acTimeIn = "";
             acTimeOut = "";
@@ -392,12 +379,12 @@ namespace DAL.Workflow.Repositories
                 sqlStatement.AppendLine(" SELECT isnull(WorkMinutes,0) as WorkMinutes ,AcTimeIn,AcTimeOut FROM dbo." + tableName + " as timeAtt " +
                                         " where timeAtt.EmployeeCode=" + employeeCode + ""
                                         + $" and timeAtt.Date = '{attendanceDate.ToString(_dateTimeDapper)}'");
-                var temp = DapperDataLayer.Query<TimeAttendance>(GetConnectionString(), sqlStatement.ToString()).FirstOrDefault();
-                if (temp != null)
+                var attendance = DapperDataLayer.Query<TimeAttendance>(GetConnectionString(), sqlStatement.ToString()).FirstOrDefault();
+                if (attendance != null)
                 {
-                    result = Convert.ToDouble(temp.WorkMinutes);
-                    acTimeIn = temp.AcTimeIn;
-                    acTimeOut = temp.AcTimeOut;
+                    result = Convert.ToDouble(attendance.WorkMinutes);
+                    acTimeIn = attendance.AcTimeIn;
+                    acTimeOut = attendance.AcTimeOut;
                 }
             }
             catch (Exception)
