@@ -25,7 +25,7 @@ namespace BLL.Workflow.AppServices
             // It goes into the search with the user's location and sections.
             var locationCode = _unitOfWork.WfCommenRepo.GetLocationCodeByUserCode(actionBy, out int employeeCode);
             var sections = _unitOfWork.WfCommenRepo.GetUserSections(actionBy);
-            List<DAL.Workflow.Entities.Employee> employees = new List<DAL.Workflow.Entities.Employee>();
+            List<DAL.Workflow.Entities.Employee> employees;
             EmployeeSearch employeeSearch = new EmployeeSearch()
             {
                 SectionCode = sections,
@@ -50,7 +50,6 @@ namespace BLL.Workflow.AppServices
             var nationalities = _unitOfWork.WfCommenRepo.GetNationality();
 
             var contracts = _unitOfWork.WfCommenRepo.GetContracts();
-            var locations = GetLocations();
             var Levels = GetLeveles();
             var Divisions = GetEmployeeDivision(actionBy);
             var CostCenter = GetCostCenter();
@@ -63,10 +62,10 @@ namespace BLL.Workflow.AppServices
 
             // Convert.ToBoolean turns a null value into false, and throws on text other than
             // "True" or "False".
-            var displayEmployeeWithResignation = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.AttendDisplayResignationEmployee)));
+            var displayEmployeeWithResignation = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.AttendDisplayResignationEmployee));
             // This is read as the day of the month on which a transaction period begins.
             // Convert.ToInt32 turns a null value into 0, and throws on text that is not a number.
-            var startPeriodTransaction = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFStartPeriodTransaction)));
+            var startPeriodTransaction = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFStartPeriodTransaction));
             // The period starts in the previous month unless it starts on day 1. With start day 25
             // and month 1 of year Y, the period runs from 25/12 of Y-1 to 24/1 of Y. With start
             // day 1 and month 3, it runs from 1/3 to 1/4.
@@ -114,17 +113,17 @@ namespace BLL.Workflow.AppServices
                        ContractExpireDate = x.ContractExpireDate,
                        ContractName = contracts.Where(p => p.ContractCode == x.ContractCode).Select(p => isArabicLanguage ? p.ArabicName : p.Name).FirstOrDefault(),
 
-                       PositionName = empPositions.Where(p => p.PositionCode == x.PositionCode).Select(p => isArabicLanguage == true ? p.ArabicName : p.Name).FirstOrDefault(),
+                       PositionName = empPositions.Where(p => p.PositionCode == x.PositionCode).Select(p => isArabicLanguage ? p.ArabicName : p.Name).FirstOrDefault(),
 
-                       SectionName = empSections.Where(p => p.SectionCode == x.SectionCode).Select(p => isArabicLanguage == true ? p.ArabicName : p.Name).FirstOrDefault(),
+                       SectionName = empSections.Where(p => p.SectionCode == x.SectionCode).Select(p => isArabicLanguage ? p.ArabicName : p.Name).FirstOrDefault(),
 
-                       DepartmentName = empDepartments.Where(p => p.DepartmentCode == x.DepartmentCode).Select(p => isArabicLanguage == true ? p.ArabicName : p.Name).FirstOrDefault(),
+                       DepartmentName = empDepartments.Where(p => p.DepartmentCode == x.DepartmentCode).Select(p => isArabicLanguage ? p.ArabicName : p.Name).FirstOrDefault(),
 
-                       LevelName = Levels.Where(p => p.LevelCode == x.LevelCode).Select(p => isArabicLanguage == true ? p.Arabic_Name : p.Name).FirstOrDefault(),
+                       LevelName = Levels.Where(p => p.LevelCode == x.LevelCode).Select(p => isArabicLanguage ? p.Arabic_Name : p.Name).FirstOrDefault(),
 
-                       DivisionName = Divisions.Where(p => p.DivisionCode == x.DivisionCode).Select(p => isArabicLanguage == true ? p.Arabic_Name : p.Name).FirstOrDefault(),
+                       DivisionName = Divisions.Where(p => p.DivisionCode == x.DivisionCode).Select(p => isArabicLanguage ? p.Arabic_Name : p.Name).FirstOrDefault(),
 
-                       CostCenterName = CostCenter.Where(p => p.CostCenter1 == x.CostCenter).Select(p => isArabicLanguage == true ? p.Arabic_Name : p.Name).FirstOrDefault(),
+                       CostCenterName = CostCenter.Where(p => p.CostCenter1 == x.CostCenter).Select(p => isArabicLanguage ? p.Arabic_Name : p.Name).FirstOrDefault(),
 
                        NationalityName = nationalities.Where(p => p.NationalityCode == x.NationalityCode).Select(p => ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? p.Arabic_Name : p.Name).FirstOrDefault(),
                    }).OrderBy(p => p.EmployeeCode).ToList();
@@ -171,14 +170,13 @@ namespace BLL.Workflow.AppServices
             // When this flag is set, the repository query is given the user's location as a
             // required filter. The flag follows the same Convert.ToBoolean rules, so a null value
             // reads as false.
-            var locationManDatory = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.LocationManadatory)));
+            var locationManDatory = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.LocationManadatory));
             var employees = _unitOfWork.WfCommenRepo.GetAllEmployeesByLocation(employeeSearch, locationManDatory);
             var empPositions = _unitOfWork.WfCommenRepo.GetPositionByCods(employees.Select(p => p.PositionCode).ToList());
             var empSections = _unitOfWork.WfCommenRepo.GetSectionByCodes(employees.Select(p => p.SectionCode).ToList());
             var empDepartments = _unitOfWork.WfCommenRepo.GetDepartmentByCodes(employees.Select(p => p.DepartmentCode).ToList());
             var nationalities = _unitOfWork.WfCommenRepo.GetNationality();
 
-            var locations = GetLocations();
             var Levels = GetLeveles();
             var Divisions = GetEmployeeDivision(actionBy);
             var CostCenter = GetCostCenter();
@@ -189,8 +187,8 @@ namespace BLL.Workflow.AppServices
             DateTime beginDate = DateTime.Today;
             DateTime endDate = DateTime.Today;
 
-            var displayEmployeeWithResignation = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.AttendDisplayResignationEmployee)));
-            var startPeriodTransaction = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFStartPeriodTransaction)));
+            var displayEmployeeWithResignation = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.AttendDisplayResignationEmployee));
+            var startPeriodTransaction = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFStartPeriodTransaction));
             var beginMonth = startPeriodTransaction == 1 ? lastTrnsMonth : (lastTrnsMonth == 1 ? 12 : (lastTrnsMonth - 1));
             var beginYear = (startPeriodTransaction != 1 && lastTrnsMonth == 1) ? (lastTrnsYear - 1) : lastTrnsYear;
 
@@ -225,17 +223,17 @@ namespace BLL.Workflow.AppServices
                        SectionCode = x.SectionCode,
                        DepartmentCode = x.DepartmentCode,
 
-                       PositionName = empPositions.Where(p => p.PositionCode == x.PositionCode).Select(p => isArabicLanguage == true ? p.ArabicName : p.Name).FirstOrDefault(),
+                       PositionName = empPositions.Where(p => p.PositionCode == x.PositionCode).Select(p => isArabicLanguage ? p.ArabicName : p.Name).FirstOrDefault(),
 
-                       SectionName = empSections.Where(p => p.SectionCode == x.SectionCode).Select(p => isArabicLanguage == true ? p.ArabicName : p.Name).FirstOrDefault(),
+                       SectionName = empSections.Where(p => p.SectionCode == x.SectionCode).Select(p => isArabicLanguage ? p.ArabicName : p.Name).FirstOrDefault(),
 
-                       DepartmentName = empDepartments.Where(p => p.DepartmentCode == x.DepartmentCode).Select(p => isArabicLanguage == true ? p.ArabicName : p.Name).FirstOrDefault(),
+                       DepartmentName = empDepartments.Where(p => p.DepartmentCode == x.DepartmentCode).Select(p => isArabicLanguage ? p.ArabicName : p.Name).FirstOrDefault(),
 
-                       LevelName = Levels.Where(p => p.LevelCode == x.LevelCode).Select(p => isArabicLanguage == true ? p.Arabic_Name : p.Name).FirstOrDefault(),
+                       LevelName = Levels.Where(p => p.LevelCode == x.LevelCode).Select(p => isArabicLanguage ? p.Arabic_Name : p.Name).FirstOrDefault(),
 
-                       DivisionName = Divisions.Where(p => p.DivisionCode == x.DivisionCode).Select(p => isArabicLanguage == true ? p.Arabic_Name : p.Name).FirstOrDefault(),
+                       DivisionName = Divisions.Where(p => p.DivisionCode == x.DivisionCode).Select(p => isArabicLanguage ? p.Arabic_Name : p.Name).FirstOrDefault(),
 
-                       CostCenterName = CostCenter.Where(p => p.CostCenter1 == x.CostCenter).Select(p => isArabicLanguage == true ? p.Arabic_Name : p.Name).FirstOrDefault(),
+                       CostCenterName = CostCenter.Where(p => p.CostCenter1 == x.CostCenter).Select(p => isArabicLanguage ? p.Arabic_Name : p.Name).FirstOrDefault(),
 
                        NationalityName = nationalities.Where(p => p.NationalityCode == x.NationalityCode).Select(p => ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? p.Arabic_Name : p.Name).FirstOrDefault(),
                    }).ToList();

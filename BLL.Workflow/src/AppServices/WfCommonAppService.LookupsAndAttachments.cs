@@ -28,32 +28,32 @@ namespace BLL.Workflow.AppServices
         /// </summary>
         public ListCommonDto ListCommon(int UserCode)
         {
-            ListCommonDto m = new ListCommonDto();
+            ListCommonDto result = new ListCommonDto();
             var employeeList = _unitOfWork.WfCommenRepo.GetEmployeesByUserCode(UserCode);
             // Employee labels use " - " with spaces. The other lists below use "-" without spaces.
             // MultiLanguages selects Name, and any other language selects ArabicName.
-            m.EmployeeListDto = employeeList.Select(s => new EmployeeCommonDto
+            result.EmployeeListDto = employeeList.Select(s => new EmployeeCommonDto
             {
                 EmployeeCode = s.EmployeeCode,
                 EmployeeName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.MultiLanguages ? s.EmployeeCode + " - " + s.Name : s.EmployeeCode + " - " + s.ArabicName
             }).ToList();
 
             var divisionList = _unitOfWork.WfCommenRepo.GetDivisionByCods(employeeList.Select(p => p.DivisionCode).ToList());
-            m.DivisionListDto = divisionList.Select(s => new DivisionCommonDto()
+            result.DivisionListDto = divisionList.Select(s => new DivisionCommonDto()
             {
                 DivisionCode = s.DivisionCode,
                 DivisionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.MultiLanguages ?
                 s.DivisionCode + "-" + s.Name : s.DivisionCode + "-" + s.ArabicName
             }).ToList();
             var positiontList = _unitOfWork.WfCommenRepo.GetPositionByCods(employeeList.Select(p => p.PositionCode).ToList());
-            m.PositionListDto = positiontList.Select(s => new PositionCommonDto()
+            result.PositionListDto = positiontList.Select(s => new PositionCommonDto()
             {
                 PositionCode = s.PositionCode,
                 PositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.MultiLanguages ?
                 s.PositionCode + "-" + s.Name : s.PositionCode + "-" + s.ArabicName
             }).ToList();
             var sectionList = _unitOfWork.WfCommenRepo.GetSectionByCodes(employeeList.Select(p => p.SectionCode).ToList());
-            m.SectionListDto = sectionList.Select(s => new SectionCommonDto()
+            result.SectionListDto = sectionList.Select(s => new SectionCommonDto()
             {
                 SectionCode = s.SectionCode,
                 SectionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.MultiLanguages ?
@@ -62,7 +62,7 @@ namespace BLL.Workflow.AppServices
             }).ToList();
             // Employees without a location contribute code 0 to the lookup.
             var locationList = _unitOfWork.WfCommenRepo.GetLocationByUserCode(employeeList.Select(p => p.LocationCode.GetValueOrDefault()).ToList());
-            m.LocationListDto = locationList.Select(s => new LocationCommonDto()
+            result.LocationListDto = locationList.Select(s => new LocationCommonDto()
             {
                 LocationCode = s.LocationCode,
                 NameLocation = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.MultiLanguages ?
@@ -70,7 +70,7 @@ namespace BLL.Workflow.AppServices
             }).ToList();
 
             var DepartmentList = _unitOfWork.WfCommenRepo.GetDepartmentByCodes(employeeList.Select(p => p.DepartmentCode).ToList());
-            m.DepartmentListDto = DepartmentList.Select(s => new DepartmentCommonDto()
+            result.DepartmentListDto = DepartmentList.Select(s => new DepartmentCommonDto()
             {
                 DepartmentCode = s.DepartmentCode,
                 DepartmentName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.MultiLanguages ?
@@ -78,8 +78,8 @@ namespace BLL.Workflow.AppServices
                 DivisionCode = s.DivisionCode
             }).ToList();
 
-            m.RequestTypeListDto = LookupResources.GetRequestType();
-            return m;
+            result.RequestTypeListDto = LookupResources.GetRequestType();
+            return result;
         }
         public List<LabelsNameDto> GetLabelsName()
         {
@@ -109,13 +109,13 @@ namespace BLL.Workflow.AppServices
         }
         public ClosingYearandMonth GetClosingMonthAndYear()
         {
-            ClosingYearandMonth m = new ClosingYearandMonth();
+            ClosingYearandMonth result = new ClosingYearandMonth();
             int closingYear = _unitOfWork.WfCommenRepo.GetClosingYear();
             // The month is looked up for the closing year, so the year must be read first.
             int closingMonth = _unitOfWork.WfCommenRepo.GetClosingMonth(closingYear);
-            m.ClosingMonth = closingMonth;
-            m.ClosingYear = closingYear;
-            return m;
+            result.ClosingMonth = closingMonth;
+            result.ClosingYear = closingYear;
+            return result;
         }
         /// <summary>
         /// Here FirstLang selects Arabic_Name and every other language selects Name, so the test
@@ -144,7 +144,7 @@ namespace BLL.Workflow.AppServices
         public List<LookupDto> GetClosingCalculationNumber()
         {
             // Convert.ToInt32 turns a null parameter value into 0 and throws on non-numeric text.
-            return LookupResources.GetCalculationNumber(Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.ClosingTransactionNumber))));
+            return LookupResources.GetCalculationNumber(Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.ClosingTransactionNumber)));
         }
         public FactorTypeDto GetFactorTypeById(int factorTypeCode)
         {
@@ -325,11 +325,11 @@ namespace BLL.Workflow.AppServices
             }
 
             //to return just budget,Actual,VacanciesCount in object
-            Budget obj = _unitOfWork.BudgetRepo.GetBudgetBySectionAndPosition(sectionCode, positionCode);
+            Budget budget = _unitOfWork.BudgetRepo.GetBudgetBySectionAndPosition(sectionCode, positionCode);
             // Budget 10 with Actual 7 gives 3 vacancies. When Actual exceeds Budget the count is
             // negative, for example 7 - 10 = -3.
-            int? vacanceCount = obj.Budget1 - obj.Actual;
-            return new BudgetDto { Budget1 = obj.Budget1, Actual = obj.Actual, VacanciesCount = vacanceCount };
+            int? vacanceCount = budget.Budget1 - budget.Actual;
+            return new BudgetDto { Budget1 = budget.Budget1, Actual = budget.Actual, VacanciesCount = vacanceCount };
         }
 
         /// <summary>
@@ -340,7 +340,7 @@ namespace BLL.Workflow.AppServices
         public async Task<string> GetRequstFile(double requstCode, string fileName, int requestTypeCode, int stepNumber)
         {
             string resFile;
-            if (Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFWorkedAzure))))
+            if (Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFWorkedAzure)))
             {
                 resFile = await GetAttachmentAzure(requstCode, fileName, requestTypeCode);
             }
@@ -370,8 +370,8 @@ namespace BLL.Workflow.AppServices
             string fileNameNonExtension = Path.GetFileNameWithoutExtension(fileName);
             string base64 = string.Empty;
             string fullPath = Path.Combine(path, fileNameNonExtension);
-            LocalStorageManagement template = new LocalStorageManagement();
-            byte[] Content = template.ReadFile(fullPath);
+            LocalStorageManagement storageManagement = new LocalStorageManagement();
+            byte[] Content = storageManagement.ReadFile(fullPath);
             if (Content != null)
             {
                 base64 = Convert.ToBase64String(Content, 0, Content.Length);
@@ -493,8 +493,7 @@ namespace BLL.Workflow.AppServices
         }
         public List<LookupDto> GetScholarshipFor()
         {
-            var scholarshipFor = LookupResources.GetScholarshipFor();
-            return scholarshipFor;
+            return LookupResources.GetScholarshipFor();
         }
         public List<SharedKernel.Global.Dto.SectionDto> GetSectionByCode(string sectionCode)
         {

@@ -31,7 +31,7 @@ namespace BLL.Workflow.AppServices
 
             // Name and Arabic_Name are prefixed with the employee code, for example code 1024 and
             // name Sara become "1024 - Sara".
-            var EmployeeRequestDataDto = employeesInfoList.Select(s => new EmployeeRequestDataDto
+            var employeeDataList = employeesInfoList.Select(s => new EmployeeRequestDataDto
             {
                 EmployeeCode = s.EmployeeCode,
                 Name = $"{s.EmployeeCode} - {s.Name}",
@@ -49,7 +49,7 @@ namespace BLL.Workflow.AppServices
 
             // Returns null when no saved data exists for the code. If several rows come back, only
             // the first is used.
-            return EmployeeRequestDataDto.FirstOrDefault();
+            return employeeDataList.FirstOrDefault();
         }
 
         public int GetWorkFlowNotificationsCount(int requestType, int actionBy)
@@ -136,7 +136,7 @@ namespace BLL.Workflow.AppServices
                 // chooses English when the language is en.
                 result.WorkFlowRequestTypesList.Add(new WorkFlowRequestTypeNotificationDto()
                 {
-                    RequestTypeId = 11,
+                    RequestTypeId = (int)RequestTypeCode.CombinedVacations,
                     RequestTypeName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.ar ? "طلب اجازة الفروع " : "Branches Vacation Request",
                     RequestTypeCount = vacationRequestTypeCount
                 });
@@ -150,7 +150,7 @@ namespace BLL.Workflow.AppServices
             {
                 result.WorkFlowRequestTypesList.Add(new WorkFlowRequestTypeNotificationDto()
                 {
-                    RequestTypeId = 10,
+                    RequestTypeId = (int)RequestTypeCode.Promotion,
                     RequestTypeName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.ar ? "طلب ترقية الفروع " : "Branches Promotion Request",
                     RequestTypeCount = promotionRequestTypeCount
                 });
@@ -330,7 +330,7 @@ namespace BLL.Workflow.AppServices
             {
                 // The air ticket, resignation and new job lists also take clientDateTime. The
                 // other lists depend only on actionBy.
-                case 4:
+                case (int)RequestTypeCode.AirTicket:
                     allRequestDto.AirTicketRequestAllCommonDto = GetAllCommonAirTicketRequest(actionBy, clientDateTime);
                     break;
                 case 49:
@@ -339,7 +339,7 @@ namespace BLL.Workflow.AppServices
                 case 42:
                     allRequestDto.ChangeEmployeeDataRequestAllCommonDto = GetAllCommonChangeEmployeeDataRequest(actionBy);
                     break;
-                case 19:
+                case (int)RequestType.GeneralsRequest:
                     allRequestDto.GeneralRequestAllCommonDto = GetAllCommonGeneralRequest(actionBy);
                     break;
                 case 50:
@@ -350,31 +350,31 @@ namespace BLL.Workflow.AppServices
                 case 45:
                     allRequestDto.MedicalInsuranceRequestAllCommonDto = GetAllCommonMedicalInsuranceRequest(actionBy);
                     break;
-                case 3:
+                case (int)RequestTypeCode.OverTime:
                     allRequestDto.OverTimeRequestAllCommonDto = GetAllCommonOverTimeRequest(actionBy);
                     break;
-                case 13:
+                case (int)RequestTypeCode.Penalty:
                     allRequestDto.PenaltyRequestAllCommonDto = GetAllCommonPenaltyRequest(actionBy);
                     break;
-                case 29:
+                case (int)RequestType.Residence:
                     allRequestDto.ResidenceRequestAllCommonDto = GetAllCommonResidenceRequest(actionBy);
                     break;
-                case 7:
+                case (int)RequestTypeCode.Resignation:
                     allRequestDto.ResignationRequestAllCommonDto = GetAllCommonResignationRequest(actionBy, clientDateTime);
                     break;
                 case 16:
                     allRequestDto.VehicleRequestAllCommonDto = GetAllVehicleRequestAllCommon(actionBy);
                     break;
-                case 11:
+                case (int)RequestTypeCode.CombinedVacations:
                     allRequestDto.CombinedVacationRequestAllCommonDto = GetAllCommonCombinedVacationRequest(actionBy);
                     break;
-                case 21:
+                case (int)RequestTypeCode.CompensationDayOf:
                     allRequestDto.CompensationRequestForADayOfRestAllCommonDto = GetAllCommonCompensationRequestForADayOfRest(actionBy);
                     break;
-                case 6:
+                case (int)RequestTypeCode.FingerPrint:
                     allRequestDto.FingerPrintRequestAllCommonDto = GetAllCommonFingerPrintRequest(actionBy);
                     break;
-                case 2:
+                case (int)RequestTypeCode.Permissions:
                     allRequestDto.PermissionRequestAllCommonDto = GetAllCommonPermissionRequest(actionBy);
                     break;
                 case 15:
@@ -383,16 +383,16 @@ namespace BLL.Workflow.AppServices
                 case 31:
                     allRequestDto.FinancialPaymentHrRequestAllCommonDto = GetAllCommonFinancialPaymentHrRequest(actionBy);
                     break;
-                case 30:
+                case (int)RequestType.FinancialPayment:
                     allRequestDto.FinancialPaymentRequestAllCommonDto = GetAllCommonFinancialPaymentRequest(actionBy);
                     break;
-                case 9:
+                case (int)RequestTypeCode.Loan:
                     allRequestDto.LoanRequestAllCommonDto = GetAllCommonLoanRequest(actionBy);
                     break;
-                case 10:
+                case (int)RequestTypeCode.Promotion:
                     allRequestDto.PromotionRequestAllCommonDto = GetAllPromotionRequestAllCommon(actionBy);
                     break;
-                case 14:
+                case (int)RequestTypeCode.NewEmployees:
                     allRequestDto.NewEmployeesRequestAllCommonDto = GetAllNewEmployeesRequest(actionBy);
                     break;
                 case 26:
@@ -404,7 +404,7 @@ namespace BLL.Workflow.AppServices
                 case 65:
                     allRequestDto.SocialCareRequestAllCommonDto = GetAllCommonSocialCareRequest(actionBy);
                     break;
-                case 60:
+                case (int)RequestType.ContractRenewal:
                     allRequestDto.RenewContractRequestAllCommonDto = GetAllCommonRenewContractRequest(actionBy);
                     break;
             }

@@ -21,7 +21,7 @@ namespace BLL.Workflow.AppServices
             // The filter is matched case-insensitively against the same "code - name" text the
             // list shows, in both languages, so "D1 - fin" matches code D1 with a name starting
             // "Fin". A null or empty filter returns every department.
-            var departments = _unitOfWork.WfCommenRepo.GetAllDepartmentsAsQueryable()
+            return _unitOfWork.WfCommenRepo.GetAllDepartmentsAsQueryable()
                 .Where(p => string.IsNullOrEmpty(filter) || (p.DepartmentCode + " - " + p.ArabicName).ToLower().Contains(filter.ToLower()) || (p.DepartmentCode + " - " + p.Name).ToLower().Contains(filter.ToLower()))
                 .Select(s => new DepartmentDto
                 {
@@ -29,24 +29,22 @@ namespace BLL.Workflow.AppServices
                     Name = s.DepartmentCode + " - "+ s.Name,
                     Arabic_Name = s.DepartmentCode + " - " +  s.ArabicName
                 }).ToList();
-            return departments;
         }
 
         public List<DivisionDto> GetDivisionByCode(string divisionCode)
         {
             // The code must match exactly. An unknown code gives an empty list.
-            var divisions = _unitOfWork.WfCommenRepo.GetAllDivision().Where(p => p.DivisionCode == divisionCode).Select(s => new DivisionDto
+            return _unitOfWork.WfCommenRepo.GetAllDivision().Where(p => p.DivisionCode == divisionCode).Select(s => new DivisionDto
             {
                 DivisionCode = s.DivisionCode,
                 Name = s.DivisionCode + " - " + s.Name,
                 Arabic_Name = s.DivisionCode + " - " + s.ArabicName
             }).ToList();
-            return divisions;
         }
 
         public List<DivisionDto> GetFilterAllDivisions(string filter = "")
         {
-            var divisions = _unitOfWork.WfCommenRepo.GetAllDivision()
+            return _unitOfWork.WfCommenRepo.GetAllDivision()
                 .Where(p => string.IsNullOrEmpty(filter) || (p.DivisionCode + " - " + p.ArabicName).ToLower().Contains(filter.ToLower()) || (p.DivisionCode + " - " + p.Name).ToLower().Contains(filter.ToLower()))
                 .Select(s => new DivisionDto
                 {
@@ -54,7 +52,6 @@ namespace BLL.Workflow.AppServices
                     Name = s.DivisionCode + " - " + s.Name,
                     Arabic_Name = s.DivisionCode + " - " + s.ArabicName
                 }).ToList();
-            return divisions;
         }
 
         public async Task<List<LookupDto>> GetAllBandSalary()
@@ -64,7 +61,7 @@ namespace BLL.Workflow.AppServices
             return (await _unitOfWork.BasisConfigurationRepo.GetAllAsync()).Select(p => new LookupDto
             {
                 LookupCode = p.BandCode,
-                LookupName = AppConfiguration.CurrentLanguage == 2 ? p.BandCode + "-" + p.Name : p.BandCode + "-" + p.Arabic_Name
+                LookupName = AppConfiguration.CurrentLanguage == Languages.English ? p.BandCode + "-" + p.Name : p.BandCode + "-" + p.Arabic_Name
             }).ToList();
         }
 
@@ -73,15 +70,13 @@ namespace BLL.Workflow.AppServices
             // An employee without a level gets level 0 here, so the lookup still runs.
             var levelCode = _unitOfWork.EmployeeRepo.GetById(employeecode).LevelCode.GetValueOrDefault();
             var missionPlace = _unitOfWork.MissionPlaceRepo.GetMissionPlaceByLevel(levelCode);
-            var result = _mapper.Map<List<DAL.Workflow.Entities.BasicData.MissionPlace>, List<MissionPlaceDto>>(missionPlace);
-
-            return result;
+            return _mapper.Map<List<DAL.Workflow.Entities.BasicData.MissionPlace>, List<MissionPlaceDto>>(missionPlace);
         }
 
         public List<ContractDto> GetContracts()
         {
             // Closed contracts are left out.
-            var contracts = _unitOfWork.WfCommenRepo.GetContracts().Where(p=>p.Closed == false).Select(s => new ContractDto
+            return _unitOfWork.WfCommenRepo.GetContracts().Where(p=>p.Closed == false).Select(s => new ContractDto
             {
                 ContractCode = s.ContractCode,
                 Name = s.Name,
@@ -90,7 +85,6 @@ namespace BLL.Workflow.AppServices
                 ProbationDurationByDays = s.ProbationDurationByDays,
                 Period= s.Period
             }).ToList();
-            return contracts;
         }
     }
 }

@@ -48,8 +48,8 @@ namespace BLL.Workflow.AppServices
             result.HolidayBalance = _unitOfWork.WfCommenRepo.GetHolidayBalanceByMonth(montlyBalanceMonth, vacationDue);
             // The config value is parsed with Convert.ToBoolean, so it must read "True" or "False"
             // (any case) or be null. Any other text throws FormatException.
-            if (Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(
-                ConfigParametersKeys.RemoveDecimalPointVacation))))
+            if (Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(
+                ConfigParametersKeys.RemoveDecimalPointVacation)))
             {
                 // Flooring drops partial days. Example: 12.75 becomes 12, and a negative balance
                 // such as -0.5 becomes -1.
@@ -78,15 +78,13 @@ namespace BLL.Workflow.AppServices
         /// </summary>
         public ResidenceRequestAllCommonDto GetAllCommonResidenceRequest(int actionBy)
         {
-            var result = new ResidenceRequestAllCommonDto
+            return new ResidenceRequestAllCommonDto
             {
                 ResidenceTypeListDto = GetResidenceType(),
                 DivisionListDto = GetEmployeeDivision(actionBy),
                 HRStatusDto = GetHRStatus(),
                 TypeResidencyFeesDto = GetTypeResidencyFee(),
             };
-
-            return result;
         }
 
         private List<TypeResidencyFeesDto> GetTypeResidencyFee()
@@ -134,31 +132,28 @@ namespace BLL.Workflow.AppServices
 
         public MedicalInsuranceRequestAllCommonDto GetAllCommonMedicalInsuranceRequest(int actionBy)
         {
-            var result = new MedicalInsuranceRequestAllCommonDto
+            return new MedicalInsuranceRequestAllCommonDto
             {
                 EmployeeLookupListDto = GetEmployeesByUserPrivilegeOrFullOption(actionBy, false),
                 RelativeTypeDto = GetRelativeType(),
                 MedicalInsuranceRequestStatusDto = GetMedicalInsuranceRequestStatus()
             };
-
-            return result;
         }
 
         #endregion Medical Insurance Queries
 
-        #region Promotion Queries
+        #region Transfer Request Queries
 
         public TransferRequestAllCommonDto GetAllTransferRequestAllCommon(int actionBy)
         {
             var all = new TransferRequestAllCommonDto();
-            // 1357 is the privilege code checked here. The result is passed through
-            // Convert.ToBoolean, so a truthy result selects the list that skips the privilege
-            // filter.
+            // 1357 is the privilege code checked here. A true result selects the list that skips
+            // the privilege filter.
             var checkAuth = _unitOfWork.WfCommenRepo.CheckAuthorization(actionBy, 1357);
-            List<EmployeeLookupDto> employees = new List<EmployeeLookupDto>();
+            List<EmployeeLookupDto> employees;
             // Users who pass the check get employees without the privilege filter. All others get
             // the privilege-filtered list.
-            if (Convert.ToBoolean(checkAuth))
+            if (checkAuth)
             {
                 employees = GetEmployeesByUserWithoutPrivilege(actionBy);
             }
@@ -190,19 +185,17 @@ namespace BLL.Workflow.AppServices
             all.DivisionListDto = division;
             return all;
         }
-        #endregion Promotion Queries
+        #endregion Transfer Request Queries
 
         #region Financial
         public FinancialPaymentHrRequestAllCommonDto GetAllCommonFinancialPaymentHrRequest(int actionBy)
         {
-            var result = new FinancialPaymentHrRequestAllCommonDto
+            return new FinancialPaymentHrRequestAllCommonDto
             {
                 EmployeeLookupListDto = GetEmployeesByUserPrivilegeOrFullOption(actionBy, true),
                 FinancialPaymentTypeDto = GetFinancialPaymentType(),
                 CostCenterDto = GetWFCostCenterForFinancialPaymentHrRequest(),
             };
-
-            return result;
         }
         public List<FinancialPaymentTypeDto> GetFinancialPaymentType()
         {
@@ -280,10 +273,7 @@ namespace BLL.Workflow.AppServices
             // True asks for the full employee list, unlike the medical insurance and air ticket
             // forms, which pass false.
             result.EmployeeLookupListDto = GetEmployeesByUserPrivilegeOrFullOption(actionBy, true);
-            result.FinancialPaymentTypeDto = GetFinancialPaymentType();
             result.CostCenterDto = GetCostCenterEmployee();
-            // This assignment replaces the payment type list set two lines above, so the related
-            // types are what callers receive.
             result.FinancialPaymentTypeDto = GetFinancialPaymentTypeRelated();
             return result;
         }
@@ -358,7 +348,7 @@ namespace BLL.Workflow.AppServices
             var result = new BackToWorkRequestAllCommonDto();
             // The location-mandatory flag is read as text and must parse as a boolean, or
             // Convert.ToBoolean throws.
-            var mandatory = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.LocationManadatory));
+            var mandatory = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.LocationManadatory);
 
             List<Employee> emp = _unitOfWork.WfCommenRepo.GetEmployeesNotActice(actionBy, ApplicationContext.AppConfiguration.CountryCode, Convert.ToBoolean(mandatory));
             // Display names are prefixed with the employee code, for example 1024 - Name. A
@@ -400,8 +390,6 @@ namespace BLL.Workflow.AppServices
             var sectionsDto = GetUserSectionsByLocation(actionBy, empRequest.LocationCode.GetValueOrDefault());
             result.PositionListDto = GetAllPositions();
             result.CostCenterListDto = GetCostCenter();
-            result.GeneralTypeListDto = GetGeneralType();
-            // This repeats the call above and only refetches the same list.
             result.GeneralTypeListDto = GetGeneralType();
             result.JobTypeListDto = GetJobTypes();
             result.CurrencyListDto = GetCurrencies();

@@ -33,7 +33,6 @@ namespace BLL.Workflow.AppServices
             var result = new PromotionRequestAllCommonDto();
             var EmployeeLookupList = GetEmployeesByUserPrivilegeOrFullOption(actionBy, true);
             var employee = _unitOfWork.WfCommenRepo.GetEmployeeByUserCode(actionBy);
-            var PositionList = _unitOfWork.WfCommenRepo.GetPositionByCods(EmployeeLookupList.Select(p => p.PositionCode).ToList());
             var LocationList = GetLocations();
             var LevelList = GetLeveles();
             // A null LocationCode on the employee becomes 0, so sections are then requested for
@@ -61,7 +60,7 @@ namespace BLL.Workflow.AppServices
             // Convert.ToBoolean accepts "True"/"False" in any case and maps a null value to false.
             // Any other text throws FormatException, so the config value must be one of those
             // words.
-            result.ShowConfirmedApproval = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFPromotionShowConfirmedApproval)));
+            result.ShowConfirmedApproval = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFPromotionShowConfirmedApproval));
             return result;
         }
 
@@ -70,8 +69,6 @@ namespace BLL.Workflow.AppServices
             var result = new IntroductionLetterRequestAllCommonDto();
 
             var EmployeeLookupList = GetEmployeesByUserPrivilegeOrFullOption(actionBy);
-            var PositionList = _unitOfWork.WfCommenRepo.GetPositionByCods(EmployeeLookupList.Select(p => p.PositionCode).ToList());
-            var Nationlity = _unitOfWork.WfCommenRepo.GetNationality();
             var letterType = _unitOfWork.IntroductionletterRequestRepo.GetletterTypes();
             var letterAuthority = _unitOfWork.IntroductionletterRequestRepo.GetLetterAuthorities();
 
@@ -82,12 +79,11 @@ namespace BLL.Workflow.AppServices
         }
 
         /// <summary>
-        /// Callers pass the acting user's code as userSections, as GetAllPromotionRequestAllCommon
-        /// does with actionBy.
+        /// userCode is the acting user's code; GetAllPromotionRequestAllCommon passes actionBy.
         /// </summary>
-        public List<Models.Workflow.SectionDto> GetUserSectionsByLocation(int userSections, byte locationCode)
+        public List<Models.Workflow.SectionDto> GetUserSectionsByLocation(int userCode, byte locationCode)
         {
-            var entitys = _unitOfWork.WfCommenRepo.GetUserSectionsByLocation(userSections, locationCode).ToList();
+            var entitys = _unitOfWork.WfCommenRepo.GetUserSectionsByLocation(userCode, locationCode).ToList();
             return _mapper.Map<List<Models.Workflow.SectionDto>>(entitys);
         }
         public List<Models.Workflow.DepartmentDto> GetDepartmentByCodes(List<string> departmentCodes)
@@ -165,7 +161,7 @@ namespace BLL.Workflow.AppServices
             {
                 GridList.Add(new PromotionRequestConditionDto
                 {
-                    IsSelected = promotionRequestCode.HasValue ? true : false,
+                    IsSelected = promotionRequestCode.HasValue,
                     PositionConditionCode = item.PositionConditionCode,
                     ConditionName = AppConfiguration.CurrentLanguage == Languages.English ? item.PositionConditionCodeNavgation.ConditionCodeNavgation.Name : item.PositionConditionCodeNavgation.ConditionCodeNavgation.Arabic_Name,
                     IsMandatory = item.PositionConditionCodeNavgation.IsMandatory,
@@ -173,7 +169,6 @@ namespace BLL.Workflow.AppServices
                     ConditionCategoryCode = item.PositionConditionCodeNavgation.ConditionCodeNavgation.ConditioncategoryCode
                 });
             }
-            var definedOnEdit = EditList.Select(p => p.PositionConditionCode).ToList();
             var AddList = _unitOfWork.WfCommenRepo.GetPromotionPositionConditionAdd(positionCode, promotionRequestCode).ToList();
             foreach (var item in AddList)
             {
@@ -198,10 +193,10 @@ namespace BLL.Workflow.AppServices
             var result = new List<PromotionPenaltyCategoryDto>();
             // A missing config value converts to 0 months, which puts the window start at now, so
             // past penalties are not counted. Non-numeric text throws FormatException.
-            var configDate = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFCalculatePenalitesCountForCategory)));
+            var penaltyWindowMonths = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFCalculatePenalitesCountForCategory));
             // The window is measured from server local time. With 12 months configured, only
             // penalties dated strictly after now minus 12 months are counted.
-            var minDate = DateTime.Now.AddMonths(-configDate);
+            var minDate = DateTime.Now.AddMonths(-penaltyWindowMonths);
 
             var penaltyCategories = _unitOfWork.WfCommenRepo.GetPenaltyCategories();
 
@@ -230,7 +225,7 @@ namespace BLL.Workflow.AppServices
                 CompensationAllowanceTypeListDto = GetCompensationAllowanceTypesList(actionBy),
                 AllowanceTypeListDto = GetAllowanceType(),
                 FactorTypeListDto=GetFactorTypeList(),
-                CompensationCommentMandatory=Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFCompensationCommentMandatory)))
+                CompensationCommentMandatory=Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFCompensationCommentMandatory))
             };
         }
         /// <summary>
@@ -283,10 +278,10 @@ namespace BLL.Workflow.AppServices
         public FactorTypeAndBandSalaryDto GetFactorTypeAndBandSalaryList()
         {
             var dto = new FactorTypeAndBandSalaryDto();
-            var entity = _unitOfWork.WfCommenRepo.GetFactorTypes();
-            var factorType = _mapper.Map<List<FactorTypeDto>>(entity);
-            var entityy = _unitOfWork.WfCommenRepo.GetAllBands();
-            var bandSalary = _mapper.Map<List<BasisDto>>(entityy);
+            var factorTypes = _unitOfWork.WfCommenRepo.GetFactorTypes();
+            var factorType = _mapper.Map<List<FactorTypeDto>>(factorTypes);
+            var bands = _unitOfWork.WfCommenRepo.GetAllBands();
+            var bandSalary = _mapper.Map<List<BasisDto>>(bands);
             dto.FactorType = factorType;
             dto.BandSalary = bandSalary;
             return dto;
@@ -314,7 +309,7 @@ namespace BLL.Workflow.AppServices
         {
             return new CardRequestAllCommonDto()
             {
-                WFEmployeeEmailIsNotEditable = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFEmployeeEmailIsNotEditable))),
+                WFEmployeeEmailIsNotEditable = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFEmployeeEmailIsNotEditable)),
                 EmployeeLookupListDto = GetEmployeesByUserPrivilegeOrFullOption(actionBy),
                 LookupDtoListDto = GetCardLanguage(),
                 QuantityListDto = GetAllCardNo()
@@ -386,7 +381,7 @@ namespace BLL.Workflow.AppServices
             result.VacationBalanceDto.HolidayBalance = balance.HolidayBalance;
             // Comes from a configuration switch. The same Convert.ToBoolean rules apply: null
             // gives false, and text other than "True"/"False" throws.
-            result.IsThereDisclaimerRequest = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFAddDisclaimerRequestAfterResignationApproval)));
+            result.IsThereDisclaimerRequest = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFAddDisclaimerRequestAfterResignationApproval));
             return result;
         }
 

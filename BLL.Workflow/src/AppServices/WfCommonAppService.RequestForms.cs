@@ -32,7 +32,7 @@ namespace BLL.Workflow.AppServices
             // share with the requesting employee; it is read once and converted to a byte in every
             // branch, so a value outside 0 to 255 or a non-numeric value throws an
             // OverflowException or a FormatException.
-            object vacEmployeeReplacement = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.VacEmployeeReplacement));
+            object vacEmployeeReplacement = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.VacEmployeeReplacement);
             // Returns the requesting employee's code at the configured level, such as a division,
             // department, section, location or one of the Org4 to Org9 levels, which becomes the
             // filter value in the branch that matches.
@@ -96,7 +96,7 @@ namespace BLL.Workflow.AppServices
 
             // Read as a boolean further down, so it must be stored as text that Convert.ToBoolean
             // accepts, such as "True" or "False", or it throws a FormatException.
-            object locationManadatory = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.LocationManadatory));
+            object locationManadatory = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.LocationManadatory);
 
 
             var employees = _unitOfWork.EmployeeRepo.GetEmployeesReplacement(employeeSearch, ApplicationContext.AppConfiguration.CountryCode
@@ -122,7 +122,7 @@ namespace BLL.Workflow.AppServices
             permissionRequestAllCommonDto.MonthsAfterClosingMonth = GetMonthsAfterClosingMonth();
             permissionRequestAllCommonDto.ClosingYear = GetClosingYear();
             permissionRequestAllCommonDto.ClosingMonth =  GetClosingMonth();
-            permissionRequestAllCommonDto.ViewInsteadOFTimeSignAndForPartNo = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFViewInsteadOFTimeSignAndForPartNo)));
+            permissionRequestAllCommonDto.ViewInsteadOFTimeSignAndForPartNo = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFViewInsteadOFTimeSignAndForPartNo));
             return permissionRequestAllCommonDto;
         }
 
@@ -139,10 +139,10 @@ namespace BLL.Workflow.AppServices
             {
                 combinedVacationRequestModelDto.MissionPlaceListDto = GetMissionPlaceByLevel(emp.EmployeeCode);
             }
-            combinedVacationRequestModelDto.HaveDisclaimer = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFHaveDisclaimer)));
-            combinedVacationRequestModelDto.AirTicketRequired = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFAirTicketRequired)));
-            combinedVacationRequestModelDto.SalaryAdvanceRequired = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFSalaryAdvanceRequired)));
-            combinedVacationRequestModelDto.HideSettlementBalance = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.HideFinalConsumptionAndSettlementBalance)));
+            combinedVacationRequestModelDto.HaveDisclaimer = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFHaveDisclaimer));
+            combinedVacationRequestModelDto.AirTicketRequired = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFAirTicketRequired));
+            combinedVacationRequestModelDto.SalaryAdvanceRequired = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFSalaryAdvanceRequired));
+            combinedVacationRequestModelDto.HideSettlementBalance = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.HideFinalConsumptionAndSettlementBalance));
 
             return combinedVacationRequestModelDto;
         }
@@ -151,18 +151,12 @@ namespace BLL.Workflow.AppServices
         {
             LoanRequestAllCommonDto loanRequestAllCommonDto = new LoanRequestAllCommonDto();
 
-            var displayEmployeeFinancialPrivilege = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFDisplayEmployeeFinancialPrivilege));
-
-            List<EmployeeLookupDto> employees = new List<EmployeeLookupDto>();
+            var displayEmployeeFinancialPrivilege = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFDisplayEmployeeFinancialPrivilege);
 
             // When the financial privilege setting is on, the employee list is filtered by the
             // user's financial privileges instead of the general ones; bonus requests always pass
             // true and the other forms pass false.
-            employees = GetEmployeesByUserPrivilegeOrFullOption(actionBy, Convert.ToBoolean(displayEmployeeFinancialPrivilege));
-
-            // The returned positions are not stored or assigned, so this call only costs a
-            // database round trip and does not change the employee list.
-            _unitOfWork.WfCommenRepo.GetPositionByCods(employees.Select(p => p.PositionCode).ToList());
+            var employees = GetEmployeesByUserPrivilegeOrFullOption(actionBy, Convert.ToBoolean(displayEmployeeFinancialPrivilege));
 
             loanRequestAllCommonDto.EmployeeLookupListDto = employees;
             loanRequestAllCommonDto.LoanTypeListDto = GetLoanType();
@@ -321,10 +315,10 @@ namespace BLL.Workflow.AppServices
             oversTimeRequestAllCommonDto.CanShowCost = overTimeRequestConfigParameter.WFCanShowCost;
             // Method 59 is treated as the open Egyptian law way of calculating overtime; any other
             // method sets the flag to false.
-            oversTimeRequestAllCommonDto.IsOpenEgyptianLow = overTimeRequestConfigParameter.WFMethodOFCalculateOvertime == 59 ? true : false;
+            oversTimeRequestAllCommonDto.IsOpenEgyptianLow = overTimeRequestConfigParameter.WFMethodOFCalculateOvertime == 59;
             oversTimeRequestAllCommonDto.DisplayOverTimeRequestToDate = overTimeRequestConfigParameter.WFDisplayOverTimeRequestToDate;
 
-            oversTimeRequestAllCommonDto.OverTimeFinalRequired = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFOverTimeFinalRequired)));
+            oversTimeRequestAllCommonDto.OverTimeFinalRequired = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFOverTimeFinalRequired));
 
             return oversTimeRequestAllCommonDto;
         }
@@ -411,7 +405,7 @@ namespace BLL.Workflow.AppServices
             // The closing transaction number N gives the choices 1 to N, so a value of 3 gives [1,
             // 2, 3]. Zero or a negative value gives an empty list, and a value that is not a
             // number throws.
-            var calculationNumber = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.ClosingTransactionNumber)));
+            var calculationNumber = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.ClosingTransactionNumber));
 
             if (calculationNumber > 0)
             {
@@ -431,25 +425,21 @@ namespace BLL.Workflow.AppServices
         public List<WfMasterRequestDto> GetMasterRequestNumbersByIdz(List<int> masterRequestCodes)
         {
             var masterRequestsNumbers = _unitOfWork.MasterRequestRepo.GetMasterRequestNumbersByIdz(masterRequestCodes);
-            var masterRequestsNumbersToReturn = masterRequestsNumbers.Select(p => new WfMasterRequestDto
+            return masterRequestsNumbers.Select(p => new WfMasterRequestDto
             {
                 MasterRequestCode = p.MasterRequestCode,
                 MasterRequestNo = p.MasterRequestNo
             }).ToList();
-
-            return masterRequestsNumbersToReturn;
         }
 
         public List<WfMasterRequestDto> GetMasterRequestNumbersByRequestType(int requestType)
         {
             var masterRequestsNumbers = _unitOfWork.MasterRequestRepo.GetMasterRequestNumbersByRequestType(requestType);
-            var masterRequestsNumbersToReturn = masterRequestsNumbers.Select(p => new WfMasterRequestDto
+            return masterRequestsNumbers.Select(p => new WfMasterRequestDto
             {
                 MasterRequestCode = p.MasterRequestCode,
                 MasterRequestNo = p.MasterRequestNo
             }).ToList();
-
-            return masterRequestsNumbersToReturn;
         }
 
         // load attachment data end
@@ -468,14 +458,13 @@ namespace BLL.Workflow.AppServices
         {
             // All penalty types are loaded and mapped by hand instead of through AutoMapper, so
             // the code can be put into the display names.
-            var penaltiesList = _unitOfWork.PenaltyTypeRepo.GetAll()
+            return _unitOfWork.PenaltyTypeRepo.GetAll()
                 .Select(s => new PenaltiesListDto()
                 {
                     PenaltyCode = s.PenaltyCode,
                     Name = "(" + s.PenaltyCode.ToString() + "_" + s.Name + " )",
                     Arabic_Name = "(" + s.PenaltyCode.ToString() + "_" + s.Arabic_Name + " )"
                 }).ToList();
-            return penaltiesList;
         }
 
         public List<PromotionReasonDto> GetPromotionResons()

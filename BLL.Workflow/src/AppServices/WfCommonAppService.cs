@@ -78,10 +78,10 @@ namespace BLL.Workflow.AppServices
         /// </summary>
         public List<TimePermissionsTypeDto> GetTimePermissionsType()
         {
-            var Type = _unitOfWork.TimePermissionsTypeRepo.GetPermissionsTypes().ToList();
-            var model = _mapper.Map<List<TimePermissionsTypeDto>>(Type);
+            var permissionTypes = _unitOfWork.TimePermissionsTypeRepo.GetPermissionsTypes().ToList();
+            var model = _mapper.Map<List<TimePermissionsTypeDto>>(permissionTypes);
 
-            int permissionMissionNo = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFPermissionMissionNo)));
+            int permissionMissionNo = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFPermissionMissionNo));
 
             // A value of 0 or less turns the mission flag off. The Any check makes sure
             // FirstOrDefault finds an entry, and only the first matching type gets
@@ -95,8 +95,8 @@ namespace BLL.Workflow.AppServices
 
         public List<TimePermissionsTypeDto> GetPermissionTypesByPayrollConfig()
         {
-            var Type = _unitOfWork.TimePermissionsTypeRepo.GetPermissionTypesByPayrollConfig();
-            var model = _mapper.Map<List<TimePermissionsTypeDto>>(Type);
+            var permissionTypes = _unitOfWork.TimePermissionsTypeRepo.GetPermissionTypesByPayrollConfig();
+            var model = _mapper.Map<List<TimePermissionsTypeDto>>(permissionTypes);
             TimePermissionsTypeDto newData = new TimePermissionsTypeDto
             {
                 TimePermissionCode = 0,
@@ -303,37 +303,36 @@ namespace BLL.Workflow.AppServices
         {
             var list = new List<LookupDto>();
 
-            BLL.Workflow.Helper.DateUtilities.ConvertDateToHijri(DateTime.UtcNow, 0);
-            var item1 = new LookupDto
+            var currentSeason = new LookupDto
             {
                 LookupCode = DateTime.Now.Year,
                 LookupName = $"{DateTime.Now.Year} - {DateTime.Now.Year + 1}"
             };
 
-            list.Add(item1);
+            list.Add(currentSeason);
 
-            var code = item1.LookupCode;
+            var code = currentSeason.LookupCode;
 
             // Builds 19 season labels in ascending order, with the current year in the middle and
             // nine years on each side. Insert(0) puts the earlier years in front. For a current
             // year of 2024 the list runs from "2015 - 2016" to "2033 - 2034".
             for (int i = 1; i < 10; i++)
             {
-                var hijriitem1 = new LookupDto
+                var earlierSeason = new LookupDto
                 {
                     LookupCode = code - i,
                     LookupName = $"{code - i} - {code - i + 1}"
                 };
 
-                list.Insert(0, hijriitem1);
+                list.Insert(0, earlierSeason);
 
-                var hijriitem2 = new LookupDto
+                var laterSeason = new LookupDto
                 {
                     LookupCode = code + i,
                     LookupName = $"{code + i} - {code + i + 1}"
                 };
 
-                list.Add(hijriitem2);
+                list.Add(laterSeason);
             }
 
             return list;
@@ -344,10 +343,10 @@ namespace BLL.Workflow.AppServices
         /// </summary>
         public List<LookupDto> GetYears()
         {
-            var workBySeason = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WorkBySeason)));
+            var workBySeason = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WorkBySeason));
 
             var list = new List<LookupDto>();
-            var SyncYear = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.SyncYear)));
+            var SyncYear = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.SyncYear));
 
             var currentYear = DateTime.Now.Year;
             // Runs from the synced year up to and including the current year. If the synced year
@@ -373,10 +372,10 @@ namespace BLL.Workflow.AppServices
         public List<LookupDto> GetDefaultYears()
         {
             var list = new List<LookupDto>();
-            var SyncYear = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.SyncYear)));
+            var SyncYear = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.SyncYear));
 
-            var currentYear = DateTime.Now.Year + 1; // +1 لأنه يمكن أن يدخل قبل نهاية هذه السنة طلب يتم تطبيقه في السنة الجديدة
-            for (int i = SyncYear; i <= currentYear; i++)
+            var maxYear = DateTime.Now.Year + 1; // +1 لأنه يمكن أن يدخل قبل نهاية هذه السنة طلب يتم تطبيقه في السنة الجديدة
+            for (int i = SyncYear; i <= maxYear; i++)
             {
                 var item = new LookupDto()
                 {
@@ -430,16 +429,16 @@ namespace BLL.Workflow.AppServices
             if (month == 12)//  نهاية السنة المالية
             {
                 if (ApplicationContext.AppConfiguration.IsHijri)
-                    return Convert.ToInt16(hijriYear + 1);
+                    return hijriYear + 1;
                 else
-                    return Convert.ToInt16(year + 1);
+                    return year + 1;
             }
             else
             {
                 if (ApplicationContext.AppConfiguration.IsHijri)
-                    return Convert.ToInt16(hijriYear);
+                    return hijriYear;
                 else
-                    return Convert.ToInt16(year);
+                    return year;
             }
         }
 
@@ -460,7 +459,7 @@ namespace BLL.Workflow.AppServices
         {
             // The code is put in front of both names so that employees with the same name can
             // still be told apart in a dropdown.
-            var model = _unitOfWork.WfCommenRepo.GetEmployees(employeeCode).Select(s => new EmployeeLookupDto
+            return _unitOfWork.WfCommenRepo.GetEmployees(employeeCode).Select(s => new EmployeeLookupDto
             {
                 EmployeeCode = s.EmployeeCode,
                 Name = s.EmployeeCode + " - " + s.Name,
@@ -471,8 +470,6 @@ namespace BLL.Workflow.AppServices
                 HiringDateHijri = s.HiringDateHijri,
                 CostCenterCode = s.CostCenter,
             }).ToList();
-
-            return model;
         }
 
         #endregion
@@ -485,7 +482,7 @@ namespace BLL.Workflow.AppServices
         {
             // The arguments are swapped when they come in reverse order, so the result is never
             // negative and the order of the dates does not matter.
-            if (@from > to) return GetMonthsBetween(to, @from);
+            if (from > to) return GetMonthsBetween(to, from);
 
             // Each date becomes a month index of year * 12 + (month - 1), so the difference counts
             // calendar boundaries only. For example, 2020-01-31 to 2020-03-15 gives 24242 - 24240
@@ -495,7 +492,7 @@ namespace BLL.Workflow.AppServices
             // A partial last month is not counted. Taking off one month when the end day comes
             // before the start day turns the 2 from 2020-01-31 to 2020-03-15 into 1. The AddMonths
             // test also catches the same day at an earlier time of day.
-            if (@from.AddMonths(monthDiff) > to || to.Day < @from.Day)
+            if (from.AddMonths(monthDiff) > to || to.Day < from.Day)
             {
                 return monthDiff - 1;
             }
@@ -549,15 +546,15 @@ namespace BLL.Workflow.AppServices
             EmpSearch.EmpCode = employeeCode;
             EmpSearch.LocationCode = locationCode;
 
-            var configParameter = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFGuarantor));
+            var configParameter = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFGuarantor);
 
             var EmpInfoWFGuarantor = _unitOfWork.EmployeeRepo.GetEmpInfoByWFGuarantor(EmpSearch.EmpCode, Convert.ToByte(configParameter));
 
-            var WFLocationManadatory = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.LocationManadatory));
+            var WFLocationManadatory = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.LocationManadatory);
             EmpSearch.DepartmentCode = new List<string>();
             EmpSearch.SectionCode = new List<string>();
             EmpSearch.DivisionCode = new List<string>();
-            var isCheck = false;
+            var useLocationList = false;
             // The configured guarantor kind decides which one list gets the requester's own code
             // from the line above, and so how narrow the search is. A kind that matches none of
             // these branches adds no scope filter.
@@ -576,13 +573,13 @@ namespace BLL.Workflow.AppServices
             else if (Convert.ToByte(configParameter) == (byte)GuarantorKind.Branch)
             {
                 // Branch scope searches by a list of locations rather than an org unit, and
-                // isCheck tells the repository to apply that list.
+                // useLocationList tells the repository to apply that list.
                 EmpSearch.LocationCodeList = new List<byte>();
-                isCheck = true;
+                useLocationList = true;
                 var locations = _unitOfWork.EmployeeRepo.GetEmpLocations(employeeCode, EmpSearch.LocationCode.GetValueOrDefault(), Convert.ToBoolean(WFLocationManadatory));
                 EmpSearch.LocationCodeList.AddRange(locations);
             }
-            var result = _unitOfWork.EmployeeRepo.GetEmployeesGuarantor(EmpSearch, ApplicationContext.AppConfiguration.CountryCode, isCheck, Convert.ToBoolean(WFLocationManadatory));
+            var result = _unitOfWork.EmployeeRepo.GetEmployeesGuarantor(EmpSearch, ApplicationContext.AppConfiguration.CountryCode, useLocationList, Convert.ToBoolean(WFLocationManadatory));
 
             return _mapper.Map<List<EmployeeDto>>(result);
         }

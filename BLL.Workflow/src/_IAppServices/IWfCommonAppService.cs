@@ -78,7 +78,7 @@ namespace BLL.Workflow._IAppServices
         List<LocationDto> GetLocations();
         PromotionRequestAllCommonDto GetAllPromotionRequestAllCommon(int actionBy);
         IntroductionLetterRequestAllCommonDto GetAllIntroductionLetterRequestAllCommon(int actionBy);
-        List<Models.Workflow.SectionDto> GetUserSectionsByLocation(int userSections, byte locationCode);
+        List<Models.Workflow.SectionDto> GetUserSectionsByLocation(int userCode, byte locationCode);
         List<Models.Workflow.DepartmentDto> GetDepartmentByCodes(List<string> departmentCodes);
         List<Models.Workflow.BasicData.Dto.PositionDto> GetPositionsBySection(string sectionCode);
         List<LevelDto> GetLeveles();
