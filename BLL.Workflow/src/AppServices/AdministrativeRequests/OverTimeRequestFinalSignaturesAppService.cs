@@ -114,7 +114,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
         {
             var result = _unitOfWork.OverTimeRequestFinalSignatureRepo.GetOverTimeRequestsFinalSignatures(id);
             // The image source follows the Azure setting. Each user's image is loaded one by one.
-            var _isAzureWorked = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WFWorkedAzure)));
+            var _isAzureWorked = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(DAL.Workflow.ConfigParametersKeys.WFWorkedAzure));
             var displayUserName = DapperDataLayer.Query<byte>(ApplicationContext.ConnectionManager.BranchConnectionString,
                string.Format("SELECT DisplayUserName  FROM WF_RequestType WHERE RequestTypeId={0}", (int)WorkflowRequestTypeEnum.OverTimeRequestFinalSig), null).FirstOrDefault();
             var resultDto = this._mapper.Map<List<OverTimeRequestFinalSignatureDto>>(result);
@@ -150,27 +150,26 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                 OverTimeDependOnName = GetOvertimeDependOnType(Convert.ToInt32(overTimeRequest.DependOn))
             };
 
-            object OverTimeStartPeriodTransaction = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WFStartPeriodTransaction));
+            object OverTimeStartPeriodTransaction = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(DAL.Workflow.ConfigParametersKeys.WFStartPeriodTransaction);
 
             double _attandanceOverMinutesEvening = 0;
             double _attandanceOverMinutesMorning = 0;
             double _overMinutesMorning = 0;
             double _overMinutesEvening = 0;
-            string actualTimeOvertimeFrom = null, shiftName = string.Empty, shiftFromTime = string.Empty, shiftToTime = string.Empty;
+            string msgOverTimeDependOn = null, shiftName = string.Empty, shiftFromTime = string.Empty, shiftToTime = string.Empty;
             string dependOnTimeFrom = string.Empty, dependOnTimeTo = string.Empty;
 
-            EmployeeOverTimeAttandace employeeOverTimeAttandace = _unitOfWork.EmployeeRepo.GetEmployeeOverTimeMinutes((int)overTimeRequest.EmployeeId,
+            EmployeeOverTimeAttandace employeeOverTimeAttandace = _unitOfWork.EmployeeRepo.GetEmployeeOverTimeMinutes(overTimeRequest.EmployeeId,
                 overTimeRequest.RequestDate, Convert.ToInt32(OverTimeStartPeriodTransaction));
             var overTimeTo = employeeOverTimeAttandace.overTimeTo;
             var overTimeFrom = employeeOverTimeAttandace.overTimeFrom;
-            var acTimeOut = employeeOverTimeAttandace.AcTimeOut;
             var ShiftCode = employeeOverTimeAttandace.ShiftCode;
             var overMinutes = employeeOverTimeAttandace.overMinutes;
 
             // Morning and evening parts are computed only for type code 11. For other types they
             // stay 0.
-            if (overTimeRequest.OvertimeTypeCode == 11)
-                CalcOverTimeMorningAndEvening((OverTimeRequestDto)overTimeRequest, ref _attandanceOverMinutesEvening, ref _attandanceOverMinutesMorning,
+            if (overTimeRequest.OvertimeTypeCode == (int)OverTimeTypeCodeEnum.EveningAndMorning)
+                CalcOverTimeMorningAndEvening(overTimeRequest, ref _attandanceOverMinutesEvening, ref _attandanceOverMinutesMorning,
                 out _overMinutesEvening, out _overMinutesMorning, overTimeTo, overTimeFrom);
 
             GetShiftDetails(ShiftCode, out shiftName, out shiftFromTime, out shiftToTime, employeeOverTimeAttandace);
@@ -199,13 +198,13 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             // so far.
             if (overTimeRequest.DependOn != Convert.ToInt32(OverTimeDependOnCodes.OverTimeNotDependence))
             {
-                CheckOverTimeDependOn((OverTimeRequestDto)overTimeRequest, ref overTimeTo, ref overTimeFrom, ref overMinutes, ref actualTimeOvertimeFrom, ref dependOnTimeFrom,
+                CheckOverTimeDependOn(overTimeRequest, ref overTimeTo, ref overTimeFrom, ref overMinutes, ref msgOverTimeDependOn, ref dependOnTimeFrom,
                     ref dependOnTimeTo, shiftToTime);
 
             }
 
             overTimeFinalPrepare.OverMinutes = overMinutes;
-            overTimeFinalPrepare.MsgOverTimeDependOn = actualTimeOvertimeFrom;
+            overTimeFinalPrepare.MsgOverTimeDependOn = msgOverTimeDependOn;
             overTimeFinalPrepare.DependOnTimeFrom = dependOnTimeFrom;
             overTimeFinalPrepare.DependOnTimeTo = dependOnTimeTo;
 
@@ -244,42 +243,42 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
         private void CalcOverTimeMorningAndEvening(OverTimeRequestDto overTimeRequest, ref double attendanceOverMinutesEvening, ref double attendanceOverMinutesMorning, out double overMinutesEvening,
             out double overMinutesMorning, string overTimeTo, string overTimeFrom)
         {
-            TimeSpan? actualTimeOvertimeFrom;
+            TimeSpan? eveningSpan;
 
-            var resultDiff = this._unitOfWork.OverTimeTypeRepo.GetTimeMorning(overTimeRequest.TimeFrom, overTimeRequest.TimeTo, out actualTimeOvertimeFrom);
+            var morningSpan = this._unitOfWork.OverTimeTypeRepo.GetTimeMorning(overTimeRequest.TimeFrom, overTimeRequest.TimeTo, out eveningSpan);
             var checkResultMorning = this._unitOfWork.OverTimeTypeRepo.CheckFromAndToTimeMorning(overTimeRequest.TimeFrom, overTimeRequest.TimeTo);
             var checkResultEvening = this._unitOfWork.OverTimeTypeRepo.CheckFromAndToTimeEvening(overTimeRequest.TimeFrom, overTimeRequest.TimeTo, out bool overtimeEvening);
 
-            var OvertimeType = _unitOfWork.OverTimeTypeRepo.GetById(8);
+            var morningOverTimeType = _unitOfWork.OverTimeTypeRepo.GetById((int)OverTimeTypeCodeEnum.MorningOverTime);
 
             // For a next-day request inside the morning check, the time from that type's start up
             // to TimeTo is added on top of the morning span. An evening-only window inside the
             // evening check is replaced by the full span of the type loaded with id 8.
             if (overTimeRequest.IsNextDay && checkResultMorning)
-                resultDiff = resultDiff + (overTimeRequest.TimeTo - OvertimeType.FromTime);
+                morningSpan = morningSpan + (overTimeRequest.TimeTo - morningOverTimeType.FromTime);
             else if (overtimeEvening && checkResultEvening)
-                resultDiff = OvertimeType.ToTime - OvertimeType.FromTime;
+                morningSpan = morningOverTimeType.ToTime - morningOverTimeType.FromTime;
 
             // Minutes are rounded to whole numbers. A null span counts as 0.
-            overMinutesEvening = actualTimeOvertimeFrom != null ? Math.Round(((TimeSpan)actualTimeOvertimeFrom).TotalMinutes) : 0;
-            overMinutesMorning = resultDiff != null ? Math.Round(((TimeSpan)resultDiff).TotalMinutes) : 0;
+            overMinutesEvening = eveningSpan != null ? Math.Round(((TimeSpan)eveningSpan).TotalMinutes) : 0;
+            overMinutesMorning = morningSpan != null ? Math.Round(((TimeSpan)morningSpan).TotalMinutes) : 0;
 
             //********************* الحضور
 
             if (!string.IsNullOrEmpty(overTimeFrom) && !string.IsNullOrEmpty(overTimeTo))
             {
-                TimeSpan? actualTimeOvertimeToattendance;
-                TimeSpan? attendanceactualTimeOvertimeToattendance = this._unitOfWork.OverTimeTypeRepo.GetTimeMorning(TimeSpan.Parse(overTimeFrom), TimeSpan.Parse(overTimeTo), out actualTimeOvertimeToattendance);
+                TimeSpan? attendanceEveningSpan;
+                TimeSpan? attendanceMorningSpan = this._unitOfWork.OverTimeTypeRepo.GetTimeMorning(TimeSpan.Parse(overTimeFrom), TimeSpan.Parse(overTimeTo), out attendanceEveningSpan);
                 var AttendancecheckResultMorning = this._unitOfWork.OverTimeTypeRepo.CheckFromAndToTimeMorning(TimeSpan.Parse(overTimeFrom), TimeSpan.Parse(overTimeTo));
                 var AttendanceotResultEvening = this._unitOfWork.OverTimeTypeRepo.CheckFromAndToTimeEvening(TimeSpan.Parse(overTimeFrom), TimeSpan.Parse(overTimeTo), out bool overtimeEveningatten);
 
                 if (overTimeRequest.IsNextDay && AttendancecheckResultMorning)
-                    attendanceactualTimeOvertimeToattendance = attendanceactualTimeOvertimeToattendance + (TimeSpan.Parse(overTimeTo) - OvertimeType.FromTime);
+                    attendanceMorningSpan = attendanceMorningSpan + (TimeSpan.Parse(overTimeTo) - morningOverTimeType.FromTime);
                 else if (overtimeEveningatten && AttendanceotResultEvening)
-                    attendanceactualTimeOvertimeToattendance = OvertimeType.ToTime - OvertimeType.FromTime;
+                    attendanceMorningSpan = morningOverTimeType.ToTime - morningOverTimeType.FromTime;
 
-                attendanceOverMinutesEvening = Math.Round(actualTimeOvertimeToattendance.GetValueOrDefault().TotalMinutes);
-                attendanceOverMinutesMorning = Math.Round(attendanceactualTimeOvertimeToattendance.GetValueOrDefault().TotalMinutes);
+                attendanceOverMinutesEvening = Math.Round(attendanceEveningSpan.GetValueOrDefault().TotalMinutes);
+                attendanceOverMinutesMorning = Math.Round(attendanceMorningSpan.GetValueOrDefault().TotalMinutes);
             }
         }
 
@@ -368,11 +367,11 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                 {
                     shiftFromTime = employeeOverTime.AcTimeIn;
                     var _AcTimeInarr = employeeOverTime.AcTimeIn.Split(':');
-                    TimeSpan foo = new TimeSpan(Convert.ToInt32(_AcTimeInarr[0]), Convert.ToInt32(_AcTimeInarr[1]), 0);
+                    TimeSpan actualTimeIn = new TimeSpan(Convert.ToInt32(_AcTimeInarr[0]), Convert.ToInt32(_AcTimeInarr[1]), 0);
                     // Flexible shift end = actual time in + working hours. Example: in at 07:45
                     // with 8.5 hours (510 minutes) ends at 16:15. The fractional minutes of
                     // WorkingHours * 60 are truncated by the int cast.
-                    shiftToTime = (foo.Add(new TimeSpan(0, (int)(shiftType.WorkingHours.GetValueOrDefault() * 60), 0))).ToString();
+                    shiftToTime = (actualTimeIn.Add(new TimeSpan(0, (int)(shiftType.WorkingHours.GetValueOrDefault() * 60), 0))).ToString();
                 }
             }
 
@@ -463,7 +462,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             _overTimeRequestDto.OverTimeRequestId = dto.OverTimeRequestId;
             _overTimeRequestDto.CostCenter = dto.CostCenter;
             _overTimeRequestDto.OvertimeEffectCode = dto.OvertimeEffectCode;
-            var expandFromTimeAttandance = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WFOvertimeFinalFromTimeAttandanceOnly)));
+            var expandFromTimeAttandance = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(DAL.Workflow.ConfigParametersKeys.WFOvertimeFinalFromTimeAttandanceOnly));
             var overTimeRequest = _unitOfWork.OverTimeRequestRepo.GetById(dto.OverTimeRequestId);
 
             // Expects OverTimeFromAttandance and OverTimeToAttandance as "HH:mm..." strings.
@@ -506,8 +505,8 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                 var salary = this._unitOfWork.EmployeeRepo.GetEmployeeSalaryDetails(overTimeRequest.EmployeeId, ApplicationContext.AppConfiguration.CurrentLanguage)
                     .Where(p => p.BandCode == 1).Select(p => p.Amount).FirstOrDefault();
 
-                var monthelyWorkingDays = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WFMonthelyWorkingDays)));
-                var DailyWorkingHours = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WFDailyWorkingHours)));
+                var monthelyWorkingDays = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(DAL.Workflow.ConfigParametersKeys.WFMonthelyWorkingDays));
+                var DailyWorkingHours = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(DAL.Workflow.ConfigParametersKeys.WFDailyWorkingHours));
 
                 // The hour price is the base salary spread over the configured working days and
                 // daily hours. Example: 9000 / 30 / 8 = 37.5. At 4.5 factored hours the cost is
@@ -530,10 +529,10 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
 
         private void SetPropAndValidateWhenSaveFromIndex(OverTimeRequestFinalSignatureDto dto)
         {
-            object OverTimeStartPeriodTransaction = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WFStartPeriodTransaction));
-            var calculateOvertimeBeforeShift = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WfCalculateOvertimeBeforeShift)));
-            var dontExceedMaxOverTime = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WFOvertimeFinalDontExceedMaxOverTime)));
-            var maxOverTimesCountHour = Convert.ToDouble(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WFMaxOverTimeHoursCount)));
+            object OverTimeStartPeriodTransaction = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(DAL.Workflow.ConfigParametersKeys.WFStartPeriodTransaction);
+            var calculateOvertimeBeforeShift = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(DAL.Workflow.ConfigParametersKeys.WfCalculateOvertimeBeforeShift));
+            var dontExceedMaxOverTime = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(DAL.Workflow.ConfigParametersKeys.WFOvertimeFinalDontExceedMaxOverTime));
+            var maxOverTimesCountHour = Convert.ToDouble(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(DAL.Workflow.ConfigParametersKeys.WFMaxOverTimeHoursCount));
 
             if (dto.FromSaveIndex)
             {
@@ -541,7 +540,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                 var overTimeRequest = _unitOfWork.OverTimeRequestRepo.GetById(dto.OverTimeRequestId);
                 if (!haveAnySignatureDone)
                 {
-                    var expandFromTimeAttandance = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WFOvertimeFinalFromTimeAttandanceOnly)));
+                    var expandFromTimeAttandance = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(DAL.Workflow.ConfigParametersKeys.WFOvertimeFinalFromTimeAttandanceOnly));
 
                     var startPeriod = overTimeRequest.RequestDate;
 
@@ -558,17 +557,17 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                     {
                         // WorkMinutes converted to hours so it can be compared with
                         // ShiftWorkingHours. Example: 570 minutes is 9.5 hours.
-                        var calcWorkMinutes = employeeOverTimeAttandace.WorkMinutes / 60d;
+                        var workHours = employeeOverTimeAttandace.WorkMinutes / 60d;
 
                         //لا تحسب له اضافي لانه عدد دقائق عمله اقل من عدد ساعات الشفت
-                        if (employeeOverTimeAttandace.ShiftWorkingHours > calcWorkMinutes)
+                        if (employeeOverTimeAttandace.ShiftWorkingHours > workHours)
                             throw new CustomException(string.Format(OverTimeRequestRes.MsgForEmployee, overTimeRequest.EmployeeId) + ValidationMessageRes.MsgOvertimeAttandanceNotVaild + " " + overTimeRequest.RequestDate.ToString("yyyy-MM-dd"));
 
                         var _overTimeTo = overTimeTo.Split(':');
                         TimeSpan _overTimeToattendance = new TimeSpan(Convert.ToInt32(_overTimeTo[0]), Convert.ToInt32(_overTimeTo[1]), 0);
 
                         //حسبت الاضافي اقل 
-                        var calcOverDiffHour = calcWorkMinutes - employeeOverTimeAttandace.ShiftWorkingHours;
+                        var calcOverDiffHour = workHours - employeeOverTimeAttandace.ShiftWorkingHours;
 
                         // Flexible shift: the overtime start is moved back from the attendance end
                         // by the hours worked beyond the shift length. Example: 10 worked hours
@@ -632,7 +631,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
 
                         // The type is derived again from the attendance window and written to both
                         // the request and the DTO, which later selects the factor.
-                        overTimeRequest.OvertimeTypeCode = GetOverTimeFactor(overTimeRequest.EmployeeId, (DateTime)overTimeRequest.RequestDate, _attandanceOverTimeFrom, _attandanceOverTimeTo, false, false).OvertimeTypeCode;
+                        overTimeRequest.OvertimeTypeCode = GetOverTimeFactor(overTimeRequest.EmployeeId, overTimeRequest.RequestDate, _attandanceOverTimeFrom, _attandanceOverTimeTo, false, false).OvertimeTypeCode;
                         dto.OvertimeTypeCode = overTimeRequest.OvertimeTypeCode.GetValueOrDefault();
                         dto.OverTimeFromAttandance = overTimeFrom;
                         dto.OverTimeToAttandance = overTimeTo;
@@ -644,7 +643,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
 
                     string dependOnTimeFrom = string.Empty;
 
-                    if (overTimeRequestDto.OvertimeTypeCode == 11)
+                    if (overTimeRequestDto.OvertimeTypeCode == (int)OverTimeTypeCodeEnum.EveningAndMorning)
                     {
                         CalcOverTimeMorningAndEvening(overTimeRequestDto, ref attandanceOverMinutesEvening, ref attandanceOverMinutesMorning,
                  out actualOverMinutesEvening, out actualOverMinutesMorning, overTimeTo, overTimeFrom);
@@ -681,7 +680,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                     }
 
                 }
-                else if (haveAnySignatureDone)
+                else
                 {
                     // After the first signature, the minutes are copied from the done signature so
                     // every later step keeps them.
@@ -739,7 +738,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                     throw new CustomException(WorkflowCommonRes.SignatureCommentInverseRequired);
                 }
             }
-            var overTimeRequestFinalSig = GetFinalSignatureById(Convert.ToInt64(dto.OverTimeRequestFinalSignatureId));
+            var overTimeRequestFinalSig = GetFinalSignatureById(dto.OverTimeRequestFinalSignatureId);
 
             // The order of checks fixes which message wins. An already-done signature is reported
             // before a turn that is not yet due, and both before a wrong user.
@@ -755,32 +754,31 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             {
                 throw new CustomException(WorkflowCommonRes.SignatureNotPendingInThisUser);
             }
-            var minHoursDelayConfig = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WFMinOverTimeHoursCount)));
-            var maxHoursDelayConfig = Convert.ToDouble(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WFMaxOverTimeHoursCount)));
-            var overTimeShifHours = Convert.ToDouble(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WFOverTimeNumberShiftHours)));
+            var minOverTimeHours = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(DAL.Workflow.ConfigParametersKeys.WFMinOverTimeHoursCount));
+            var maxOverTimeHours = Convert.ToDouble(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(DAL.Workflow.ConfigParametersKeys.WFMaxOverTimeHoursCount));
+            var overTimeShifHours = Convert.ToDouble(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(DAL.Workflow.ConfigParametersKeys.WFOverTimeNumberShiftHours));
 
 
             // Uses the single total when present, otherwise morning plus evening. If either part
             // is null the sum is null and counts as 0 hours, which then fails the minimum check
             // unless the signature is a refusal.
-            var totalMinutesactualMinutes = dto.ActualMinutes != null ? dto.ActualMinutes : dto.ActualMinutesMorning + dto.ActualMinutesEvening;
-            // Despite its name, this value is in hours with 2 decimals. Example: 125 minutes gives
-            // 2.08.
-            var overMinutes = Math.Round(totalMinutesactualMinutes.GetValueOrDefault() / 60, 2);
+            var totalActualMinutes = dto.ActualMinutes != null ? dto.ActualMinutes : dto.ActualMinutesMorning + dto.ActualMinutesEvening;
+            // Hours with 2 decimals. Example: 125 minutes gives 2.08.
+            var actualHours = Math.Round(totalActualMinutes.GetValueOrDefault() / 60, 2);
             // Refusals skip all hour limits, so a refusal can be saved with no minutes at all.
             if (dto.Approved != Convert.ToByte(WfApprovalStatus.Refused))
             {
-                if (overMinutes < minHoursDelayConfig)
+                if (actualHours < minOverTimeHours)
                     throw new CustomException(OverTimeRequestRes.MsgActualMinuteValidation);
 
-                if (overMinutes > maxHoursDelayConfig)
-                    throw new CustomException(string.Format(OverTimeRequestRes.OverTimeRequired, maxHoursDelayConfig));
+                if (actualHours > maxOverTimeHours)
+                    throw new CustomException(string.Format(OverTimeRequestRes.OverTimeRequired, maxOverTimeHours));
 
                 // The shift-hours minimum applies only to the Salary and Balance effects. Example:
                 // with 8 shift hours, 7.5 hours is rejected.
                 if (dto.OvertimeEffectCode == (int)OverTimeEffectCodeEnum.Salary || dto.OvertimeEffectCode == (int)OverTimeEffectCodeEnum.Balance)
                 {
-                    if (overMinutes < overTimeShifHours)
+                    if (actualHours < overTimeShifHours)
                         throw new CustomException(string.Format(OverTimeRequestRes.OvertimeHoursShouldBeMoreThanOrEqualOverTimeShiftHours, overTimeShifHours));
 
                 }
@@ -801,10 +799,10 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                 {
                     // User types are stored as a comma list such as "1,3". Each one must resolve
                     // to an employee unless the track allows skipping.
-                    foreach (var item in request.TrackCodeNavigation.SendEmailAfterTrackToUserTypes.Split(',').Select(int.Parse).ToList())
+                    foreach (var userType in request.TrackCodeNavigation.SendEmailAfterTrackToUserTypes.Split(',').Select(int.Parse).ToList())
                     {
-                        var empId = this._unitOfWork.EmployeeRepo.GetEmployeeType(request.EmployeeId, item);
-                        var employee = GetEmployeeByUserType(empId, item);
+                        var empId = this._unitOfWork.EmployeeRepo.GetEmployeeType(request.EmployeeId, userType);
+                        var employee = GetEmployeeByUserType(empId, userType);
 
                         if (employee == null && !request.TrackCodeNavigation.SkippSendEmailAfterTrack)
                             throw new CustomException(WorkflowCommonRes.MsgCantSaveSignatureBecauseSendEmailAfterTrackToUserTypeNotExist);
@@ -821,8 +819,8 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             {
                 // Passing 0 as the employee and the user id as the extra argument looks up the
                 // employee behind the signing user.
-                var signatoryEmpId = this._unitOfWork.EmployeeRepo.GetEmployeeType(0, (int)SignatoryTypeEnum.User, new int?(dto.UserId));
-                var signatoryEmployee = GetEmployeeByUserType(signatoryEmpId, (int)SignatoryTypeEnum.User, new int?(dto.UserId));
+                var signatoryEmpId = this._unitOfWork.EmployeeRepo.GetEmployeeType(0, (int)SignatoryTypeEnum.User, dto.UserId);
+                var signatoryEmployee = GetEmployeeByUserType(signatoryEmpId, (int)SignatoryTypeEnum.User, dto.UserId);
 
                 var emailTemplateAfterTrack = new EmailTemplateDto();
                 // An after-track template is built only once the request has a final decision,
@@ -854,11 +852,11 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             return notifAfterTrackUsers;
         }
 
-        private EmailTemplateDto GetEmailTemplateForRequest(OverTimeRequestDto overTimeRequest, byte emptype, EmployeeDto signatoryEmployee, EmployeeDto receiverUser, int? templateAfterTrack = null)
+        private EmailTemplateDto GetEmailTemplateForRequest(OverTimeRequestDto overTimeRequest, byte approvalStatus, EmployeeDto signatoryEmployee, EmployeeDto receiverUser, int? templateAfterTrack = null)
         {
             var employee = this._unitOfWork.EmployeeRepo.GetEmployeeInfo(overTimeRequest.EmployeeId, ApplicationContext.AppConfiguration.CurrentLanguage);
             var emailTemplate = new EmailTemplateDto();
-            switch (emptype)
+            switch (approvalStatus)
             {
                 // Status codes 0 and 3 share the direct template. Any other code, besides 1 and 2,
                 // leaves an empty template whose null Body would fail at RazorParse.
@@ -905,21 +903,21 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
 
             if (emailTemplate.SubjectAppendCode != null)
             {
-                string subjectPrefix = string.Empty;
+                string subjectSuffix = string.Empty;
 
                 switch ((SubjectAppendItems)emailTemplate.SubjectAppendCode.Value)
                 {
                     case SubjectAppendItems.ApplicantName_Ar:
-                        subjectPrefix = employee.Arabic_Name;
+                        subjectSuffix = employee.Arabic_Name;
                         break;
                     case SubjectAppendItems.ApplicantName_En:
-                        subjectPrefix = employee.English_Name;
+                        subjectSuffix = employee.English_Name;
                         break;
                 }
 
                 // The applicant name is appended after a space. An unknown append code adds only
                 // the space.
-                emailTemplate.Subject = emailTemplate.Subject + " " + subjectPrefix;
+                emailTemplate.Subject = emailTemplate.Subject + " " + subjectSuffix;
             }
 
             return emailTemplate;
@@ -974,7 +972,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             EmployeeDto receiverUser, EmployeeInfo employee)
 
         {
-            var mailFields = new OverTimeRequestFields
+            return new OverTimeRequestFields
             {
                 SignatureLink = signatureLink,
                 EmployeeName = employee.English_Name,
@@ -991,7 +989,6 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                 ReceiverUserNameAr = receiverUser == null ? string.Empty : receiverUser.Arabic_Name,
                 ReceiverUserNameEn = receiverUser == null ? string.Empty : receiverUser.English_Name,
             };
-            return mailFields;
         }
         /// <summary>
         /// Builds the final sign-off screen for one request, including the attachment, factors, the
@@ -1006,7 +1003,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
 
             if (!string.IsNullOrEmpty(overTimeRequestDto.FileName))
             {
-                var azure = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFWorkedAzure)));
+                var azure = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFWorkedAzure));
                 await GetAttachment(overTimeRequestDto, azure);
             }
 
@@ -1020,9 +1017,9 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
 
             overTimeFinalPrepare.SignatureApprovedCommentMandatory = requestType.SignatureApprovedComentMandatory;
 
-            object OverTimeStartPeriodTransaction = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WFStartPeriodTransaction));
-            var expandFromTimeAttandance = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WFOvertimeFinalFromTimeAttandanceOnly)));
-            var calculateOvertimeBeforeShift = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WfCalculateOvertimeBeforeShift)));
+            object OverTimeStartPeriodTransaction = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(DAL.Workflow.ConfigParametersKeys.WFStartPeriodTransaction);
+            var expandFromTimeAttandance = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(DAL.Workflow.ConfigParametersKeys.WFOvertimeFinalFromTimeAttandanceOnly));
+            var calculateOvertimeBeforeShift = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(DAL.Workflow.ConfigParametersKeys.WfCalculateOvertimeBeforeShift));
 
             double attendanceOverMinutesEvening = 0, attendanceOverMinutesMorning = 0, overMinutesEvening = 0, overMinutesMorning = 0;
 
@@ -1056,16 +1053,16 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             //ShiftFlexible شفت مرن
             if (employeeOverTimeAttandace.ShifFlexible)
             {
-                var calcWorkMinutes = employeeOverTimeAttandace.WorkMinutes / 60d;
+                var workHours = employeeOverTimeAttandace.WorkMinutes / 60d;
 
                 //لا تحسب له اضافي لانه عدد دقائق عمله اقل من عدد ساعات الشفت
-                if (employeeOverTimeAttandace.ShiftWorkingHours > calcWorkMinutes)
+                if (employeeOverTimeAttandace.ShiftWorkingHours > workHours)
                     throw new CustomException(string.Format(OverTimeRequestRes.MsgForEmployee, overTimeRequestDto.EmployeeId) + ValidationMessageRes.MsgOvertimeAttandanceNotVaild + " " + overTimeRequestDto.RequestDate.ToString("yyyy-MM-dd"));
 
                 var _overTimeTo = overTimeTo.Split(':');
                 TimeSpan _overTimeToattendance = new TimeSpan(Convert.ToInt32(_overTimeTo[0]), Convert.ToInt32(_overTimeTo[1]), 0);
 
-                var calcOverDiffHour = calcWorkMinutes - employeeOverTimeAttandace.ShiftWorkingHours;
+                var calcOverDiffHour = workHours - employeeOverTimeAttandace.ShiftWorkingHours;
 
                 var newOverTimeFrom = _overTimeToattendance.Add(TimeSpan.FromHours(-calcOverDiffHour));
                 overTimeFrom = newOverTimeFrom.ToString();
@@ -1101,7 +1098,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                 overTimeRequestDto.OvertimeTypeCode = GetOverTimeFactor(overTimeRequestDto.EmployeeId, overTimeRequestDto.RequestDate, _attandanceOverTimeFrom, _attandanceOverTimeTo, false, false).OvertimeTypeCode;
             }
 
-            if (overTimeRequestDto.OvertimeTypeCode == 11)
+            if (overTimeRequestDto.OvertimeTypeCode == (int)OverTimeTypeCodeEnum.EveningAndMorning)
                 CalcOverTimeMorningAndEvening(overTimeRequestDto, ref attendanceOverMinutesEvening, ref attendanceOverMinutesMorning,
                     out overMinutesEvening, out overMinutesMorning, overTimeTo, overTimeFrom);
 
@@ -1146,8 +1143,8 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             overTimeFinalPrepare.ShiftFromTime = shiftFromTime;
             overTimeFinalPrepare.ShiftToTime = shiftToTime;
 
-            var dontExceedMaxOverTime = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WFOvertimeFinalDontExceedMaxOverTime)));
-            var maxOverTimesCountHour = Convert.ToDouble(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WFMaxOverTimeHoursCount)));
+            var dontExceedMaxOverTime = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(DAL.Workflow.ConfigParametersKeys.WFOvertimeFinalDontExceedMaxOverTime));
+            var maxOverTimesCountHour = Convert.ToDouble(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(DAL.Workflow.ConfigParametersKeys.WFMaxOverTimeHoursCount));
 
             // The cap is applied only when expansion is also on, because only then are the
             // attendance minutes used as is.
@@ -1190,10 +1187,10 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
 
             // For type code 11 the morning and evening factors come from types 8 and 9. Balance
             // factors replace them when above zero.
-            if (overTimeRequestDto.OvertimeTypeCode == 11)
+            if (overTimeRequestDto.OvertimeTypeCode == (int)OverTimeTypeCodeEnum.EveningAndMorning)
             {
-                var morningOverTimeType = this._unitOfWork.OverTimeTypeRepo.GetById(8);
-                var eveningOverTimeType = this._unitOfWork.OverTimeTypeRepo.GetById(9);
+                var morningOverTimeType = this._unitOfWork.OverTimeTypeRepo.GetById((int)OverTimeTypeCodeEnum.MorningOverTime);
+                var eveningOverTimeType = this._unitOfWork.OverTimeTypeRepo.GetById((int)OverTimeTypeCodeEnum.EveningOverTime);
                 overTimeFinalPrepare.FactorMorning = morningOverTimeType.Factor;
                 overTimeFinalPrepare.FactorEvening = eveningOverTimeType.Factor;
 
@@ -1208,12 +1205,12 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             // placement is on.
             overTimeFinalPrepare.BalanceDueDay = 1;
 
-            if (Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WFPlacementOvertimeFinalHoursToShifthours)))
+            if (Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(DAL.Workflow.ConfigParametersKeys.WFPlacementOvertimeFinalHoursToShifthours))
                 && overTimeRequestDto.OvertimeEffectCode == Convert.ToInt32(OverTimeEffectCodeEnum.Balance))
             {
-                var overTimeShiftHours = Convert.ToDouble(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WFOverTimeNumberShiftHours)));
+                var overTimeShiftHours = Convert.ToDouble(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(DAL.Workflow.ConfigParametersKeys.WFOverTimeNumberShiftHours));
 
-                if (overTimeRequestDto.OvertimeTypeCode == 11)
+                if (overTimeRequestDto.OvertimeTypeCode == (int)OverTimeTypeCodeEnum.EveningAndMorning)
                 {
                     // Balance days = minutes × factor / 60 / shift hours. Example: 240 minutes ×
                     // 1.5 / 60 / 8 = 0.75.
@@ -1245,14 +1242,14 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
         /// </summary>
         public List<OverTimeRequestCalculateEmpOvertimeView> CalculateEmployeesOvertimeFinal(RequestSearchDto searchDto)
         {
-            var result = this._mapper.Map<RequestSearchModel>(searchDto);
-            var overTimes = _unitOfWork.OverTimeRequestFinalSignatureRepo.CalculateEmployeesOvertimeFinal(result, ApplicationContext.AppConfiguration.CurrentLanguage);
+            var searchModel = this._mapper.Map<RequestSearchModel>(searchDto);
+            var overTimes = _unitOfWork.OverTimeRequestFinalSignatureRepo.CalculateEmployeesOvertimeFinal(searchModel, ApplicationContext.AppConfiguration.CurrentLanguage);
 
             var overTimesDto = this._mapper.Map<List<OverTimeRequestCalculateEmpOvertimeView>>(overTimes);
-            object OverTimeStartPeriodTransaction = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WFStartPeriodTransaction));
-            var expandFromTimeAttandance = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WFOvertimeFinalFromTimeAttandanceOnly)));
-            var dontExceedMaxOverTime = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WFOvertimeFinalDontExceedMaxOverTime)));
-            var maxOverTimesCountHour = Convert.ToDouble(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.WFMaxOverTimeHoursCount)));
+            object OverTimeStartPeriodTransaction = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(DAL.Workflow.ConfigParametersKeys.WFStartPeriodTransaction);
+            var expandFromTimeAttandance = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(DAL.Workflow.ConfigParametersKeys.WFOvertimeFinalFromTimeAttandanceOnly));
+            var dontExceedMaxOverTime = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(DAL.Workflow.ConfigParametersKeys.WFOvertimeFinalDontExceedMaxOverTime));
+            var maxOverTimesCountHour = Convert.ToDouble(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(DAL.Workflow.ConfigParametersKeys.WFMaxOverTimeHoursCount));
 
             // Each row costs several queries, so the run time grows with the size of the list.
             foreach (var item in overTimesDto)
@@ -1265,7 +1262,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                     string msgOverTimeDependOn = null, overTimeFrom, overTimeTo, shiftName, shiftFromTime, shiftToTime, dependOnTimeFrom = string.Empty,
                         dependOnTimeTo = string.Empty;
 
-                    EmployeeOverTimeAttandace employeeOverTimeAttandace = _unitOfWork.EmployeeRepo.GetEmployeeOverTimeMinutes((int)item.EmployeeId,
+                    EmployeeOverTimeAttandace employeeOverTimeAttandace = _unitOfWork.EmployeeRepo.GetEmployeeOverTimeMinutes(item.EmployeeId,
                         item.RequestDate, Convert.ToInt32(OverTimeStartPeriodTransaction));
                     overTimeTo = employeeOverTimeAttandace.overTimeTo;
                     overTimeFrom = employeeOverTimeAttandace.overTimeFrom;
@@ -1275,17 +1272,17 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                     //ShiftFlexible شفت مرن
                     if (employeeOverTimeAttandace.ShifFlexible)
                     {
-                        var calcWorkMinutes = employeeOverTimeAttandace.WorkMinutes / 60d;
+                        var workHours = employeeOverTimeAttandace.WorkMinutes / 60d;
 
                         //لا تحسب له اضافي لانه عدد دقائق عمله اقل من عدد ساعات الشفت
-                        if (employeeOverTimeAttandace.ShiftWorkingHours > calcWorkMinutes)
+                        if (employeeOverTimeAttandace.ShiftWorkingHours > workHours)
                             continue;
 
                         var _overTimeTo = overTimeTo.Split(':');
                         TimeSpan _overTimeToattendance = new TimeSpan(Convert.ToInt32(_overTimeTo[0]), Convert.ToInt32(_overTimeTo[1]), 0);
 
                         //حسبت الاضافي اقل 
-                        var calcOverDiffHour = calcWorkMinutes - employeeOverTimeAttandace.ShiftWorkingHours;
+                        var calcOverDiffHour = workHours - employeeOverTimeAttandace.ShiftWorkingHours;
 
                         var newOverTimeFrom = _overTimeToattendance.Add(TimeSpan.FromHours(-calcOverDiffHour));
                         overTimeFrom = newOverTimeFrom.ToString();
@@ -1305,7 +1302,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                         attendanceOverTimeTo = overTimeTo.Split(':');
                         TimeSpan _attandanceOverTimeTo = new TimeSpan(Convert.ToInt32(attendanceOverTimeTo[0]), Convert.ToInt32(attendanceOverTimeTo[1]), 0);
 
-                        item.OvertimeTypeCode = GetOverTimeFactor(item.EmployeeId, (DateTime)item.RequestDate, _attandanceOverTimeFrom, _attandanceOverTimeTo, false, false).OvertimeTypeCode.GetValueOrDefault();
+                        item.OvertimeTypeCode = GetOverTimeFactor(item.EmployeeId, item.RequestDate, _attandanceOverTimeFrom, _attandanceOverTimeTo, false, false).OvertimeTypeCode.GetValueOrDefault();
                     }
 
                     GetShiftDetails(ShiftCode, out shiftName, out shiftFromTime, out shiftToTime, employeeOverTimeAttandace);
@@ -1314,19 +1311,19 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                     // morning and evening split.
                     overTimeFrom = shiftToTime;
                     var overTimeRequest = _unitOfWork.OverTimeRequestRepo.GetById(item.OverTimeRequestId.GetValueOrDefault());
-                    var OverTimeRequestDto = this._mapper.Map<OverTimeRequestDto>(overTimeRequest);
-                    OverTimeRequestDto.OvertimeTypeCode = item.OvertimeTypeCode;
+                    var overTimeRequestDto = this._mapper.Map<OverTimeRequestDto>(overTimeRequest);
+                    overTimeRequestDto.OvertimeTypeCode = item.OvertimeTypeCode;
 
-                    if (item.OvertimeTypeCode == 11)
+                    if (item.OvertimeTypeCode == (int)OverTimeTypeCodeEnum.EveningAndMorning)
                     {
-                        CalcOverTimeMorningAndEvening(OverTimeRequestDto, ref attendanceOverMinutesEvening, ref attendanceOverMinutesMorning,
+                        CalcOverTimeMorningAndEvening(overTimeRequestDto, ref attendanceOverMinutesEvening, ref attendanceOverMinutesMorning,
                    out actualOverMinutesEvening, out actualOverMinutesMorning, overTimeTo, overTimeFrom);
 
                         if (dontExceedMaxOverTime)
                         {
                             if (expandFromTimeAttandance)
                             {
-                                RecalcaOverTimeMinuteEveningAndMoriningDependOnMaxOverTime(maxOverTimesCountHour, overTimeFrom, OverTimeRequestDto, ref attendanceOverMinutesEvening, ref attendanceOverMinutesMorning);
+                                RecalcaOverTimeMinuteEveningAndMoriningDependOnMaxOverTime(maxOverTimesCountHour, overTimeFrom, overTimeRequestDto, ref attendanceOverMinutesEvening, ref attendanceOverMinutesMorning);
                             }
                         }
 
@@ -1338,14 +1335,14 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                     }
 
                     if (item.DependOn != Convert.ToInt32(OverTimeDependOnCodes.OverTimeNotDependence))
-                        CheckOverTimeDependOn(OverTimeRequestDto, ref overTimeTo, ref overTimeFrom, ref overMinutes, ref msgOverTimeDependOn, ref dependOnTimeFrom,
+                        CheckOverTimeDependOn(overTimeRequestDto, ref overTimeTo, ref overTimeFrom, ref overMinutes, ref msgOverTimeDependOn, ref dependOnTimeFrom,
                         ref dependOnTimeTo, shiftToTime);
 
                     // The computed figure is overwritten below when a signature already exists.
                     item.ActualMinutes = expandFromTimeAttandance || overMinutes < item.MinutesCount ? overMinutes : item.MinutesCount;
-                    if (_unitOfWork.OverTimeRequestFinalSignatureRepo.CheckHaveAnySignatureDone(OverTimeRequestDto.OverTimeRequestId.GetValueOrDefault()))
+                    if (_unitOfWork.OverTimeRequestFinalSignatureRepo.CheckHaveAnySignatureDone(overTimeRequestDto.OverTimeRequestId.GetValueOrDefault()))
                     {
-                        var overtimeFinalSignatureId = _unitOfWork.OverTimeRequestFinalSignatureRepo.GetSignatureCodeDone(OverTimeRequestDto.OverTimeRequestId.GetValueOrDefault());
+                        var overtimeFinalSignatureId = _unitOfWork.OverTimeRequestFinalSignatureRepo.GetSignatureCodeDone(overTimeRequestDto.OverTimeRequestId.GetValueOrDefault());
                         var signature = _unitOfWork.OverTimeRequestFinalSignatureRepo.GetFinalSignatureById(overtimeFinalSignatureId);
                         item.ActualMinutes = signature.ActualMinutes;
                         item.ActualMinutesEvening = signature.ActualMinutesEvening;
@@ -1362,12 +1359,12 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                         overTimeTypeEntity.Arabic_Name : overTimeTypeEntity.Name;
                     // Types 8, 9 and 10 put all over-minutes into one part and zero the other,
                     // overriding the split set above.
-                    if (item.OvertimeTypeCode == 8)
+                    if (item.OvertimeTypeCode == (int)OverTimeTypeCodeEnum.MorningOverTime)
                     {
                         item.ActualMinutesMorning = overMinutes;
                         item.ActualMinutesEvening = 0;
                     }
-                    if (item.OvertimeTypeCode == 9 || item.OvertimeTypeCode == 10)
+                    if (item.OvertimeTypeCode == (int)OverTimeTypeCodeEnum.EveningOverTime || item.OvertimeTypeCode == (int)OverTimeTypeCodeEnum.HolydayOverTime)
                     {
                         item.ActualMinutesEvening = overMinutes;
                         item.ActualMinutesMorning = 0;
@@ -1417,8 +1414,8 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                         }
                         else
                         {
-                            var newTotalMinutes = extraMinutes - attendanceOverMinutesEvening;
-                            attendanceOverMinutesMorning -= newTotalMinutes;
+                            var remainingExtraMinutes = extraMinutes - attendanceOverMinutesEvening;
+                            attendanceOverMinutesMorning -= remainingExtraMinutes;
                             attendanceOverMinutesEvening = 0;
                         }
                     }
@@ -1431,8 +1428,8 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                         }
                         else
                         {
-                            var newTotalMinutes = extraMinutes - attendanceOverMinutesMorning;
-                            attendanceOverMinutesEvening -= newTotalMinutes;
+                            var remainingExtraMinutes = extraMinutes - attendanceOverMinutesMorning;
+                            attendanceOverMinutesEvening -= remainingExtraMinutes;
                             attendanceOverMinutesMorning = 0;
                         }
                     }
