@@ -25,7 +25,7 @@ namespace BLL.Workflow.AppServices
         {
             if (files == null || files.Count == 0)
                 return;
-            bool workedAzure = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFWorkedAzure)));
+            bool workedAzure = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFWorkedAzure));
             var localStorage = new LocalStorageManagement();
             foreach (var file in files.Where(p => !string.IsNullOrEmpty(p.FileContent)))
             {
@@ -142,8 +142,8 @@ namespace BLL.Workflow.AppServices
             string alternateMobileNumber = string.Empty;
             if (SendMailData.IsGeneralPassword)
             {
-                alternateReceiveEmail = Convert.ToString(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.AlternateReceiveEmail)));
-                alternateMobileNumber = Convert.ToString(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WhatsAppAlternateMobileNumber)));
+                alternateReceiveEmail = Convert.ToString(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.AlternateReceiveEmail));
+                alternateMobileNumber = Convert.ToString(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WhatsAppAlternateMobileNumber));
             }
             var mailingList = model.lstMailAddresses ?? new List<EmployeeDto>();
             UpdateMailingList(mailingList, alternateReceiveEmail);
@@ -153,7 +153,7 @@ namespace BLL.Workflow.AppServices
             var requestType = _unitOfWork.WfCommenRepo.GetRequestType(model.RequestTypeId);
             if (requestType.AsyncWhatsAppMessage && !string.IsNullOrEmpty(model.EmailTemplateDto.MessageTemplate))
             {
-                int whatsAppSetting = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.SendWhatsAppMessageSetting)));
+                int whatsAppSetting = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.SendWhatsAppMessageSetting));
                 UpdateMailingListMobile(mailingList, alternateMobileNumber);
                 ExtentionMethods.SendWhatsAppMessage((RequestType)model.RequestTypeId, model.TrackCode, mailingList, model.EmailTemplateDto.MessageTemplate,
                     model.RequestId, model.ActionBy, SendMailData.IsSendMail, whatsAppSetting, ConnectionManager.BranchId);

@@ -56,7 +56,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
             double balanceValue = 0;
             switch (vacationCollectCode)
             {
-                case 1:
+                case (int)CollectionHours.Annual:
                     if (currentMonth == 0)//قيمة الرصيد نهاية عام السابق
                         balanceValue = empVacationsBalance.PAnnual.GetValueOrDefault();
                     else
@@ -69,7 +69,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
                         balanceValue += monthlyAnnual;
                     }
                     return Math.Round(balanceValue, 3);
-                case 2:
+                case (int)CollectionHours.DayOff:
                     if (currentMonth == 0)//قيمة الرصيد نهاية عام السابق
                         balanceValue = empVacationsBalance.PDayOff.GetValueOrDefault();
                     else
@@ -80,7 +80,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
                         balanceValue += monthlyDayoff;
                     }
                     return Math.Round(balanceValue, 3);
-                case 3:
+                case (int)CollectionHours.Holidays:
                     if (currentMonth == 0)//قيمة الرصيد نهاية عام السابق
                         balanceValue = empVacationsBalance.PHolidays.GetValueOrDefault();
                     else
@@ -91,7 +91,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
                         balanceValue += monthlyHolidays;
                     }
                     return Math.Round(balanceValue, 3);
-                    case 8:
+                case (int)CollectionHours.OtherVacation:
                     if (currentMonth == 0)//قيمة الرصيد نهاية عام السابق
                         balanceValue = empVacationsBalance.POther.GetValueOrDefault();
                     else
@@ -152,7 +152,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
                     if (!_wfCommonAppService.CheckEmployeeGenderType(vacationType.GenderTypeCode.GetValueOrDefault(), vacationRequest.EmployeeId))
                     {
                         resultMessage = string.Format(CombinedVacationRequestRes.MsgVacationForGenderType,
-                                                     vacationType.GenderTypeCode.GetValueOrDefault() == 1 ? WorkflowCommonRes.Male : WorkflowCommonRes.Female);
+                                                     vacationType.GenderTypeCode.GetValueOrDefault() == (int)Gender.Male ? WorkflowCommonRes.Male : WorkflowCommonRes.Female);
                         throw new CustomException(resultMessage + "(" + CombinedVacationRequestRes.EmployeeCodeLabel + ":" + vacationRequest.EmployeeId.ToString() + ")");
 
                     }
@@ -216,18 +216,16 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
 
             DateTime date = item.FromDate.Date;
             DateTime now = DateTime.Now.Date;
-            int daysBeforeType = 11;
             var vacationType = _unitOfWork.WfCommenRepo.GetVacationTypeById(item.VacationTypeId);
             if (vacationType.MustRequestBeforeDays != null && vacationType.MustRequestBeforeDays > 0)
             {
-                var tt = ((TimeSpan)(date - now));
-                var numbrt = tt.TotalDays;
-                if (vacationType.MustRequestBeforeDays > numbrt)
+                var daysUntilStart = (date - now).TotalDays;
+                if (vacationType.MustRequestBeforeDays > daysUntilStart)
                 {
                     throw new CustomException(string.Format(CombinedVacationRequestRes.MsgVacationDateShouldBeBeforDays, vacationType.MustRequestBeforeDays));
                 }
             }
-            else if (!_unitOfWork.WfCommenRepo.RequestDateIsValid(date, now, daysBeforeType, (int)item.VacationTypeId))
+            else if (!_unitOfWork.WfCommenRepo.RequestDateIsValid(date, now, (int)WfRequestTypes.VacationRequest, item.VacationTypeId))
             {
                 throw new CustomException(ValidationMessageRes.MsgRequestDateNotValid);
             }
@@ -244,54 +242,52 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
         {
             var maxPerYear = (int)(vacationType.MaximumDaysConsumedPerYear ?? 0);
             var startPeriod = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.
-                    GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFStartPeriodTransaction)));
+                    GetConfigParameterValueByKey(ConfigParametersKeys.WFStartPeriodTransaction));
             DateTime dateFrom, toDate;
             var fromDate = item.FromDate;
             var daysCount = item.DaysCount;
-            int year, month, day, yearEnd, monthEnd, dayEnd;
+            int yearStart, monthStart, dayStart, yearEnd, monthEnd, dayEnd;
 
             // The window is one year that starts on day startPeriod of December of the prior year.
             // For startPeriod 21 and a part starting in June 2023, it runs from 21 Dec 2022 to 20
             // Dec 2023. Any month other than December falls in this branch, whatever its day.
             if (startPeriod != 1 && fromDate.Month != 12)
             {
-                month = fromDate.Year - 1;
-                day = 12;
-                year = startPeriod;
+                yearStart = fromDate.Year - 1;
+                monthStart = 12;
+                dayStart = startPeriod;
                 yearEnd = fromDate.Year;
                 monthEnd = 12;
                 dayEnd = startPeriod - 1;
             }
             else if (startPeriod != 1 && fromDate.Month == 12 && fromDate.Day >= startPeriod)
             {
-                month = fromDate.Year;
-                day = 12;
-                year = startPeriod;
+                yearStart = fromDate.Year;
+                monthStart = 12;
+                dayStart = startPeriod;
                 yearEnd = fromDate.Year + 1;
                 monthEnd = 12;
                 dayEnd = startPeriod - 1;
             }
             else if (startPeriod != 1 && fromDate.Month == 12 && fromDate.Day < startPeriod)
             {
-                month = fromDate.Year - 1;
-                day = 12;
-                year = startPeriod;
+                yearStart = fromDate.Year - 1;
+                monthStart = 12;
+                dayStart = startPeriod;
                 yearEnd = fromDate.Year;
                 monthEnd = 12;
                 dayEnd = startPeriod - 1;
             }
             else
             {
-                month = fromDate.Year;
-                day = 1;
-                year = startPeriod;
+                yearStart = fromDate.Year;
+                monthStart = 1;
+                dayStart = startPeriod;
                 yearEnd = fromDate.Year;
                 monthEnd = 12;
                 dayEnd = 31;
             }
-            // The arguments go in DateTime's year, month, day order. The variables named month,
-            // day and year hold the year, the month and startPeriod, in that order.
-            dateFrom = new DateTime(month, day, year);
+            dateFrom = new DateTime(yearStart, monthStart, dayStart);
 
             toDate = new DateTime(yearEnd, monthEnd, dayEnd);
             model.FromDate = dateFrom;
@@ -314,10 +310,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
         public bool CheckEmployeeHiringFromMonths(double hiringFromMonths, int employeeId, DateTime fromDate)
         {
             DateTime? hiringDate = _unitOfWork.EmployeeRepo.GetEmployeeHiringDate(employeeId);
-            if (hiringDate != null && _wfCommonAppService.GetMonthsBetween(hiringDate.GetValueOrDefault(), fromDate) >= hiringFromMonths)
-                return true;
-            else
-                return false;
+            return hiringDate != null && _wfCommonAppService.GetMonthsBetween(hiringDate.GetValueOrDefault(), fromDate) >= hiringFromMonths;
         }
 
         /// <summary>
@@ -395,7 +388,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
                     // DateUtilities.GetFromToDateByPeriod computes it, not from the first of the
                     // calendar month.
                     var startPeriod = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.
-                    GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFStartPeriodTransaction)));
+                    GetConfigParameterValueByKey(ConfigParametersKeys.WFStartPeriodTransaction));
                     DateTime toDate;
                     var monthStart = DateUtilities.GetFromToDateByPeriod(fromDate, startPeriod, out toDate);
                     if (_unitOfWork.CombinedVacationRequestRepo.GetVacationResult(model.EmployeeId, model.VacationRequestId,
@@ -414,22 +407,22 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
         /// Returns false whenever VacVacationAboveBalance is not the exact string "true". Single
         /// throws if a needed key is missing or appears twice.
         /// </summary>
-        public bool CanTakeVacationAboveBalance(double vacationDaysCount, double balance, int vacationType)
+        public bool CanTakeVacationAboveBalance(double vacationDaysCount, double balance, int vacationCollectCode)
         {
             //التأكد من القيمة الزائدة عن الرصيد هل سمحت للموظف بأخذاجازة زائدة عن الرصيد او لا
             var configs = _unitOfWork.WfCommenRepo.GetConfigParameterByConfigCategory((int)ConfigCategories.CONFIGATTENDANCEREQUESTS);
             if (configs.Single(p => p.ConfigKey == "VacVacationAboveBalance").ConfigValue == "true")
             {
                 ConfigParameter exceedBalanceDaysCount = new ConfigParameter();
-                if (vacationType == (sbyte)CollectionHours.Annual)
+                if (vacationCollectCode == (int)CollectionHours.Annual)
                 {
                     exceedBalanceDaysCount = configs.Single(p => p.ConfigKey == "VacAboveAnnualBalanceDaysCount");
                 }
-                else if (vacationType == (sbyte)CollectionHours.DayOff)
+                else if (vacationCollectCode == (int)CollectionHours.DayOff)
                 {
                     exceedBalanceDaysCount = configs.Single(p => p.ConfigKey == "VacAboveDayoffBalanceDaysCount");
                 }
-                else if (vacationType == (sbyte)CollectionHours.Holidays)
+                else if (vacationCollectCode == (int)CollectionHours.Holidays)
                 {
                     exceedBalanceDaysCount = configs.Single(p => p.ConfigKey == "VacAboveHolidayBalanceDaysCount");
                 }
@@ -480,8 +473,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
         {
             var vacationRequest = _mapper.Map<CombinedVacationRequestDto, VacationRequest>(model);
             _unitOfWork.CombinedVacationRequestRepo.Edit(vacationRequest);
-            var auditData = _unitOfWork.CommitTransaction();
-            return auditData;
+            return _unitOfWork.CommitTransaction();
         }
 
         /// <summary>
@@ -491,14 +483,14 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
         private async Task<List<EmployeeDto>> SaveSignatures(CombinedVacationRequestDto model, bool isAdd)
         {
             var vacationRequestEntity = _mapper.Map<CombinedVacationRequestDto, VacationRequest>(model);
-            SaveVacationRequestSignatures(vacationRequestEntity, isAdd, out List<EmployeeDto> targetEmployees, out List<int> waitingSigns);
+            SaveVacationRequestSignatures(vacationRequestEntity, isAdd, out List<EmployeeDto> targetEmployees, out _);
             return targetEmployees;
         }
 
         private async Task<List<EmployeeDto>> SaveReplacementEmployee(CombinedVacationRequestDto model, bool isAdd)
         {
             var vacationRequestEntity = _mapper.Map<CombinedVacationRequestDto, VacationRequest>(model);
-            SaveReplacementEmployee(vacationRequestEntity, isAdd, out List<EmployeeDto> replacementEmployees, out List<int> waitingSigns);
+            SaveReplacementEmployee(vacationRequestEntity, isAdd, out List<EmployeeDto> replacementEmployees, out _);
             return replacementEmployees;
         }
 
@@ -518,7 +510,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
             GetCalcVacationMonthYear(vacationDateFrom, vacationDateFromHijri, vacationDateTo, vacationDateToHijri, vacBalanceCalcPeriod, ref year, ref month, ref days, ref balanceDate, ref currentMonth);
 
             int vacBalanceSource = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.
-                                                   GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFVacationBalanceSource)));
+                                                   GetConfigParameterValueByKey(ConfigParametersKeys.WFVacationBalanceSource));
             if (vacBalanceSource == 77)
                 balance = GetBalanceByVacationDue(year, employeeCode, vacationCollectCode, currentMonth, days, balanceDate);
             if (vacBalanceSource == 78)
@@ -530,7 +522,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
                                              string vacationDateToHijri, int vacBalanceCalcPeriod, ref int year, ref int month, ref int days, ref DateTime balanceDate, ref int currentMonth)
         {
             bool displayVacBalanceDependsOnStartEndPeriod = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.
-                                                                              GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WfDisplayVacationsBalanceDependsOnStartEndPeriod)));
+                                                                              GetConfigParameterValueByKey(ConfigParametersKeys.WfDisplayVacationsBalanceDependsOnStartEndPeriod));
             switch (vacBalanceCalcPeriod)
             {
                 case (int)VacBalanceCalcPeriodsConfig.بداية_العام:
@@ -553,8 +545,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
                 case (int)VacBalanceCalcPeriodsConfig.شهر_نهاية_العام_الهجري:
                 case (int)VacBalanceCalcPeriodsConfig.شهر_نهاية_العام_الهجري_للأعياد:
                 case (int)VacBalanceCalcPeriodsConfig.شهر_نهاية_العام_الهجري_للإستئذانات:
-                    int monthOfEndYear = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFMonthOfEndYear)));
-                    currentMonth = monthOfEndYear;
+                    currentMonth = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFMonthOfEndYear));
                     break;
                 // Counting from the vacation start leaves out its first day, so days is Day - 1. A
                 // start in month 1 gives currentMonth 0, which selects the previous year-end
@@ -603,7 +594,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
         private int GetDayesCountDependsOnStartPeriod(DateTime balanceDate)
         {
             int days;
-            int startPeriod = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFStartPeriodTransaction)));
+            int startPeriod = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFStartPeriodTransaction));
             var vacStartPeriod = new DateTime();
             if (balanceDate.Day >= startPeriod)
             {
@@ -625,12 +616,12 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
 
             days = (balanceDate.Date - vacStartPeriod.Date).Days + 1;
             var vacDaysPerMonth = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.
-                                                    GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.VacIgnorePlacementVacationBalance)));
+                                                    GetConfigParameterValueByKey(ConfigParametersKeys.VacIgnorePlacementVacationBalance));
             // When VacIgnorePlacementVacationBalance is on, any positive count becomes a full
             // 30-day month.
             if (vacDaysPerMonth && days > 0)
             {
-                return days = 30;
+                return 30;
             }
             return days;
         }
@@ -644,19 +635,19 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
             switch (vacationCollectCode)
             {
                 case (int)CollectionHours.Annual:
-                    vacBalanceCalcPeriod = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.VacBalanceCalcPeriod)));
+                    vacBalanceCalcPeriod = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.VacBalanceCalcPeriod));
                     break;
 
                 case (int)CollectionHours.DayOff:
-                    vacBalanceCalcPeriod = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.VacDayoffBalanceCalcPeriod)));
+                    vacBalanceCalcPeriod = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.VacDayoffBalanceCalcPeriod));
                     break;
 
                 case (int)CollectionHours.Holidays:
-                    vacBalanceCalcPeriod = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.VacHolidayBalanceCalcPeriod)));
+                    vacBalanceCalcPeriod = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.VacHolidayBalanceCalcPeriod));
                     break;
 
                 case (int)CollectionHours.OtherVacation:
-                    vacBalanceCalcPeriod = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.VacOtherBalanceCalcPeriod)));
+                    vacBalanceCalcPeriod = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.VacOtherBalanceCalcPeriod));
                     break;
             }
 

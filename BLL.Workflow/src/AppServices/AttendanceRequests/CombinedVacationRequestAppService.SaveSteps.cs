@@ -65,7 +65,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
             if (maxPerMonth <= 0)
                 return;
 
-            var startPeriod = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFStartPeriodTransaction)));
+            var startPeriod = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFStartPeriodTransaction));
             var monthStart = DateUtilities.GetFromToDateByPeriod(item.FromDate, startPeriod, out DateTime monthEnd);
             var days = _unitOfWork.CombinedVacationRequestRepo.GetVacationResult(vacationRequest.EmployeeId, SavedPartId(vacationRequest), vacationType.VacationCode, monthStart, monthEnd)
                      + vacationRequest.CombinedVacationsRequestDetails
@@ -87,7 +87,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
             byte vacationCollectCode = _unitOfWork.WfCommenRepo.GetVacationCollectCode(item.VacationTypeId);
             if (!Enum.IsDefined(typeof(CollectionHours), (int)vacationCollectCode))
                 return;
-            int vacBalanceSource = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFVacationBalanceSource)));
+            int vacBalanceSource = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFVacationBalanceSource));
             if (vacBalanceSource != 77 && vacBalanceSource != 78)
                 return;
 
@@ -148,7 +148,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
         /// </summary>
         private CombinedVacationRequestDto SplitVacation(CombinedVacationRequestDto vacationRequest)
         {
-            var startPeriod = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFStartPeriodTransaction)));
+            var startPeriod = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFStartPeriodTransaction));
             var parts = new List<CombinedVacationsRequestDetailDto>();
             foreach (var item in vacationRequest.CombinedVacationsRequestDetails)
             {
@@ -338,7 +338,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
         /// </summary>
         private double GetBalanceByVacationBalance(int year, int employeeCode, int vacationCollectCode, int currentMonth, int days, DateTime balanceDate)
         {
-            int monthOfEndYear = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFMonthOfEndYear)));
+            int monthOfEndYear = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFMonthOfEndYear));
             var balance = GetEmpVacationsBalance(_unitOfWork.WfCommenRepo.GetEmpVacationsBalances(employeeCode), monthOfEndYear, year, currentMonth);
             if (balance == null)
                 return 0;

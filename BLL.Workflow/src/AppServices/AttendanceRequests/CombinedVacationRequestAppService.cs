@@ -61,8 +61,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
                     combinedVacationRequest.AddDateHijri = DateUtilities.ConvertDateToHijri(combinedVacationRequest.AddDate);
                 }
 
-                var provideWorkflowAtAnyTime = _unitOfWork.WfCommenRepo.CheckAuthorization(combinedVacationRequest.AddBy, Convert.ToInt32(WorkflowPrivilages.WorkflowAtAnyTime));
-                combinedVacationRequest.ProvideWorkflowAtAnyTime = provideWorkflowAtAnyTime;
+                combinedVacationRequest.ProvideWorkflowAtAnyTime = _unitOfWork.WfCommenRepo.CheckAuthorization(combinedVacationRequest.AddBy, Convert.ToInt32(WorkflowPrivilages.WorkflowAtAnyTime));
                 List<CombinedVacationRequestDto> combindVacationLst = new List<CombinedVacationRequestDto>();
                 foreach (var empCode in lstEmpCode)
                 {
@@ -73,11 +72,10 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
                     combinedVacationRequest.TrackCode = 0;
                     CheckValidation(combinedVacationRequest, isAdd);
                     CheckCombinedVacationDetails(combinedVacationRequest, isAdd);
-                    CombinedVacationRequestDto combindVacation = new CombinedVacationRequestDto();
                     // A mapped copy is taken after validation, because the shared DTO is changed
                     // again on the next pass; without the copy every list entry would end up
                     // carrying the last employee's data.
-                    combindVacation = _mapper.Map<CombinedVacationRequestDto, CombinedVacationRequestDto>(combinedVacationRequest);
+                    var combindVacation = _mapper.Map<CombinedVacationRequestDto, CombinedVacationRequestDto>(combinedVacationRequest);
                     combindVacationLst.Add(combindVacation);
                 }
                 // The privilege check covers the whole employee list at once and runs only after
@@ -87,7 +85,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
                 {
                     throw new CustomException(WorkflowCommonRes.MsgCantAddRequestForThisEmployee);
                 }
-                bool configReplacementApprove = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFReplacementApprove)));
+                bool configReplacementApprove = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFReplacementApprove));
                 List<AuditDataModel> logLst = new List<AuditDataModel>();
                 List<EmployeeSendEmailModel> toMailingListEmployee = new List<EmployeeSendEmailModel>();
 
@@ -126,8 +124,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
                             // an edit. New details added during an edit fall through to Add.
                             if (combindVac.VacationRequestId != 0 && isAdd == false)
                             {
-                                var result = Edit(vacation);
-                                logLst.AddRange(result);
+                                logLst.AddRange(Edit(vacation));
                             }
 
                             else
@@ -136,8 +133,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
                                 // does not reuse the id left over from the previous detail. The
                                 // new id is then copied back onto the detail.
                                 vacation.VacationRequestId = null;
-                                var result = Add(vacation);
-                                logLst.AddRange(result);
+                                logLst.AddRange(Add(vacation));
                                 combindVac.VacationRequestId = vacation.VacationRequestId.GetValueOrDefault();
                             }
                         }
@@ -201,7 +197,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
             {
                 // The original exception type and stack trace are dropped; only the message
                 // travels on.
-                throw new CustomException(e.Message.ToString());
+                throw new CustomException(e.Message);
             }
 
         }
@@ -255,19 +251,18 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
         private void CheckCombinedVacationDetails(CombinedVacationRequestDto vacationRequest, bool isAdd)
         {
             VacationRequestConfigParameter configParameter = new VacationRequestConfigParameter();
-            configParameter.WFWorkByVacationTracks = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFWorkByVacationTracks)));
-            configParameter.WFAllowMultipleVacationRequest = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFAllowMultipleVacationRequest)));
-            configParameter.VacCheckCalculationWays = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.VacCheckCalculationWays)));
-            configParameter.WFReplacementApprove = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFReplacementApprove)));
-            configParameter.VacOverlappingVacation = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.VacOverlappingVacation)));
-            configParameter.VacBalanceCalcPeriod = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.VacBalanceCalcPeriod)));
+            configParameter.WFWorkByVacationTracks = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFWorkByVacationTracks));
+            configParameter.WFAllowMultipleVacationRequest = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFAllowMultipleVacationRequest));
+            configParameter.VacCheckCalculationWays = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.VacCheckCalculationWays));
+            configParameter.WFReplacementApprove = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFReplacementApprove));
+            configParameter.VacOverlappingVacation = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.VacOverlappingVacation));
+            configParameter.VacBalanceCalcPeriod = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.VacBalanceCalcPeriod));
             var wFWorkByVacationTracks = configParameter.WFWorkByVacationTracks;
             // TrackCode 0 means no track has been set yet; SaveVacationRequest resets it to 0 for
             // every employee so this default lookup always runs there.
             if (vacationRequest.TrackCode == 0)
             {
-                var TrackCode = _unitOfWork.WfEmployeeTrackRepo.GetEmployeeTrackReturnTrack(vacationRequest.EmployeeId, Convert.ToInt32(WfRequestTypes.VacationRequest)).TrackId;
-                vacationRequest.TrackCode = TrackCode;
+                vacationRequest.TrackCode = _unitOfWork.WfEmployeeTrackRepo.GetEmployeeTrackReturnTrack(vacationRequest.EmployeeId, Convert.ToInt32(WfRequestTypes.VacationRequest)).TrackId;
             }
             // With a single detail, a track tied to the leave type replaces the default. A result
             // of 0 means none is configured, and the default is kept.
@@ -349,33 +344,33 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
 
                 // The mapped entity reflects the current detail after PrepareVacationModelForSave,
                 // so the duplicate checks below run per detail.
-                var result = _mapper.Map<VacationRequest>(vacationRequest);
+                var vacationRequestEntity = _mapper.Map<VacationRequest>(vacationRequest);
                 if (replacementApprove)
                 {
                     if (vacationRequest.ReplacementEmployeeCode != null)
                     {
-                        if (_unitOfWork.CombinedVacationRequestRepo.CheckDuplicateReplacementRequest(result, combindVac.VacationRequestId))
+                        if (_unitOfWork.CombinedVacationRequestRepo.CheckDuplicateReplacementRequest(vacationRequestEntity, combindVac.VacationRequestId))
                         {
                             throw new CustomException(CombinedVacationRequestRes.ReplacementHaveRequest);
                         }
-                        if (_unitOfWork.CombinedVacationRequestRepo.CheckDuplicateReplacementVacation(result))
+                        if (_unitOfWork.CombinedVacationRequestRepo.CheckDuplicateReplacementVacation(vacationRequestEntity))
                         {
                             throw new CustomException(CombinedVacationRequestRes.ReplacementHaveVacation);
                         }
                     }
                 }
-                byte vacationCollectCodeOut = _unitOfWork.WfCommenRepo.GetVacationCollectCode(combindVac.VacationTypeId);
+                byte vacationCollectCode = _unitOfWork.WfCommenRepo.GetVacationCollectCode(combindVac.VacationTypeId);
                 // This check runs only when all three conditions hold: calculation-way checking is
                 // on, collect code is 1, and the balance period is 10.
-                if (checkCalculationWays && vacationCollectCodeOut == 1 && balanceCalcPeriod == 10)
+                if (checkCalculationWays && vacationCollectCode == (byte)CollectionHours.Annual && balanceCalcPeriod == (int)VacBalanceCalcPeriodsConfig.بداية_الاجازة)
                 {
-                    VacationCalculationWaysforFirstMonthsAfterHiring(vacationRequest, vacationCollectCodeOut);
+                    VacationCalculationWaysforFirstMonthsAfterHiring(vacationRequest, vacationCollectCode);
                 }
-                CheckCompensationDateValidation(combindVac, result, vacationCollectCodeOut);
+                CheckCompensationDateValidation(combindVac, vacationRequestEntity, vacationCollectCode);
 
                 // An overlap with the employee's other saved requests is rejected unless the
                 // overlap setting is on.
-                if (_unitOfWork.CombinedVacationRequestRepo.CheckDuplicateVacationRequest(result, result.VacationRequestId) && !configParameter.VacOverlappingVacation)
+                if (_unitOfWork.CombinedVacationRequestRepo.CheckDuplicateVacationRequest(vacationRequestEntity, vacationRequestEntity.VacationRequestId) && !configParameter.VacOverlappingVacation)
                 {
                     throw new CustomException(CombinedVacationRequestRes.MsgEmployeeHaveOverlappedRequests
                                    + "("
@@ -384,7 +379,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
                                    + vacationRequest.EmployeeId.ToString() + ")");
                 }
 
-                if (_unitOfWork.CombinedVacationRequestRepo.CheckDuplicateLeaveTransaction((result)))
+                if (_unitOfWork.CombinedVacationRequestRepo.CheckDuplicateLeaveTransaction(vacationRequestEntity))
                 {
                     throw new CustomException(CombinedVacationRequestRes.MsgEmployeeHaveOverlappedLeaveTransaction
                                    + "("
@@ -448,15 +443,14 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
 
         private EmployeeSendEmailModel PrepareSendEmailModel(CombinedVacationRequestDto vacationRequest, List<EmployeeDto> toMailingList)
         {
-            var employeeSendEmailModel = new EmployeeSendEmailModel()
+            return new EmployeeSendEmailModel()
             {
                 EmployeeCode = vacationRequest.EmployeeId,
                 ToMailingList = toMailingList,
-                RequestId = (long)vacationRequest.UnitNumber,
+                RequestId = vacationRequest.UnitNumber,
                 TrackCode = vacationRequest.TrackCode,
                 UserIdz = toMailingList.Select(x => x.UserId).ToList()
             };
-            return employeeSendEmailModel;
         }
 
 
@@ -489,7 +483,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
             var user = _unitOfWork.SecurityUserRepo.GetById(userCode);
             // A user with no employee code is looked up with code 0.
             var employee = _unitOfWork.EmployeeRepo.GetById(user.EmployeeCode ?? 0);
-            var emailTemplate = _unitOfWork.WfCommenRepo.GetEmailTemplate(((int)emailTemplateCodes), employeeInfo.LevelCode.GetValueOrDefault());
+            var emailTemplate = _unitOfWork.WfCommenRepo.GetEmailTemplate((int)emailTemplateCodes, employeeInfo.LevelCode.GetValueOrDefault());
             var emailTemplateDto = _mapper.Map<EmailTemplateDto>(emailTemplate);
             var requestType = _unitOfWork.WfCommenRepo.GetRequestType(Convert.ToInt32(WfRequestTypes.VacationRequest));
             WfRequestTypeDto wfRequestTypeDto = _mapper.Map<WfRequestTypeDto>(requestType);

@@ -17,7 +17,7 @@ namespace BLL.Workflow._IAppServices.AttendanceRequests
         void GetCalcVacationMonthYear(DateTime vacationDateFrom, string vacationDateFromHijri, DateTime vacationDateTo, string vacationDateToHijri, int vacBalanceCalcPeriod,
             ref int year, ref int month, ref int days, ref DateTime balanceDate, ref int currentMonth);
         int GetcBalanceCalcPeriod(int vacationCollectCode);
-        bool CanTakeVacationAboveBalance(double vacationDaysCount, double balance, int vacationType);
+        bool CanTakeVacationAboveBalance(double vacationDaysCount, double balance, int vacationCollectCode);
         bool CheckVacationCountMoreMaxDaysPerYear(VacationType vacationType, CombinedVacationRequestDto model, CombinedVacationsRequestDetailDto item);
         bool CheckEmployeeHiringFromMonths(double hiringFromMonths, int employeeId, DateTime fromDate);
         bool CheckEmployeeRepeatVacation(VacationType vacationType, CombinedVacationRequestDto model, int vacationCode, DateTime fromDate, int repeatVacationCount);
