@@ -161,8 +161,7 @@ namespace BLL.Workflow.AppServices
         {
             // With no employee on the request, the track is resolved for the creating user's
             // employee.
-            var employeeCode = dto.EmployeeCode != null ? dto.EmployeeCode ?? 0
-                : _unitOfWork.WfCommenRepo.GetEmployeeCodeByUserCode(dto.CreatedBy);
+            var employeeCode = dto.EmployeeCode ?? _unitOfWork.WfCommenRepo.GetEmployeeCodeByUserCode(dto.CreatedBy);
 
             if (dto.RequestTypeCode == (int)RequestType.Residence)
                 dto.TrackCode = _unitOfWork.WfCommenRepo.GetOtherEmployeeTrack(employeeCode, dto.ResidenceRequestNavigations.ResidenceTypeCode, (int)RequestType.Residence) ?? 0;
@@ -301,7 +300,7 @@ namespace BLL.Workflow.AppServices
         {
             // The config value is parsed with Convert.ToBoolean, so it must be "True" or "False"
             // (in any case), or null, which gives false; any other text throws.
-            var Delete_SaveSignature = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFDeleteSignatureAndAddInRequestModified)));
+            var Delete_SaveSignature = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WFDeleteSignatureAndAddInRequestModified));
             lstMailAddresses = new List<EmployeeDto>();
             // The original EmployeeCode is kept before the fallback below fills it; the delegation
             // lookups receive this value, which may be null.

@@ -56,11 +56,11 @@ namespace BLL.Workflow.AppServices
                 // 2. User of the employee code
                 if (firebaseNotification.EmployeeCode != null)
                 {
-                    var positionManagerUserId = _unitOfWork.SecurityUserRepo.GetUserIdByEmployeeCode(firebaseNotification.EmployeeCode.GetValueOrDefault(), ApplicationContext.ConnectionManager.GetConnectionStringByBranch(branchId));
+                    var employeeUserId = _unitOfWork.SecurityUserRepo.GetUserIdByEmployeeCode(firebaseNotification.EmployeeCode.GetValueOrDefault(), ApplicationContext.ConnectionManager.GetConnectionStringByBranch(branchId));
                     // Skips the employee-code user when it resolves to no user or to the sender,
                     // so the sender is not added twice.
-                    if (positionManagerUserId != null && positionManagerUserId != firebaseNotification.AddBy)
-                        firebaseNotification.UserIdz.Add(positionManagerUserId.GetValueOrDefault());
+                    if (employeeUserId != null && employeeUserId != firebaseNotification.AddBy)
+                        firebaseNotification.UserIdz.Add(employeeUserId.GetValueOrDefault());
                 }
                 //=======
                 this.SendFirebase(firebaseNotification, branchId).GetAwaiter().GetResult();
@@ -75,13 +75,13 @@ namespace BLL.Workflow.AppServices
             // This is the same list object as firebaseNotification.UserIdz, so the AddRange below
             // also grows the caller's list.
             var userIdz = firebaseNotification.UserIdz;
-            var lstUserIdzAfterTrackXX = new List<int>();
+            var afterTrackUserIds = new List<int>();
             if (firebaseNotification.UsersNotifAfterTrack != null && firebaseNotification.UsersNotifAfterTrack.Count > 0)
             {
                 // Only after-track users not already in the list are added. Only those added users
                 // get the after-track template, so a user in both lists gets the normal template.
-                lstUserIdzAfterTrackXX = firebaseNotification.UsersNotifAfterTrack.Where(x => !userIdz.Contains(x)).ToList();
-                userIdz.AddRange(lstUserIdzAfterTrackXX);
+                afterTrackUserIds = firebaseNotification.UsersNotifAfterTrack.Where(x => !userIdz.Contains(x)).ToList();
+                userIdz.AddRange(afterTrackUserIds);
             }
             // Get users who have minimum one mobile token
             userIdz = _unitOfWork.SecurityUserRepo.GetUsersFromMobileToken(userIdz, branchId).Distinct().ToList();
@@ -94,18 +94,18 @@ namespace BLL.Workflow.AppServices
                 fMod.UserFcmTokenLst = _unitOfWork.SecurityUserRepo.GetUserFcmToken(item, branchId);
                 var user = _unitOfWork.SecurityUserRepo.GetUserById(item, branchId);
                 string baseBody, baseTitle;
-                var priorityTrack = lstUserIdzAfterTrackXX.Count > 0 && lstUserIdzAfterTrackXX.Contains(item);
+                var isAfterTrackUser = afterTrackUserIds.Count > 0 && afterTrackUserIds.Contains(item);
                 // Only the language code "ar", in any letter case, selects the Arabic texts. Every
                 // other value gets the default texts.
                 if (user.MobileLang.ToLower() == "ar")
                 {
-                    baseBody = priorityTrack ? firebaseNotification.MobileNotificationTemplateAfterTrack.Arabic_Body : firebaseNotification.MobileNotificationTemplate.Arabic_Body;
-                    baseTitle = priorityTrack ? firebaseNotification.MobileNotificationTemplateAfterTrack.Arabic_Title : firebaseNotification.MobileNotificationTemplate.Arabic_Title;
+                    baseBody = isAfterTrackUser ? firebaseNotification.MobileNotificationTemplateAfterTrack.Arabic_Body : firebaseNotification.MobileNotificationTemplate.Arabic_Body;
+                    baseTitle = isAfterTrackUser ? firebaseNotification.MobileNotificationTemplateAfterTrack.Arabic_Title : firebaseNotification.MobileNotificationTemplate.Arabic_Title;
                 }
                 else
                 {
-                    baseBody = priorityTrack ? firebaseNotification.MobileNotificationTemplateAfterTrack.Body : firebaseNotification.MobileNotificationTemplate.Body;
-                    baseTitle = priorityTrack ? firebaseNotification.MobileNotificationTemplateAfterTrack.Title : firebaseNotification.MobileNotificationTemplate.Title;
+                    baseBody = isAfterTrackUser ? firebaseNotification.MobileNotificationTemplateAfterTrack.Body : firebaseNotification.MobileNotificationTemplate.Body;
+                    baseTitle = isAfterTrackUser ? firebaseNotification.MobileNotificationTemplateAfterTrack.Title : firebaseNotification.MobileNotificationTemplate.Title;
                 }
                 fMod.Status = (int)FNStatus.DataSentToFC; // Send to FCM 
                 fMod.Message = baseBody;
@@ -136,8 +136,8 @@ namespace BLL.Workflow.AppServices
             // UpdateMailingListMobile.
             if (SendMailData.IsGeneralPassword)
             {
-                alternateReceiveEmail = Convert.ToString(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.AlternateReceiveEmail)));
-                alternateMobileNumber = Convert.ToString(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WhatsAppAlternateMobileNumber)));
+                alternateReceiveEmail = Convert.ToString(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.AlternateReceiveEmail));
+                alternateMobileNumber = Convert.ToString(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.WhatsAppAlternateMobileNumber));
             }
             var connection = ApplicationContext.ConnectionManager.GetConnectionStringByBranch(branchId);
             // When the key is missing, the query gives null and Convert.ToInt32 turns it into 0.
@@ -147,7 +147,7 @@ namespace BLL.Workflow.AppServices
             if (requestType.SendEmailNotification)
             {
                 //Send Mail after Track
-                if (model.DepartmentApproval != 0)
+                if (model.DepartmentApproval != (int)WfApprovalStatus.Pending)
                 {
                     //Check if user (recipientUser not workflow user) existed
                     var track = _unitOfWork.TrackRepo.GetById(model.TrackCode, branchId);
@@ -157,10 +157,10 @@ namespace BLL.Workflow.AppServices
                         // "3,5" gives [3, 5]. A part that is not an integer makes int.Parse throw
                         // a FormatException.
                         var listOfTypes = track.SendEmailAfterTrackToUserTypes.Split(',').Select(int.Parse).ToList();
-                        foreach (var item in listOfTypes)
+                        foreach (var userType in listOfTypes)
                         {
-                            var getEmployeeTypeForClient = _unitOfWork.EmployeeRepo.GetEmployeeTypeForClient(model.EmployeeId ?? 0, item, null, connection);
-                            var mailEmp = GetEmployeeByUserType(getEmployeeTypeForClient, item, null, connection);
+                            var recipientEmpId = _unitOfWork.EmployeeRepo.GetEmployeeTypeForClient(model.EmployeeId ?? 0, userType, null, connection);
+                            var mailEmp = GetEmployeeByUserType(recipientEmpId, userType, null, connection);
                             // A missing recipient for a user type aborts the whole call unless the
                             // track allows skipping. Mails already sent for earlier types in the
                             // list are not undone.
@@ -187,7 +187,7 @@ namespace BLL.Workflow.AppServices
                     }
                     // The track's fixed address is mailed only when DepartmentApproval is exactly
                     // 1, not for other non-zero values.
-                    if (!string.IsNullOrEmpty(track.SendEmailAfterTrack) && model.DepartmentApproval == 1)
+                    if (!string.IsNullOrEmpty(track.SendEmailAfterTrack) && model.DepartmentApproval == (int)WfApprovalStatus.Approved)
                     {
                         var mailEmp = new Models.Workflow.EmployeeDto { EMail = track.SendEmailAfterTrack };
                         var lstmailEmp = new List<Models.Workflow.EmployeeDto> { mailEmp };
@@ -252,8 +252,8 @@ namespace BLL.Workflow.AppServices
                 //Send Mail after Send back Request
                 if (nextUserTrackCode != 0)
                 {
-                    var getEmployeeTypeForClient = _unitOfWork.EmployeeRepo.GetEmployeeTypeForClient(0, (int)RequestPositionPriority.Requester, nextUserTrackCode, connection);
-                    var mailEmp = GetEmployeeByUserType(getEmployeeTypeForClient, (int)RequestPositionPriority.Requester, nextUserTrackCode, connection);
+                    var recipientEmpId = _unitOfWork.EmployeeRepo.GetEmployeeTypeForClient(0, (int)RequestPositionPriority.Requester, nextUserTrackCode, connection);
+                    var mailEmp = GetEmployeeByUserType(recipientEmpId, (int)RequestPositionPriority.Requester, nextUserTrackCode, connection);
                     var lstmailEmp = new List<Models.Workflow.EmployeeDto> { mailEmp };
                     UpdateMailingList(lstmailEmp, alternateReceiveEmail);
                     ExtentionMethods.SendMailWithEmbeddedImagesAsync((RequestType)model.RequestTypeId, model.TrackCode, lstmailEmp, null, null, sendingEmailTemplate.Subject, sendingEmailTemplate.Body, model.RequestId, model.UserId, SendMailData.IsSendMail, branchId);
@@ -294,7 +294,7 @@ namespace BLL.Workflow.AppServices
         /// </summary>
         public string GetSignatureLink(WfRequestType requestType, double requestId, int branchId)
         {
-            var linkText = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.RedirectLinkText));
+            var linkText = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.RedirectLinkText);
             if (ApplicationContext.AppConfiguration.ErpPublishURL == null)
                 return string.Empty;
             string finalURL = ApplicationContext.AppConfiguration.ErpPublishURL.EndsWith('/') ? ApplicationContext.AppConfiguration.ErpPublishURL : ApplicationContext.AppConfiguration.ErpPublishURL + "/";

@@ -74,7 +74,7 @@ namespace BLL.Workflow.AppServices.InventoryRequests
                     {
                         // HaveAnyApproval is true when any signature has Approved equal to 1 or 2;
                         // a missing MasterRequestCode is looked up as 0.
-                        p.HaveAnyApproval = _unitOfWork.MasterRequestRepo.GetMasterRequestsSignatures(p.MasterRequestCode.GetValueOrDefault()).Any(s => s.Approved == 1 || s.Approved == 2);
+                        p.HaveAnyApproval = _unitOfWork.MasterRequestRepo.GetMasterRequestsSignatures(p.MasterRequestCode.GetValueOrDefault()).Any(s => s.Approved == (int?)SetSignatureStatus.Approve || s.Approved == (int?)SetSignatureStatus.Refused);
                         p.TrackCanceledExist = _unitOfWork.MasterRequestRepo.TrackCanceledExist(p.MasterRequestCode.GetValueOrDefault());
                         // IsEdit is set only when the search carries a user id equal to the
                         // request's creator; a null SrchUserId never sets it.
@@ -167,10 +167,10 @@ namespace BLL.Workflow.AppServices.InventoryRequests
 
         public WfMasterRequestDto GetWithOutSigById(int id)
         {
-            var monthlyEffectsRequest = _unitOfWork.StoreTransactionRequestRepo.GetWithOutSigById(id);
-            if (monthlyEffectsRequest == null)
+            var storeTransactionRequest = _unitOfWork.StoreTransactionRequestRepo.GetWithOutSigById(id);
+            if (storeTransactionRequest == null)
                 throw new NotExistException(ValidationMessageRes.MsgRequestNotExist);
-            var model = _mapper.Map<WfMasterRequestDto>(monthlyEffectsRequest);
+            var model = _mapper.Map<WfMasterRequestDto>(storeTransactionRequest);
             if (model != null && model.MainType > 0)
             {
                 model.StoreTransactionRequestNavigations = model.ParentRequestNavigation.StoreTransactionRequestNavigations;
@@ -202,8 +202,7 @@ namespace BLL.Workflow.AppServices.InventoryRequests
         {
             _unitOfWork.LogData = LogData;
             List<EmployeeDto> lstMailAddresses = new List<EmployeeDto>();
-            List<WfMasterRequestDto> lstMailInformations = new List<WfMasterRequestDto>();
-            SaveChangeMonthlyEffectsRequest(masterRequestDto, out lstMailAddresses);
+            SaveChangeStoreTransactionRequest(masterRequestDto, out lstMailAddresses);
         }
 
         private int Edit(WfMasterRequestDto model, out List<EmployeeDto> lstMailAddresses)
@@ -211,7 +210,7 @@ namespace BLL.Workflow.AppServices.InventoryRequests
             #region Set Model Data
             // The duplicate flag is read from a configuration parameter and overrides any value
             // already set on the model.
-            model.IsApplyDuplicate = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.AcademicAwardReqIsApplyDuplicate)));
+            model.IsApplyDuplicate = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.AcademicAwardReqIsApplyDuplicate));
             var masterRequestEntity = base.Edit(model, out lstMailAddresses, false);
             masterRequestEntity.StoreTransactionRequestNavigations.MasterRequestCode = model.MasterRequestCode.GetValueOrDefault();
             _unitOfWork.StoreTransactionRequestRepo.Edit(masterRequestEntity.StoreTransactionRequestNavigations);
@@ -226,7 +225,7 @@ namespace BLL.Workflow.AppServices.InventoryRequests
         private int Add(WfMasterRequestDto model, out List<EmployeeDto> lstMailAddresses)
         {
             #region Set Model Data
-            model.IsApplyDuplicate = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.AcademicAwardReqIsApplyDuplicate)));
+            model.IsApplyDuplicate = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(ConfigParametersKeys.AcademicAwardReqIsApplyDuplicate));
             var masterRequestEntity = base.Add(model, out lstMailAddresses, false);
 
             _unitOfWork.StoreTransactionRequestRepo.Add(masterRequestEntity.StoreTransactionRequestNavigations);
@@ -245,7 +244,7 @@ namespace BLL.Workflow.AppServices.InventoryRequests
         #endregion
 
         #region Private Methods
-        private int SaveChangeMonthlyEffectsRequest(WfMasterRequestDto model, out List<EmployeeDto> lstMailAddresses)
+        private int SaveChangeStoreTransactionRequest(WfMasterRequestDto model, out List<EmployeeDto> lstMailAddresses)
         {
             var result = 0;
             #region None Transactions Methods
@@ -274,7 +273,7 @@ namespace BLL.Workflow.AppServices.InventoryRequests
             catch (Exception ex)
             {
                 // Only the message is kept; the original exception type and stack trace are lost.
-                throw new CustomException(ex.Message.ToString());
+                throw new CustomException(ex.Message);
             }
             #endregion None Transactions Methods
             
